@@ -1,0 +1,299 @@
+using Basketball;
+using System.Collections;
+using System.Collections.Generic;
+using System.Linq;
+using UnityEngine;
+using UnityEngine.UI;
+
+/// <summary>
+/// AI player: instead of reading touches, it aims each ball at the board's current position and
+/// throws it after reactionDealy seconds.
+/// </summary>
+public class AIGamePlay : GamePlay
+{
+    [SerializeField]
+    float m_forceThrowBall;
+    [SerializeField]
+    float m_forceTorqueBall;
+    [SerializeField]
+    float m_maxTimeToSwipe;
+    #region Private Properties
+    float m_throwsCount;
+    float m_timeStartSwipe;
+    List<GameObject> tempHideBalls = new List<GameObject>();
+
+    Vector2 m_firstTouchPos;
+    Vector2 m_secondTouchPos;
+    Vector2 m_currentSwipe;
+    CircleCollider2D currentBallCollider;
+
+ 
+    GameObject hand;
+
+    ClothSphereColliderPair[] colPair = new ClothSphereColliderPair[15];
+
+    #endregion
+  
+
+    public float handSpeed = 1f;
+    public float reactionDealy = 1f;
+
+    /// <summary>
+    /// Tilts the aim upward. rate is 1 when the shot points straight up and 0 at 90 degrees, so
+    /// near-vertical shots get the full throwPoint lift. Example: angle 30 gives rate 0.667 and
+    /// offset 0.667 * throwPoint.
+    /// </summary>
+    Vector2 Bounce(Vector2 tempVec2)
+    {
+
+        #region 10.0
+        float angle = Vector2.Angle(tempVec2, transform.up);
+        float rate = 1 - angle / 90;
+        float offset = ConfigTimeParser.instance.throwPoint * rate;
+
+        Vector2 extraPos = m_secondTouchPos;
+        extraPos.y += offset;
+        Debug.LogFormat("--angle2 {0} rate {1} offset {2}", angle, rate, offset);
+        Vector2 p3 = new Vector2(extraPos.x - m_firstTouchPos.x, extraPos.y - m_firstTouchPos.y);
+        p3.Normalize();
+        return p3;
+        #endregion
+    }
+
+    /// <summary>
+    /// Bounce mode aim. Here the lift grows with the angle instead. A result flatter than maxAngle
+    /// is clamped to that angle, and a result between maxAngle and maxAngle4LowerBonusForce sets
+    /// bonusForce.
+    /// </summary>
+    Vector2 Bounce2(Vector2 tempVec2, ref int bonusForce)
+    {
+        #region 获取与forward的角度然后根据这个角度算出多出来的分力
+        float angle = Vector2.Angle(tempVec2, transform.up);
+
+        //假设关系与角度成正比
+        float rate = angle / 90;
+        float offset = ConfigTimeParser.instance.throwPoint * rate;
+        Vector2 extraPos = m_secondTouchPos;
+        extraPos.y += offset;
+        Vector2 p3 = new Vector2(extraPos.x - m_firstTouchPos.x, extraPos.y - m_firstTouchPos.y);
+
+        if (p3.x > 0)
+        {
+            // 0.017453292 is pi/180, converting degrees to radians. lower and upper are slopes
+            // (y/x) for shots to the right.
+            float lower = Mathf.Tan(ConfigTimeParser.instance.maxAngle * 0.017453292f);
+            float upper = Mathf.Tan(ConfigTimeParser.instance.maxAngle4LowerBonusForce * 0.017453292f);
+
+            // Clamps to exactly the maxAngle slope. The next check then passes because lower >=
+            // lower, so a clamped shot also gets the bonus when upper > lower.
+            if (p3.y / p3.x < lower)
+                p3 = new Vector2(1, lower);
+            if (p3.y / p3.x >= lower && p3.y / p3.x < upper)
+                bonusForce = Config.BonusForce;
+        }
+        else if (p3.x < 0)
+        {
+            // For leftward shots the angles are mirrored to 180 - a. Their tangents are negative,
+            // so the comparisons are reversed.
+            float lower = Mathf.Tan((180 - ConfigTimeParser.instance.maxAngle) * 0.017453292f);
+            float upper = Mathf.Tan((180 - ConfigTimeParser.instance.maxAngle4LowerBonusForce) * 0.017453292f);
+
+            if (p3.y / p3.x > lower)
+                p3 = new Vector2(-1, Mathf.Abs(lower));
+            if (p3.y / p3.x > upper &&  p3.y / p3.x <= lower)
+                bonusForce = Config.BonusForce;
+            Debug.LogFormat("--lower {0} upper {1} y/x {2}, bonusForce {3}", lower, upper,  p3.y / p3.x, bonusForce);
+        }
+
+        // A zero vector (p3.x == 0) skips both branches and Normalize leaves it zero.
+        p3.Normalize();
+
+        float angle2 = Vector2.Angle(p3, transform.right);
+        Debug.LogFormat("--angle {0} angle2 {1} offset2 y {2} y/x {3}", angle, angle2, offset, p3.y / p3.x);
+        return p3;
+        #endregion
+    }
+
+
+    void CheckDirection()
+    {
+        #region Original Swipe Detection
+        // The board position stands in for the end of the swipe, and the ball position for its
+        // start.
+        m_secondTouchPos = new Vector2(board.transform.position.x, board.transform.position.y);
+        m_currentSwipe = new Vector2(m_secondTouchPos.x - currentBall.transform.position.x, m_secondTouchPos.y - currentBall.transform.position.y);
+        m_currentSwipe.Normalize();
+
+        // Only throws when the target is above the ball and within 45 to 135 degrees of straight
+        // up. Otherwise nothing is thrown and nothing is rescheduled.
+        if (m_currentSwipe.y > 0)
+        {
+            float ani = Vector2.Angle(m_currentSwipe, transform.right * -1f);
+            if (45f <= ani && ani <= 135f)
+            {
+                if (GameManager.Instance.model != GameMode.BounceMode)
+                {
+                    Vector2 sumforce3 = Bounce(m_currentSwipe);
+                    currentBallRigid2D.AddForceAtPosition(sumforce3 * m_forceThrowBall, currentBall.transform.position, ForceMode2D.Impulse);
+
+                    // In normal modes the collider is turned off during the flight. Bounce mode
+                    // leaves it on and uses a layer-collision ignore instead.
+                    currentBallCollider.enabled = false;
+
+                    Debug.LogFormat("!bounce swipe.x={0},swipe.y={1},force={2}", sumforce3.x, sumforce3.y, m_forceThrowBall);
+                }
+                else
+                {
+                    Vector2 direction3 = Vector2.zero;
+                    int bonusForce = 0;
+                    direction3 = Bounce2(m_currentSwipe, ref bonusForce);
+
+                    float cz = ConfigTimeParser.instance.throwForce;
+                    // throwForce is added only when Bounce2 flagged the shot as low enough for the
+                    // bonus.
+                    if (bonusForce == 0)
+                        cz = 0;
+
+                    currentBallRigid2D.AddForceAtPosition(direction3 * (m_forceThrowBall + cz), currentBall.transform.position, ForceMode2D.Impulse);
+                    Debug.LogFormat("bounce !Vector2.zero direction.x={0},direction.y={1},force={2} ", direction3.x, direction3.y, (m_forceThrowBall + cz));
+                    Physics2D.IgnoreLayerCollision(8, 9);
+                }
+                
+                // Flips the stored torque sign on every rightward throw, so the spin alternates
+                // between throws rather than following the direction.
+                if (m_currentSwipe.x >= 0)
+                {
+                    m_forceTorqueBall *= -1;
+                }
+                currentBallRigid2D.AddTorque(m_forceTorqueBall, ForceMode2D.Impulse);
+                currentBall.GetComponent<BallScript>().SetThrow(true);
+                currentBallAnimation.Play("ball_away");
+                m_ballWasThrown = true;
+
+                // Gravity is turned on only at release. RandomBall sets it to 0 so the ball waits
+                // in place.
+                currentBallRigid2D.gravityScale = 3.5f;
+                GameManager.Instance.GameState = GAMESTATE.START;
+                if (GameManager.Instance.model == GameMode.TimeMode && !m_runTimer)
+                {
+                    m_runTimer = true;
+                }
+                m_addStar = false;
+                m_throwsCount++;
+
+                ThrowBall();
+            }
+#endregion
+        }
+    }
+
+
+
+    /// <summary>
+    /// Swipe timeout: once m_maxTimeToSwipe has passed since m_timeStartSwipe, the throw resolves.
+    /// m_maxTimeToSwipe must be nonzero.
+    /// </summary>
+    void CheckSwipeTime()
+    {
+        float time = (Time.time - m_timeStartSwipe) / m_maxTimeToSwipe;
+        if (time >= 1f)
+        {
+            m_isSwiping = false;
+            CheckDirection();
+        }
+    }
+
+    public override void AdditionalInit()
+    {
+        base.AdditionalInit();
+    }
+
+
+
+    public override void ChangePanelPost()
+    {
+        base.ChangePanelPost();
+        DestroyImmediate(hand);
+    }
+    
+    public override void ThrowBall()
+    {
+        activeBalls.Add(currentBall);
+        VoiceManager.Instance.PlaySingleEffectSound(VoiceManager.Instance.Sound_Shot);
+    }
+
+    /// <summary>
+    /// Spawns the next ball from the pool, searching from the end, unless an active ball has not
+    /// been thrown yet. The throw is always rescheduled, even when no ball was spawned.
+    /// </summary>
+    public void RandomBall()
+    {
+        if (ballsArray.ToList().Exists(x => x.activeInHierarchy && !x.GetComponent<BallScript>().wasthrow))
+        {
+            return;
+        }
+
+
+
+        for (int i = ballsArray.Length - 1; i >= 0; i--)
+        {
+            if (!ballsArray[i].activeInHierarchy)
+            {
+                currentBall = ballsArray[i];
+                if(GameManager.Instance.IsShowingCrazyTime())
+                {
+                    // During crazy time a "ball_q" child is attached to the ball. It is loaded
+                    // from Resources on every spawn.
+                    var doubleAsset = Resources.Load<GameObject>("Prefabs/ball_q"); 
+                    Instantiate(doubleAsset, currentBall.transform);
+                }
+                InitBallComponent();
+                currentBall.SendMessage("BallAppear");
+          
+                //show random offset
+                if ((int)GameManager.Instance.model == 0 && GameManager.Instance.throwBallNum >= 5)
+                {
+                    currentBall.SendMessage("RandomOffset");
+                }
+                else
+                {
+                    currentBall.transform.localPosition = new Vector3(0, -6.1f, 0f);
+                }
+                currentBallRigid2D.gravityScale = 0;
+                m_ballWasThrown = false;
+
+                break;
+            }
+        }
+
+         // The delay before throwing is the AI's simulated reaction time.
+         Invoke("CheckDirection", reactionDealy);
+    }
+
+    /// <summary>
+    /// 球体の初期化
+    /// </summary>
+    void InitBallComponent()
+    {
+        currentBall.SetActive(true);
+
+        currentBallRigid2D = currentBall.GetComponent<Rigidbody2D>();
+        currentBallAnimation = currentBall.GetComponent<Animation>();
+        currentBallCollider = currentBall.GetComponent<CircleCollider2D>();
+        currentBallCollider.enabled = true;
+    }
+
+    IEnumerator WaitToStartTimeMode()
+    {
+        yield return new WaitForSeconds(2f);
+        m_waitToStartTimeMode = false;
+    }
+
+    /// <summary>
+    /// ボードの動画
+    /// </summary>
+    public void CheckBoardAnimation()
+    {
+        BoardAnimation();
+    }
+}

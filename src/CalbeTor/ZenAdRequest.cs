@@ -1,0 +1,90 @@
+using System.Collections;
+using System.Collections.Generic;
+using UnityEngine;
+using UnityEngine.Networking;
+
+namespace CalbeTor
+{
+    public class ZenAdRequest : MonoBehaviour
+    {
+
+        static ZenAdRequest _instance;
+
+        bool adTestGet = false;
+
+        public static ZenAdRequest instance
+        { get { return _instance; } }
+
+        IEnumerator GetRequest()
+        {
+            //点击发送请求
+            string url = string.Format("https://config.example/client/versionitem/v2/{0}/{1}/{2}-{3}-{4}", "speedbasketball", "lantara", 1, 1, 1);
+            DownloadHandlerJson downloader = new DownloadHandlerJson();
+            UnityWebRequest request = new UnityWebRequest(url, "GET");
+            request.downloadHandler = downloader;
+            yield return request.SendWebRequest();
+
+            //如果发生了错误
+            if (request.isNetworkError || request.isHttpError)
+            {
+                Debug.Log("zen request error " + request.error);
+            }
+            else
+            {
+                Debug.Log("zen request success");
+                string json = DownloadHandlerJson.GetContent(request);//请求下来的数据，以字符串放在JSon里
+                json = "{\"Items\":[" + json + "]}";
+                Debug.Log(json);
+                PlayerPrefs.SetString("AdDistSave", json);
+                AdItem[] versionadContents = JsonArrayUtility.FromJson<AdItem>(json);
+                AdsManager.instance.SetAdValue(versionadContents);
+            }
+        }
+
+        IEnumerator GetTestRequest()
+        {
+            //点击发送请求
+            string url = string.Format("https://config.example/client/versionitemTest/{0}/{1}", "speedbasketball", "lantara");
+            DownloadHandlerJson downloader = new DownloadHandlerJson();
+            UnityWebRequest request = new UnityWebRequest(url, "GET");
+            request.downloadHandler = downloader;
+            yield return request.SendWebRequest();
+
+            //如果发生了错误
+            if (request.isNetworkError || request.isHttpError)
+            {
+                Debug.Log("zen request error " + request.error);
+                if (adTestGet)
+                {
+                    BuyUICallback.instance.PopTip("fail");
+                }
+            }
+            else
+            {
+                Debug.Log("zen request success");
+                string json = DownloadHandlerJson.GetContent(request);//请求下来的数据，以字符串放在JSon里
+                json = "{\"Items\":[" + json + "]}";
+                Debug.Log(json);
+                PlayerPrefs.SetString("AdDistSave", json);
+                AdItem[] versionadContents = JsonArrayUtility.FromJson<AdItem>(json);
+                AdsManager.instance.SetAdValue(versionadContents);
+                if (adTestGet)
+                {
+                    BuyUICallback.instance.PopTip("success");
+                }
+            }
+        }
+
+        // Use this for initialization
+        void Start()
+        {
+            _instance = this;
+        }
+
+
+        public void GetAdConfigTest()
+        {
+            adTestGet = true;
+        }
+    }
+}

@@ -1,0 +1,593 @@
+using UnityEngine;
+using System.Collections;
+using UnityEngine.UI;
+using DG.Tweening;
+using System.Collections.Generic;
+using CalbeTor;
+
+public class Game : BasePanel {
+    public Sprite[] modelSprite;
+    public Image modelIcon;
+    public Text lvText;
+    public Text starText;
+    public Text improveLv;
+    public Text restartTitle;
+    public Text restart;
+    public Text resume;
+    public List<GamePlay> gamePlays;
+    private GamePlay curGamePlay;
+    public Image exp;
+    public Image crazyProcessBar;
+    public Image improveProcessBar;
+    public float crazyRewardtime = 3;
+    private float remainingCrazyTime;
+    private Coroutine crazyModelCo;
+    private ParticleSystem crazyFires;
+    public GameObject scorePrefab;
+    public GameObject lvUpArrPrefab;
+    public Transform restartVerify;
+    public Transform crazyPopWin;
+    public Transform improvePopWin;
+    public Transform starCrazy;
+    public Transform ADCrazy;
+    private int crazyCount;
+
+    public Transform rewradPanel;
+    public Image timeCircle;
+    public Text numText;
+    public Text tipText;
+    private float timeCurr;
+    private GameObject textGo;
+
+    private bool allowRetry;
+
+    private CanvasGroup canvasGroup;
+
+    public Game() {
+        this.panelType = UIPanelType.Game;
+    }
+
+    void Awake() {
+        crazyFires = transform.Find("daoju1/dj_fire_q").GetComponent<ParticleSystem>();
+    }
+
+    void Start() {
+    }
+
+
+    void Update() {
+    }
+
+    public override void OnEnter() {
+        if(canvasGroup == null) {
+            canvasGroup = GetComponent<CanvasGroup>();
+        }
+        canvasGroup.alpha = 1;
+        canvasGroup.blocksRaycasts = true;
+        foreach (GamePlay gamePlay in gamePlays) {
+            gamePlay.enabled = false;
+        }
+        // gamePlays and modelSprite must list the modes in this order. A mode that is not listed
+        // leaves curGamePlay from the previous entry, or null.
+        switch(GameManager.Instance.model) {
+            case GameMode.EndlessMode:
+                modelIcon.sprite = modelSprite[0];
+                curGamePlay = gamePlays[0];
+                curGamePlay.enabled = true;
+                break;
+            case GameMode.TimeMode:
+                modelIcon.sprite = modelSprite[1];
+                curGamePlay = gamePlays[1];
+                curGamePlay.enabled = true;
+                break;
+            case GameMode.MultiMode:
+                modelIcon.sprite = modelSprite[2];
+                curGamePlay = gamePlays[2];
+                curGamePlay.enabled = true;
+                break;
+            case GameMode.CountMode:
+                modelIcon.sprite = modelSprite[3];
+                curGamePlay = gamePlays[3];
+                curGamePlay.enabled = true;
+                break;
+            case GameMode.BounceMode:
+                modelIcon.sprite = modelSprite[4];
+                curGamePlay = gamePlays[4];
+                curGamePlay.enabled = true;
+                break;
+        }
+        curGamePlay.OnEnter();
+        crazyCount = 0;
+        // Random.Range with ints excludes the upper bound, so backgrounds bg1 to bg7 are used.
+        int bgIndex = UnityEngine.Random.Range(1, 8);
+        GameObject.Find("Background").GetComponent<SpriteRenderer>().sprite = Resources.Load<Sprite>("Sprites/BG/bg" + bgIndex);
+        this.crazyProcessBar.fillAmount = 0;
+        VoiceManager.Instance.crazyBGMIndex++;
+        GameFacade.Instance.AddLog();
+        UpdateUI();
+        Debug.Log("Track");
+        if(GameManager.Instance.model == GameMode.BounceMode) {
+            var temp = GetComponent<BounceGamePlay>().BirthPlatform();
+            temp.transform.position = new Vector3(0, BounceGamePlay.instance.bornY, 0);
+        }
+        int lv = PlayerPrefs.GetInt(ConfigData.crazyIndex + ((int)GameManager.Instance.model));
+
+        // There is about a 31% chance (0..30 out of 0..99) to offer the frenzy reward, but only
+        // once this mode has already triggered a frenzy and noRelive for the mode is at least 10.
+        int R = Random.Range(0, 100);
+        GameFacade.Instance.AddLog("Start Crazy R : " + R);
+        if(R <= 30 && lv == 1) {
+            if(GameManager.Instance.noRelive[(int)GameManager.Instance.model] >= 10) {
+                OnTriggerReward();
+            }
+        }
+        allowRetry = false;
+
+        string identifier = Application.identifier;
+
+        string[] splitArr = identifier.Split('.');
+
+
+        string channel = string.Empty;
+        if(splitArr.Length > 0) {
+            channel = splitArr[splitArr.Length - 1];
+        }
+
+
+        // The last segment of the application identifier picks the unlock path. Only the "huawei"
+        // build shows the star button; every other build shows the video button.
+        if(!channel.Equals("huawei")) {
+            ADCrazy.gameObject.SetActive(true);
+            starCrazy.gameObject.SetActive(false);
+        }
+        else {
+            ADCrazy.gameObject.SetActive(false);
+            starCrazy.gameObject.SetActive(true);
+        }
+
+    }
+
+    public override void OnExit() {
+        canvasGroup.alpha = 0;
+        canvasGroup.blocksRaycasts = false;
+        curGamePlay.OnExit();
+        curGamePlay.enabled = false;
+        // A running fire effect means a frenzy is active, so it is closed before the gameplay
+        // pools are cleared.
+        if(crazyFires.isPlaying) {
+            OnCrazyComplete();
+        }
+        GameFacade.Instance.ClearCameraNPoolManager();
+        // textGo is created lazily in UpdateUI and destroyed on exit, so the next entry makes a
+        // new one.
+        Object.DestroyImmediate(textGo);
+    }
+
+    public override void OnPause(bool wantClean = true) {
+        GameManager.Instance.pause = true;
+        if(!wantClean) {
+            canvasGroup.alpha = 0;
+            GameFacade.Instance.mainCamera.SetActive(false);
+        }
+        VoiceManager.Instance.ClearEffect();
+        // At game over the time scale is left alone, so end-of-game animations keep running under
+        // the pause.
+        if(GameManager.Instance.GameState != GAMESTATE.OVER) {
+            Time.timeScale = 0;
+        }
+        curGamePlay.enabled = false;
+        // This stops only coroutines started by name, so a CrazyModel started by handle keeps
+        // running. Its countdown still advances at time scale 0, because deltaTime is 0 then.
+        if(crazyModelCo != null) {
+            StopCoroutine("CrazyModel");
+        }
+    }
+
+    public override void OnResume(bool wantOpen = false) {
+        GameManager.Instance.pause = false;
+        if(wantOpen) {
+            canvasGroup.alpha = 1;
+            GameFacade.Instance.mainCamera.SetActive(true);
+        }
+        VoiceManager.Instance.Resume();
+        Time.timeScale = GameFacade.Instance.gameSpeed;
+        curGamePlay.enabled = true;
+        starText.text = "×" + GameManager.Instance.starCount;
+    }
+
+    public void UpdateUI() {
+        starText.text = "×" + GameManager.Instance.starCount;
+        improveLv.text = "LVL " + PlayerPrefs.GetInt(ConfigData.improveLevel);
+
+        restartTitle.text = LangularData.Instance.restartPanelTitle;
+        restart.text = LangularData.Instance.restart;
+        resume.text = LangularData.Instance.resume;
+
+        int lv = GameManager.Instance.GetGameModeLevel();
+        int curExp = PlayerPrefs.GetInt(ConfigData.processExps[(int)GameManager.Instance.model]);
+
+        int currentLevelExp = Tools.GetLevelToExp(lv);
+        lvText.text = "LEVEL " + lv;
+        float expRatio = (float)curExp / (float)Tools.GetLevelToExp(lv);
+        exp.fillAmount = expRatio;
+
+
+        Text expText = exp.GetComponentInChildren<Text>();
+        expText.text = (int)(expRatio * 100) + "%";
+        if(textGo == null) {
+            textGo = Instantiate(scorePrefab);
+        }
+
+        textGo.GetComponent<TextMesh>().text = GameManager.Instance.curScore.ToString();
+
+        // Entering or retrying always ends any frenzy still running and stops its coroutine before
+        // the bars are redrawn.
+        OnCrazyComplete();
+
+        StopCoroutine("CrazyModel");
+
+        int improveLv = PlayerPrefs.GetInt(ConfigData.improveLevel);
+        int improveProcess = PlayerPrefs.GetInt(ConfigData.improveProcess);
+        // A stored improve level of 0 would index -1 here and throw.
+        int improveTotalProcess = ConfigData.improveProcesses[improveLv - 1];
+        improveProcessBar.fillAmount = (float)improveProcess / (float)improveTotalProcess;
+
+        tipText.text = LangularData.Instance.noThanks;
+    }
+
+    public void Retry() {
+        VoiceManager.Instance.ChangeBGM();
+        curGamePlay.Retry();
+        crazyCount = 0;
+        crazyProcessBar.fillAmount = 0;
+        UpdateUI();
+    }
+
+    public void OnUpdateUI(int score, int foodCount) {
+        textGo.GetComponent<TextMesh>().text = GameManager.Instance.curScore.ToString();
+
+        int processLevel = PlayerPrefs.GetInt(ConfigData.processLevels[(int)GameManager.Instance.model]);
+        int exp = PlayerPrefs.GetInt(ConfigData.processExps[(int)GameManager.Instance.model]);
+        int expTotal = Tools.GetLevelToExp(processLevel);
+        // Mode level is capped at 50. On reaching 50 the bar is pinned full instead of carrying
+        // over. After the cap, score only tops the bar up to expTotal.
+        if(processLevel <= 50) {
+            if(processLevel < 50) {
+                exp += score;
+                // A single large score can climb several levels. Each level subtracts that level's
+                // requirement, then loads the next level's requirement. Example: 120 exp with a
+                // need of 100 gives one level up and 20 left over.
+                while(exp >= expTotal) {
+                    processLevel++;
+                    if(processLevel >= 50) {
+                        exp = expTotal;
+                        break;
+                    }
+                    PlayerPrefs.SetInt(ConfigData.processLevels[(int)GameManager.Instance.model], processLevel);
+                    exp -= expTotal;
+                    Instantiate(lvUpArrPrefab, new Vector3(1.8f, 9.1f, 0), Quaternion.identity);
+                    expTotal = Tools.GetLevelToExp(processLevel);
+                }
+            }
+            else {
+                if(exp < expTotal) {
+                    exp += score;
+                }
+                if(exp > expTotal) {
+                    exp = expTotal;
+                }
+            }
+
+            PlayerPrefs.SetInt(ConfigData.processExps[(int)GameManager.Instance.model], exp);
+        }
+
+
+        // The bar is redrawn from the stored values, using GetGameModeLevel, so the display
+        // follows whatever the game manager reports rather than the local count.
+        exp = PlayerPrefs.GetInt(ConfigData.processExps[(int)GameManager.Instance.model]);
+        processLevel = GameManager.Instance.GetGameModeLevel();
+        expTotal = Tools.GetLevelToExp(processLevel);
+        PlayerPrefs.SetInt(ConfigData.processExps[(int)GameManager.Instance.model], exp);
+        lvText.text = "LEVEL " + processLevel;
+        float expRatio = (float)exp / (float)expTotal;
+        this.exp.fillAmount = expRatio;
+
+
+        Text expText = this.exp.GetComponentInChildren<Text>();
+        expText.text = (int)(expRatio * 100) + "%";
+
+        curGamePlay.UpdateUI(score);
+
+        int improveLv = PlayerPrefs.GetInt(ConfigData.improveLevel);
+        int improveProcess = PlayerPrefs.GetInt(ConfigData.improveProcess);
+        int improveTotalProcess = ConfigData.improveProcesses[improveLv - 1];
+        // Improve level is capped at 10, with the same carry and pin rules as the mode level.
+        // improveProcesses is indexed by level - 1, so the stored level must be at least 1.
+        if(improveLv <= 10) {
+            if(improveLv < 10) {
+                improveProcess += score;
+                while(improveProcess >= improveTotalProcess) {
+                    improveLv++;
+                    if(improveLv >= 10) {//最高级
+                        improveProcess = improveTotalProcess;
+                        break;
+                    }
+                    this.improveLv.text = "LVL " + improveLv;
+                    PlayerPrefs.SetInt(ConfigData.improveLevel, improveLv);
+                    improveProcess -= improveTotalProcess;
+                    Instantiate(lvUpArrPrefab, new Vector3(-3.1f, -6.3f, 0), Quaternion.identity);
+                    improveTotalProcess = ConfigData.improveProcesses[improveLv - 1];
+                }
+            }
+            else if(improveProcess < improveTotalProcess) {
+                improveProcess += score;
+                if(improveProcess > improveTotalProcess) {
+                    improveProcess = improveTotalProcess;
+                }
+            }
+        }
+        PlayerPrefs.SetInt(ConfigData.improveProcess, improveProcess);
+
+        improveTotalProcess = ConfigData.improveProcesses[improveLv - 1];
+        improveProcessBar.fillAmount = (float)improveProcess / (float)improveTotalProcess;
+
+
+
+        // The meter only fills outside the frenzy. At improve level 1 it takes 15 food to trigger,
+        // and at level 10 it takes 6; leftover food past the threshold is discarded.
+        if(!GameManager.Instance.IsCrazyModel()) {
+            int max = 16 - improveLv;
+            crazyCount += foodCount;
+            if(crazyCount >= max) {
+                crazyProcessBar.fillAmount = 1;
+                crazyCount = 0;
+                OnCrazyTrigger();
+            }
+            else {
+                float remainRatio = (float)crazyCount / (float)max;
+                crazyProcessBar.fillAmount = remainRatio;
+            }
+        }
+    }
+
+    private void OnCrazyTrigger(bool wantStart = true) {
+        // Marks that this mode has reached the frenzy once; OnEnter only offers the reward panel
+        // when this flag is 1.
+        PlayerPrefs.SetInt(ConfigData.crazyIndex + (int)GameManager.Instance.model, 1);
+        curGamePlay.OnTriggerCrazy();
+        // Duration is a stored bonus plus 0.3 s per mode level. With no stored bonus at level 10,
+        // this gives 3 s.
+        remainingCrazyTime = PlayerPrefs.GetFloat("BuffCrazyTime") + 0.3f * GameManager.Instance.GetGameModeLevel();
+        GameManager.Instance.SetCrazyModel();
+        crazyFires.gameObject.SetActive(true);
+        VoiceManager.Instance.OnTriggerCrazy();
+        crazyProcessBar.fillAmount = 1;
+
+        // The rewarded and star paths pass false, so no countdown starts and the frenzy is left to
+        // alwaysCrazy and the game manager.
+        if(wantStart) {
+            crazyModelCo = StartCoroutine(CrazyModel(remainingCrazyTime));
+        }
+
+    }
+
+
+
+    /// <summary>
+    /// Counts down the shared remainingCrazyTime, not the parameter; time only scales the bar, so
+    /// fill = remaining / time runs from 1 to 0. While allowRetry is set (a rewarded video is
+    /// showing) the countdown is held.
+    /// </summary>
+    IEnumerator CrazyModel(float time) {
+        while(remainingCrazyTime > 0) {
+            if(!allowRetry) {
+                // Dividing by gameSpeed cancels the time scale set in OnResume, so the frenzy
+                // lasts the same real seconds at any game speed. With gameSpeed 2 and deltaTime
+                // 0.032, only 0.016 is taken off.
+                remainingCrazyTime -= Time.deltaTime / GameFacade.Instance.gameSpeed;
+            }
+            //更改图片
+            crazyProcessBar.fillAmount = remainingCrazyTime / time;
+            yield return remainingCrazyTime;
+        }
+        OnCrazyComplete();
+        crazyProcessBar.fillAmount = 0;
+        curGamePlay.OnCrazyComplete();
+        GameManager.Instance.OnCrazyComplete(false);
+    }
+
+    //提前触发完成
+    public void OnCrazyComplete() {
+
+        // The string form only stops coroutines started by name, and crazyModelCo is started from
+        // an IEnumerator, so the handle is stopped below as well. StopAllCoroutines also ends
+        // TimeCount, which leaves the reward panel open and the game paused if it was counting.
+        StopCoroutine("CrazyModel");
+        StopAllCoroutines();
+        if(crazyModelCo != null) {
+            StopCoroutine(crazyModelCo);
+            crazyModelCo = null;
+        }
+
+        remainingCrazyTime = 0;
+        crazyFires.gameObject.SetActive(false);
+
+        // Reset here so the bar is emptied on every path that ends the frenzy early, not only when
+        // CrazyModel runs out.
+        crazyProcessBar.fillAmount = 0;//最好可在这里进行，防止某些情况下的完成不会触发
+    }
+
+    public void CloseRetryGame() {
+        VoiceManager.Instance.ChangeVoice(VoiceManager.Instance.Sound_Button);
+        GameFacade.Instance.SendNotificaiton("OnBackBtnClick");
+    }
+
+
+    public void OnPauseBtnClick() {
+        VoiceManager.Instance.ChangeVoice(VoiceManager.Instance.Sound_Button);
+        UIManager.Instance.PushPanel(UIPanelType.Pause, true);
+        GameFacade.Instance.SendNotificaiton("OnPauseBtnClick");
+    }
+
+    public void OnRefreshBtnClick() {
+        VoiceManager.Instance.ChangeVoice(VoiceManager.Instance.Sound_Button);
+        restartVerify.gameObject.SetActive(true);
+        OnPause(true);
+        LantaraSetup.instance.ShowFeedAd();
+    }
+
+    public void OnContinueClick() {
+        VoiceManager.Instance.ChangeVoice(VoiceManager.Instance.Sound_Button);
+        restartVerify.gameObject.SetActive(false);
+        OnResume(false);
+        LantaraSetup.instance.HiddenFeedAd();
+    }
+
+    public void OnRestartBtnClick() {
+        VoiceManager.Instance.ChangeVoice(VoiceManager.Instance.Sound_Button);
+        restartVerify.gameObject.SetActive(false);
+        OnResume(false);
+        Retry();
+        LantaraSetup.instance.HiddenFeedAd();
+    }
+
+    public void OnBuyStarBtnClick() {
+        VoiceManager.Instance.ChangeVoice(VoiceManager.Instance.Sound_Button);
+        UIManager.Instance.PushPanel(UIPanelType.Buy, false);
+    }
+
+    public void OnADBtnClick() {
+        VoiceManager.Instance.ChangeVoice(VoiceManager.Instance.Sound_Button);
+
+        if(GameFacade.Instance.testMode) {
+            GameManager.Instance.alwaysCrazy = true;
+            OnResume(false);
+            OnCrazyTrigger(false);
+            rewradPanel.gameObject.SetActive(false);
+            allowRetry = false;
+        }
+        else {
+
+            if(!VideoAD.instance.VideoReady()) {
+                GameFacade.Instance.ShowTip("暂无资源！");
+                return;
+            }
+
+            // The callback resumes only after disabling the panel and triggering the frenzy, so
+            // the frenzy starts with the game already unpaused.
+            VideoAD.instance.SetRewardCallback(() => {
+                GameManager.Instance.alwaysCrazy = true;
+                rewradPanel.gameObject.SetActive(false);
+                OnCrazyTrigger(false);
+                allowRetry = false;
+                OnResume(false);
+            });
+            OnPause(true);
+            VideoAD.instance.ShowADVideo("Game Panel");
+            // This is set after ShowADVideo to freeze the frenzy countdown until the reward
+            // callback clears it. If no reward arrives, it stays set.
+            allowRetry = true;
+        }
+    }
+
+    public void OnNoThxTextClick() {
+        // A zero timer makes TimeCount leave its loop on the next frame, then resume and hide the
+        // panel.
+        timeCurr = 0;//跳出协程，表示结束
+    }
+
+    public void OnCrazyBtnClick() {
+        VoiceManager.Instance.ChangeVoice(VoiceManager.Instance.Sound_Button);
+        OnPause(true);
+        crazyPopWin.gameObject.SetActive(true);
+    }
+
+    public void OnImproveBtnClick() {
+        VoiceManager.Instance.ChangeVoice(VoiceManager.Instance.Sound_Button);
+        OnPause(true);
+        improvePopWin.gameObject.SetActive(true);
+    }
+
+    public void OnCrazyPopWinOKBtnClick() {
+        VoiceManager.Instance.ChangeVoice(VoiceManager.Instance.Sound_Button);
+        OnResume(false);
+        crazyPopWin.gameObject.SetActive(false);
+    }
+
+    public void OnImprovePopWinOKBtnClick() {
+        VoiceManager.Instance.ChangeVoice(VoiceManager.Instance.Sound_Button);
+        OnResume(false);
+        improvePopWin.gameObject.SetActive(false);
+    }
+
+    public void AddStar() {
+        starText.transform.parent.Find("star").transform.DOScale(new Vector3(1.3f, 1.3f, 1), 0.1f).SetLoops(2, LoopType.Yoyo);
+        starText.text = "×" + GameManager.Instance.starCount;
+    }
+
+    private void OnTriggerReward() {
+        OnPause(true);
+        timeCurr = crazyRewardtime;
+        rewradPanel.gameObject.SetActive(true);
+        StartCoroutine("TimeCount");
+    }
+
+    IEnumerator TimeCount() {
+        while(timeCurr > 0) {
+            // Uses unscaled time because the game is paused at time scale 0 while this panel is
+            // open.
+            timeCurr -= Time.unscaledDeltaTime;
+
+            //改变时间
+            UpdateTime();
+            yield return timeCurr;
+        }
+
+        OnResume(false);
+        rewradPanel.gameObject.SetActive(false);
+    }
+
+    private void UpdateTime() {
+        timeCircle.fillAmount = timeCurr / crazyRewardtime;
+        // Adding 1 before truncating makes the label count 3, 2, 1 and never show 0. For example,
+        // 2.4 s left shows "3".
+        numText.text = ((int)(timeCurr + 1)).ToString();
+    }
+
+
+
+    public virtual void OnActivateGlowWall() {
+        curGamePlay.OnActivateGlowWall();
+    }
+
+    public void OnBreakGlowWall() {
+        curGamePlay.OnBreakGlowWall();
+    }
+
+    public void OnCaptureCrown(GameObject crown) {
+        curGamePlay.OnCaptureCrown(crown);
+    }
+
+    public void OnTitleClick() {
+    }
+
+    public void OnStarCrazyClick() {
+        VoiceManager.Instance.ChangeVoice(VoiceManager.Instance.Sound_Button);
+
+        // Costs 150 stars. The check comes before the deduction, so the count never goes negative
+        // here.
+        if(GameManager.Instance.starCount < 150) {
+            GameFacade.Instance.ShowTip("数量不足");
+            return;
+        }
+        GameManager.Instance.starCount -= 150;
+
+        OnResume(false);
+        GameManager.Instance.alwaysCrazy = true;
+        rewradPanel.gameObject.SetActive(false);
+        OnCrazyTrigger(false);
+    }
+
+    private void OnGUI() {
+    }
+}
