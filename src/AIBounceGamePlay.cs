@@ -7,7 +7,6 @@ public class AIBounceGamePlay : AIGamePlay
     public GameObject barsPrafabs;
     GameObject bars;
 
-    public float boardY; //追逐板子的高度
     Vector3 boardOriginalPos;//板子的起始位置
     public int moveScore = 10;//板子开始追逐的分数线
 
@@ -44,7 +43,7 @@ public class AIBounceGamePlay : AIGamePlay
     public override void ResetAfterRetry()
     {
         base.ResetAfterRetry();
-        addAwardBall();
+        RandomBall();
     }
 
     public override void Retry()
@@ -60,24 +59,24 @@ public class AIBounceGamePlay : AIGamePlay
       
         lerpDone = false;
         startLerpBoard = false;
-        if (GameManager.Instance.curScore != 0 && GameManager.Instance.checkAddMaxScore())
+        if (GameManager.Instance.curScore != 0 && GameManager.Instance.NewHighScore())
         {
             PostScore();
-            GameManager.Instance.updateLastScore(true);
+            GameManager.Instance.NeverUpdateHighScore(true);
         }
         for (int i = 0; i < ballsArray.Length; i++) //球全部影藏
             ballsArray[i].SetActive(false);
         activeBalls.Clear();
         GameManager.Instance.NeedReplaceBall = true;
-        GameManager.Instance.checkAndBuildTime();
+        GameManager.Instance.ResetGame();
         bars.SetActive(true);
-        addAwardBall();
+        RandomBall();
 
     }
 
-    public override void OnBallLanded(GameObject awardBall)
+    public override void HandleBallRemoved(GameObject awardBall)
     {
-        addAwardBall();
+        RandomBall();
     }
 
     public override void Show(bool show = true)
@@ -89,7 +88,7 @@ public class AIBounceGamePlay : AIGamePlay
     }
 
     //死亡原因处理
-    public override void OnRoundEnd()
+    public override void OnBallLost()
     {
         if (GameManager.Instance.curScore == 0)
         {
@@ -101,7 +100,7 @@ public class AIBounceGamePlay : AIGamePlay
         }
     }
 
-    public override void StartLerpBoardToRight()
+    public override void BoardAnimation()
     {
         if (GameManager.Instance.curScore >= moveScore)
         {
@@ -130,7 +129,7 @@ public class AIBounceGamePlay : AIGamePlay
 
 
 
-    public GameObject GetReferee()
+    public override GameObject CheckBall()
     {
         return board;
     }

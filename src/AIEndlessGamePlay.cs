@@ -23,7 +23,7 @@ public class AIEndlessGamePlay : AIGamePlay
     }
 
     //扭板子
-    public override void StartLerpBoardToRight()
+    public override void BoardAnimation()
     {
 
         if (GameManager.Instance.curScore >= moveScore)
@@ -62,13 +62,13 @@ public class AIEndlessGamePlay : AIGamePlay
     }
 
 
-    public override void OnBallLanded(GameObject awardBall)
+    public override void HandleBallRemoved(GameObject awardBall)
     {
-        addAwardBall();
+        RandomBall();
     }
 
     //死亡原因处理
-    public override void OnRoundEnd()
+    public override void OnBallLost()
     {
         if (GameManager.Instance.curScore == 0)
         {
@@ -83,26 +83,26 @@ public class AIEndlessGamePlay : AIGamePlay
     public override void ResetAfterRetry()
     {
         base.ResetAfterRetry();
-        addAwardBall();
+        RandomBall();
     }
 
     public override void Retry()
     {
         lerpDone = false;
         startLerpBoard = false;
-        if (GameManager.Instance.curScore != 0 && GameManager.Instance.checkAddMaxScore())
+        if (GameManager.Instance.curScore != 0 && GameManager.Instance.NewHighScore())
         {
             PostScore();
 
-            GameManager.Instance.updateLastScore(true);
+            GameManager.Instance.NeverUpdateHighScore(true);
         }
 
         for (int i = 0; i < ballsArray.Length; i++) //球全部影藏
             ballsArray[i].SetActive(false);
         activeBalls.Clear();
         GameManager.Instance.NeedReplaceBall = true;
-        GameManager.Instance.checkAndBuildTime();
-        addAwardBall();
+        GameManager.Instance.ResetGame();
+        RandomBall();
         currentBall.transform.localPosition = new Vector3(0, -6.11f, 0);
 
     }

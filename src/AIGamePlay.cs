@@ -35,13 +35,15 @@ public class AIGamePlay : GamePlay
     #endregion
   
 
+    public override void OnStartTouch(Vector2 pos) { }
+
     public float handSpeed = 1f;
     public float reactionDealy = 1f;
 
     /// <summary>
     /// Tilts the aim upward. rate is 1 when the shot points straight up and 0 at 90 degrees, so
-    /// near-vertical shots get the full throwPoint lift. Example: angle 30 gives rate 0.667 and
-    /// offset 0.667 * throwPoint.
+    /// near-vertical shots get the full TargetScore lift. Example: angle 30 gives rate 0.667 and
+    /// offset 0.667 * TargetScore.
     /// </summary>
     Vector2 Bounce(Vector2 tempVec2)
     {
@@ -49,7 +51,7 @@ public class AIGamePlay : GamePlay
         #region 10.0
         float angle = Vector2.Angle(tempVec2, transform.up);
         float rate = 1 - angle / 90;
-        float offset = ConfigTimeParser.instance.throwPoint * rate;
+        float offset = PlayerData.instance.TargetScore * rate;
 
         Vector2 extraPos = m_secondTouchPos;
         extraPos.y += offset;
@@ -61,8 +63,8 @@ public class AIGamePlay : GamePlay
     }
 
     /// <summary>
-    /// Bounce mode aim. Here the lift grows with the angle instead. A result flatter than maxAngle
-    /// is clamped to that angle, and a result between maxAngle and maxAngle4LowerBonusForce sets
+    /// Bounce mode aim. Here the lift grows with the angle instead. A result flatter than BoardSpeed
+    /// is clamped to that angle, and a result between BoardSpeed and MaxLaunchSpeed sets
     /// bonusForce.
     /// </summary>
     Vector2 Bounce2(Vector2 tempVec2, ref int bonusForce)
@@ -72,7 +74,7 @@ public class AIGamePlay : GamePlay
 
         //假设关系与角度成正比
         float rate = angle / 90;
-        float offset = ConfigTimeParser.instance.throwPoint * rate;
+        float offset = PlayerData.instance.TargetScore * rate;
         Vector2 extraPos = m_secondTouchPos;
         extraPos.y += offset;
         Vector2 p3 = new Vector2(extraPos.x - m_firstTouchPos.x, extraPos.y - m_firstTouchPos.y);
@@ -81,10 +83,10 @@ public class AIGamePlay : GamePlay
         {
             // 0.017453292 is pi/180, converting degrees to radians. lower and upper are slopes
             // (y/x) for shots to the right.
-            float lower = Mathf.Tan(ConfigTimeParser.instance.maxAngle * 0.017453292f);
-            float upper = Mathf.Tan(ConfigTimeParser.instance.maxAngle4LowerBonusForce * 0.017453292f);
+            float lower = Mathf.Tan(PlayerData.instance.BoardSpeed * 0.017453292f);
+            float upper = Mathf.Tan(PlayerData.instance.MaxLaunchSpeed * 0.017453292f);
 
-            // Clamps to exactly the maxAngle slope. The next check then passes because lower >=
+            // Clamps to exactly the BoardSpeed slope. The next check then passes because lower >=
             // lower, so a clamped shot also gets the bonus when upper > lower.
             if (p3.y / p3.x < lower)
                 p3 = new Vector2(1, lower);
@@ -95,8 +97,8 @@ public class AIGamePlay : GamePlay
         {
             // For leftward shots the angles are mirrored to 180 - a. Their tangents are negative,
             // so the comparisons are reversed.
-            float lower = Mathf.Tan((180 - ConfigTimeParser.instance.maxAngle) * 0.017453292f);
-            float upper = Mathf.Tan((180 - ConfigTimeParser.instance.maxAngle4LowerBonusForce) * 0.017453292f);
+            float lower = Mathf.Tan((180 - PlayerData.instance.BoardSpeed) * 0.017453292f);
+            float upper = Mathf.Tan((180 - PlayerData.instance.MaxLaunchSpeed) * 0.017453292f);
 
             if (p3.y / p3.x > lower)
                 p3 = new Vector2(-1, Mathf.Abs(lower));
@@ -117,11 +119,14 @@ public class AIGamePlay : GamePlay
 
     void CheckDirection()
     {
+        // While the gameplay is off (a panel over Game) the throw waits.
+        if (!enabled) { Invoke("CheckDirection", reactionDealy); return; }
         #region Original Swipe Detection
-        // The board position stands in for the end of the swipe, and the ball position for its
-        // start.
-        m_secondTouchPos = new Vector2(board.transform.position.x, board.transform.position.y);
-        m_currentSwipe = new Vector2(m_secondTouchPos.x - currentBall.transform.position.x, m_secondTouchPos.y - currentBall.transform.position.y);
+        // The ball position stands in for the start of the swipe and the board position for its
+        // end, both in screen pixels like a player's swipe.
+        m_firstTouchPos = Camera.main.WorldToScreenPoint(currentBall.transform.position);
+        m_secondTouchPos = Camera.main.WorldToScreenPoint(board.transform.position);
+        m_currentSwipe = m_secondTouchPos - m_firstTouchPos;
         m_currentSwipe.Normalize();
 
         // Only throws when the target is above the ball and within 45 to 135 degrees of straight
@@ -148,8 +153,8 @@ public class AIGamePlay : GamePlay
                     int bonusForce = 0;
                     direction3 = Bounce2(m_currentSwipe, ref bonusForce);
 
-                    float cz = ConfigTimeParser.instance.throwForce;
-                    // throwForce is added only when Bounce2 flagged the shot as low enough for the
+                    float cz = PlayerData.instance.LevelCount;
+                    // LevelCount is added only when Bounce2 flagged the shot as low enough for the
                     // bonus.
                     if (bonusForce == 0)
                         cz = 0;
@@ -181,7 +186,7 @@ public class AIGamePlay : GamePlay
                 m_addStar = false;
                 m_throwsCount++;
 
-                ThrowBall();
+                GameManager.Instance.ThrowBall(currentBall);
             }
 #endregion
         }
@@ -219,14 +224,14 @@ public class AIGamePlay : GamePlay
     public override void ThrowBall()
     {
         activeBalls.Add(currentBall);
-        VoiceManager.Instance.PlaySingleEffectSound(VoiceManager.Instance.Sound_Shot);
+        VoiceManager.Instance.PlaySound(VoiceManager.Instance.Sound_Shot);
     }
 
     /// <summary>
     /// Spawns the next ball from the pool, searching from the end, unless an active ball has not
-    /// been thrown yet. The throw is always rescheduled, even when no ball was spawned.
+    /// been thrown yet. The throw is scheduled once, even when no ball was spawned.
     /// </summary>
-    public void RandomBall()
+    public override void RandomBall()
     {
         if (ballsArray.ToList().Exists(x => x.activeInHierarchy && !x.GetComponent<BallScript>().wasthrow))
         {
@@ -240,7 +245,7 @@ public class AIGamePlay : GamePlay
             if (!ballsArray[i].activeInHierarchy)
             {
                 currentBall = ballsArray[i];
-                if(GameManager.Instance.IsShowingCrazyTime())
+                if(GameManager.Instance.IsCrazy())
                 {
                     // During crazy time a "ball_q" child is attached to the ball. It is loaded
                     // from Resources on every spawn.
@@ -267,6 +272,7 @@ public class AIGamePlay : GamePlay
         }
 
          // The delay before throwing is the AI's simulated reaction time.
+         CancelInvoke("CheckDirection");
          Invoke("CheckDirection", reactionDealy);
     }
 

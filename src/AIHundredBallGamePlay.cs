@@ -55,9 +55,9 @@ public class AIHundredBallGamePlay : AIGamePlay
         GameManager.Instance.NeedReplaceBall = true;
     }
 
-    public override void ScoreUp(GameObject go)
+    public override void HandleBallRemoved(GameObject go)
     {
-        base.ScoreUp(go);
+        base.HandleBallRemoved(go);
 
         // GameOver needs both no balls left and none still in flight, so the last ball can still
         // score.

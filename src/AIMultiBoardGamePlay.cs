@@ -44,10 +44,10 @@ public class AIMultiBoardGamePlay : AIGamePlay
         //no score ,then not using prop
         if(GameManager.Instance.curScore!=0)
         {
-            if (GameManager.Instance.IsShowingCrazyTime())
+            if (GameManager.Instance.IsCrazy())
             {
                 SubCrazyTimeFromBuffTime();
-                GameManager.Instance.GetTimeForCrazy(true);
+                GameManager.Instance.ExitCrazy(true);
             }
         }
 
@@ -57,7 +57,7 @@ public class AIMultiBoardGamePlay : AIGamePlay
         }
         activeBalls.Clear();
         GameManager.Instance.NeedReplaceBall = true;
-        GameManager.Instance.ShowPressureLevel();
+        GameManager.Instance.ResetGame();
         RandomBall();
         // Overrides any random offset RandomBall may have applied.
         currentBall.transform.localPosition = new Vector3(0f, -6.11f, 0f);
@@ -67,7 +67,7 @@ public class AIMultiBoardGamePlay : AIGamePlay
         board = Instantiate(boardPrefabs);
     }
 
-    public override void MissBall()
+    public override void OnBallLost()
     {
         if (GameManager.Instance.curScore == 0)
         {
@@ -80,12 +80,12 @@ public class AIMultiBoardGamePlay : AIGamePlay
     }
 
 
-    public override void BallDisappear()
+    public override void ResetAfterRetry()
     {
-        base.BallDisappear();
+        base.ResetAfterRetry();
         RandomBall();
     }
-    public override void ScoreUp(GameObject go)
+    public override void HandleBallRemoved(GameObject go)
     {
         // Scoring only spawns the next ball here; base scoring is not called.
         RandomBall();

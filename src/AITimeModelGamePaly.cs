@@ -122,7 +122,7 @@ public class AITimeModelGamePaly : AIGamePlay
             // can still score.
             foreach (GameObject ball in ballsArray)
             {
-                if (ball.activeInHierarchy && !ball.GetComponent<BallScript>().wasthrow)
+                if (ball.activeInHierarchy && !ball.GetComponent<Basketball.BallScript>().wasthrow)
                 {
                     ball.SetActive(false);
                 }

@@ -20,7 +20,7 @@ public class BoardMove : MonoBehaviour
 
 	private void Update()
 	{
-		if (GameManager.Instance.GameState == GameManager.GameStateEnum.GameIntro)
+		if (GameManager.Instance.GameState == GAMESTATE.OVER)
 		{
 			if (speed > 0f && base.transform.localPosition.x >= 13f)
 			{

@@ -1,7 +1,7 @@
 /*
  * Runs the bounce mode on GamePlay: it instantiates a bars prefab when bars spawn, creates a new
- * ball whenever one is ready or hits, and calls the base UpdateBoard every frame. Once the score
- * reaches moveScore, UpdateBoardLerp slides the board over a timed lerp. Losing a ball with no
+ * ball whenever one is ready or hits, and calls the base UpdateGamePlay every frame. Once the score
+ * reaches moveScore, BoardAnimation slides the board over a timed lerp. Losing a ball with no
  * score restarts quietly through Retry; otherwise GameOver ends the round.
  */
 using UnityEngine;
@@ -14,8 +14,6 @@ public class BounceGamePlay : GamePlay
 
 	private GameObject bars;
 
-	public float boardY;
-
 	private Vector3 boardOriginalPos;
 	
 	void Start ()
@@ -26,7 +24,7 @@ public class BounceGamePlay : GamePlay
 
 	private void Update()
 	{
-		UpdateBoard();
+		UpdateGamePlay();
 	}
 	
 	public override void SpawnBars()
@@ -46,10 +44,10 @@ public class BounceGamePlay : GamePlay
 		base.DestroyBars();
 	}
 
-	public override void OnBallReady()
+	public override void ResetAfterRetry()
 	{
-		base.OnBallReady();
-		CreateNewBall();
+		base.ResetAfterRetry();
+		RandomBall();
 	}
 
 	public override void Retry()
@@ -72,7 +70,7 @@ public class BounceGamePlay : GamePlay
 		{
 			if (GameManager.Instance.NewHighScore())
 			{
-				SaveRecord();
+				PostScore();
 				GameManager.Instance.NeverUpdateHighScore(true);
 			}
 		}
@@ -86,16 +84,16 @@ public class BounceGamePlay : GamePlay
 		activeBalls.Clear();
 
 		GameManager.Instance.NeedReplaceBall = true;
-		GameManager.Instance.ResetCurrentBallSkin();
+		GameManager.Instance.ResetGame();
 		// The same bars instance is reused, so it is switched back on rather than spawned again.
 		bars.SetActive(true);
 		
-		CreateNewBall();
+		RandomBall();
 	}
 
-	public override void OnBallHit(GameObject sender)
+	public override void HandleBallRemoved(GameObject sender)
 	{
-		CreateNewBall();
+		RandomBall();
 	}
 
 	public override void Show(bool show = true)
@@ -119,7 +117,7 @@ public class BounceGamePlay : GamePlay
 		}
 	}
 
-	public override void UpdateBoardLerp()
+	public override void BoardAnimation()
 	{
 		if (GameManager.Instance.curScore >= moveScore)
 		{
@@ -143,7 +141,7 @@ public class BounceGamePlay : GamePlay
 		}
 	}
 
-	public GameObject CheckBall()
+	public override GameObject CheckBall()
 	{
 		return board;
 	}

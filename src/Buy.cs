@@ -21,7 +21,7 @@ public class Buy : BasePanel
 
     public Buy()
     {
-        AAAAAAAAAAAAAAAAAAAbv = UIPanelType.Buy;
+        panelType = UIPanelType.Buy;
     }
     // Use this for initialization
     void Start()
@@ -37,7 +37,7 @@ public class Buy : BasePanel
     /// Runs each time the panel is shown. It resets every animated element to its off-screen start
     /// before tweening, so reopening replays the entry animation from the beginning.
     /// </summary>
-    public override void AAAAAAAAAAAAAAAAcn()
+    public override void OnEnter()
     {
         // The CanvasGroup is fetched lazily on first show. Hiding the panel before it has ever
         // been shown would use a null reference.
@@ -95,7 +95,7 @@ public class Buy : BasePanel
     /// </summary>
     bool canClick = true;
 
-    public override void AAAAAAAAAAAAAAAAAAAbx()
+    public override void OnExit()
     {
         canvasGroup.alpha = 0;
         canvasGroup.blocksRaycasts = false;
@@ -114,7 +114,7 @@ public class Buy : BasePanel
     /// </summary>
     public void OnMoiveClick()
     {
-        VoiceManager.Instance.AAAAAAAAAAAAAAAAAAAAAbl(VoiceManager.Instance.Sound_Button);
+        VoiceManager.Instance.PlaySound(VoiceManager.Instance.Sound_Button);
         if (GameFacade.Instance.testMode)
         {
 
@@ -126,13 +126,13 @@ public class Buy : BasePanel
             {
                 if (!CalbeTor.VideoAD.instance.VideoReady())
                 {
-                    GameFacade.Instance.AAAAAAAAAAAAAAAAAAAt("No ready");
+                    GameFacade.Instance.ShowPopText("No ready");
                     return;
                 }
                 CalbeTor.VideoAD.instance.SetRewardCallback(() =>
                 {
                     GameManager.Instance.starCount += 50;
-                    UIManager.Instance.AAAAAAAAAAAAAAbq(false);
+                    PanelManager.Instance.PopPanel(true);
 
                     // The cooldown is reloaded from the inspector value before the coroutine
                     // starts, so each grant gets a full countdown.
@@ -144,7 +144,7 @@ public class Buy : BasePanel
             else
             {
                 GameManager.Instance.starCount += 50;
-                UIManager.Instance.AAAAAAAAAAAAAAbq(false);
+                PanelManager.Instance.PopPanel(true);
 
                 refreshTime = timeRefresh;
                 StartCoroutine(RefreshCountDown());
@@ -180,7 +180,7 @@ public class Buy : BasePanel
     /// </summary>
     public void OnBuy1Click()
     {
-        VoiceManager.Instance.AAAAAAAAAAAAAAAAAAAAAbl(VoiceManager.Instance.Sound_Button);
+        VoiceManager.Instance.PlaySound(VoiceManager.Instance.Sound_Button);
         if (GameFacade.Instance.testMode)
         {
             GameManager.Instance.starCount += 300;
@@ -193,7 +193,7 @@ public class Buy : BasePanel
     }
     public void OnBuy2Click()
     {
-        VoiceManager.Instance.AAAAAAAAAAAAAAAAAAAAAbl(VoiceManager.Instance.Sound_Button);
+        VoiceManager.Instance.PlaySound(VoiceManager.Instance.Sound_Button);
         if (GameFacade.Instance.testMode)
         {
             GameManager.Instance.starCount += 700;
@@ -206,7 +206,7 @@ public class Buy : BasePanel
     }
     public void OnBuy3Click()
     {
-        VoiceManager.Instance.AAAAAAAAAAAAAAAAAAAAAbl(VoiceManager.Instance.Sound_Button);
+        VoiceManager.Instance.PlaySound(VoiceManager.Instance.Sound_Button);
         if (GameFacade.Instance.testMode)
         {
             GameManager.Instance.starCount += 1500;
@@ -220,7 +220,7 @@ public class Buy : BasePanel
     }
     public void OnBuy4Click()
     {
-        VoiceManager.Instance.AAAAAAAAAAAAAAAAAAAAAbl(VoiceManager.Instance.Sound_Button);
+        VoiceManager.Instance.PlaySound(VoiceManager.Instance.Sound_Button);
         if (GameFacade.Instance.testMode)
         {
             GameManager.Instance.starCount += 5000;
@@ -234,8 +234,8 @@ public class Buy : BasePanel
     }
     public void OnBackClick()
     {
-        VoiceManager.Instance.AAAAAAAAAAAAAAAAAAAAAbl(VoiceManager.Instance.Sound_Button);
-        UIManager.Instance.AAAAAAAAAAAAAAbq(true);
+        VoiceManager.Instance.PlaySound(VoiceManager.Instance.Sound_Button);
+        PanelManager.Instance.PopPanel(true);
     }
 
 }

@@ -11,10 +11,10 @@ public class Comment : BasePanel
     private CanvasGroup canvasGroup;
     public Comment()
     {
-        AAAAAAAAAAAAAAAAAAAbv = UIPanelType.Comment;
+        panelType = UIPanelType.Comment;
     }
 
-    public override void AAAAAAAAAAAAAAAAcn()
+    public override void OnEnter()
     {
         if (canvasGroup == null)
         {
@@ -24,7 +24,7 @@ public class Comment : BasePanel
         canvasGroup.blocksRaycasts = true;
         UpdateLanguage();
     }
-    public override void AAAAAAAAAAAAAAAAAAAbx()
+    public override void OnExit()
     {
         canvasGroup.alpha = 0;
         canvasGroup.blocksRaycasts = false;
@@ -57,14 +57,14 @@ public class Comment : BasePanel
 
     public void OnNoThanksClick()
     {
-        VoiceManager.Instance.AAAAAAAAAAAAAAAAAAAAAbl(VoiceManager.Instance.Sound_Button);
-        UIManager.Instance.AAAAAAAAAAAAAAbq(false);
+        VoiceManager.Instance.PlaySound(VoiceManager.Instance.Sound_Button);
+        PanelManager.Instance.PopPanel(false);
     }
     public void OnCommentBtnClick()
     {
-        VoiceManager.Instance.AAAAAAAAAAAAAAAAAAAAAbl(VoiceManager.Instance.Sound_Button);
+        VoiceManager.Instance.PlaySound(VoiceManager.Instance.Sound_Button);
         // Writes a flag under the shared preference key. This button does not close the panel;
         // only "no thanks" pops it.
-        UnityEngine.PlayerPrefs.SetInt(AAAAAAAAAAAAAAAAAAAAbd.AAAAAAAAAAAAAAAba, 1);
+        UnityEngine.PlayerPrefs.SetInt(RecordData.Comment, 1);
     }
 }

@@ -20,7 +20,7 @@ public class Continue : BasePanel
 
     public Continue()
     {
-        AAAAAAAAAAAAAAAAAAAbv = UIPanelType.Setting;
+        panelType = UIPanelType.Continue;
     }
     // Use this for initialization
     void Start()
@@ -32,7 +32,7 @@ public class Continue : BasePanel
     void Update()
     {
     }
-    public override void AAAAAAAAAAAAAAAAcn()
+    public override void OnEnter()
     {
         if (canvasGroup == null)
         {
@@ -69,7 +69,7 @@ public class Continue : BasePanel
         }
     }
 
-    public override void AAAAAAAAAAAAAAAAAAAbx()
+    public override void OnExit()
     {
         canvasGroup.alpha = 0;
         canvasGroup.blocksRaycasts = false;
@@ -85,12 +85,12 @@ public class Continue : BasePanel
 
     public void OnAdClick()
     {
-        VoiceManager.Instance.AAAAAAAAAAAAAAAAAAAAAbl(VoiceManager.Instance.Sound_Button);
+        VoiceManager.Instance.PlaySound(VoiceManager.Instance.Sound_Button);
         if (GameFacade.Instance.testMode)
         {
-            GameManager.Instance.AAAAAAAAAAAAAAAAAAAAAd();
+            GameManager.Instance.Relive();
             GameManager.Instance.reliveable = false;
-            UIManager.Instance.AAAAAAAAAAAAAAbq(false);
+            PanelManager.Instance.PopPanel(false);
             GameManager.Instance.scored = true;
             StopCount();
         }
@@ -99,20 +99,20 @@ public class Continue : BasePanel
             // The message is shown when no video is ready, and the countdown keeps running.
             if (!CalbeTor.VideoAD.instance.VideoReady())
             {
-                GameFacade.Instance.AAAAAAAAAAAAAAAAAAAt("暂无资源！");
+                GameFacade.Instance.ShowPopText("暂无资源！");
                 return;
             }
             CalbeTor.VideoAD.instance.SetRewardCallback(() =>
             {
-                GameManager.Instance.AAAAAAAAAAAAAAAAAAAAAd();
+                GameManager.Instance.Relive();
                 GameManager.Instance.reliveable = false;
-                UIManager.Instance.AAAAAAAAAAAAAAbq(false);
+                PanelManager.Instance.PopPanel(false);
                 GameManager.Instance.scored = true;
                 StopCount();
                 isPauseCount = false;
-                AAAAAAAAAAAAAAbp(false);
+                OnResume(false);
             });
-            AAAAAAAAAAAAAAAAco(true);
+            OnPause(true);
             CalbeTor.VideoAD.instance.ShowADVideo("Continue Panel");
             // The countdown is frozen while the video plays and unfrozen in the reward callback.
             // Without the reward, the countdown stays paused.
@@ -123,21 +123,21 @@ public class Continue : BasePanel
 
     public void OnStarReliveClick()
     {
-        VoiceManager.Instance.AAAAAAAAAAAAAAAAAAAAAbl(VoiceManager.Instance.Sound_Button);
+        VoiceManager.Instance.PlaySound(VoiceManager.Instance.Sound_Button);
 
         // Reviving costs 150 stars. A balance below that is rejected before anything is deducted.
         if (GameManager.Instance.starCount < 150)
         {
-            GameFacade.Instance.AAAAAAAAAAAAAAAAAAAt("数量不足");
+            GameFacade.Instance.ShowPopText("数量不足");
             return;
         }
         GameManager.Instance.starCount -= 150;
-        GameManager.Instance.AAAAAAAAAAAAAAAAAAAAAd();
+        GameManager.Instance.Relive();
         GameManager.Instance.reliveable = false;
-        UIManager.Instance.AAAAAAAAAAAAAAbq(false);
+        PanelManager.Instance.PopPanel(false);
         GameManager.Instance.scored = true;
         StopCount();
-        AAAAAAAAAAAAAAbp(false);
+        OnResume(false);
     }
     /// <summary>
     /// Ticks once per frame on unscaled time, so it keeps counting while the game is paused. On
@@ -154,17 +154,17 @@ public class Continue : BasePanel
             UpdateTimeDisplay();
             yield return countTime;
         }
-        UIManager.Instance.AAAAAAAAAAAAAAbq(false);
-        UIManager.Instance.AAAAAAAAAAAAAAAAAAAca(UIPanelType.GameOver);
+        PanelManager.Instance.PopPanel(false);
+        PanelManager.Instance.PopPanel(UIPanelType.GameOver);
         this.enabled = false;
     }
     public void OnCloseBtnClick()
     {
         // Runs before the panel swap, passing the current mode as an int.
-        GameManager.Instance.AAAAAAAAAAAAAAAAbr((int)GameManager.Instance.model);
-        VoiceManager.Instance.AAAAAAAAAAAAAAAAAAAAAbl(VoiceManager.Instance.Sound_Button);
-        UIManager.Instance.AAAAAAAAAAAAAAbq(false);
-        UIManager.Instance.AAAAAAAAAAAAAAAAAAAca(UIPanelType.GameOver);
+        GameManager.Instance.StartReliveCooldown((int)GameManager.Instance.model);
+        VoiceManager.Instance.PlaySound(VoiceManager.Instance.Sound_Button);
+        PanelManager.Instance.PopPanel(false);
+        PanelManager.Instance.PopPanel(UIPanelType.GameOver);
         StopCount();
     }
 

@@ -30,7 +30,7 @@ public class CrazyBG : MonoBehaviour {
 
     void Update()
     {
-        if (GameManager.Instance.IsShowingCrazyTime() && !GameManager.Instance.pause)
+        if (GameManager.Instance.IsCrazy() && !GameManager.Instance.pause)
         {
             CreateBG();
         }

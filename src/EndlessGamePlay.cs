@@ -1,5 +1,5 @@
 /*
- * Runs the endless mode on GamePlay: each frame it calls the base UpdateBoard, creates a new ball
+ * Runs the endless mode on GamePlay: each frame it calls the base UpdateGamePlay, creates a new ball
  * when one is ready or hits, and slides the board aside once the score reaches moveScore. Losing a
  * ball at zero score retries; otherwise GameOver ends the round.
  */
@@ -14,7 +14,7 @@ public class EndlessGamePlay : GamePlay
 
 	private void Update()
 	{
-		UpdateBoard();
+		UpdateGamePlay();
 	}
 
 	public override void OnBallLost()
@@ -54,7 +54,7 @@ public class EndlessGamePlay : GamePlay
 		{
 			if (GameManager.Instance.NewHighScore())
 			{
-				SaveRecord();
+				PostScore();
 				GameManager.Instance.NeverUpdateHighScore(true);
 			}
 		}
@@ -68,26 +68,26 @@ public class EndlessGamePlay : GamePlay
 		activeBalls.Clear();
 		
 		GameManager.Instance.NeedReplaceBall = true;
-		GameManager.Instance.ResetCurrentBallSkin();
-		CreateNewBall();
+		GameManager.Instance.ResetGame();
+		RandomBall();
 		
-		// The position is set after CreateNewBall, so it applies to whatever currentBall is once
+		// The position is set after RandomBall, so it applies to whatever currentBall is once
 		// the new ball exists.
 		currentBall.transform.localPosition = new Vector3(0,-6.11f,0);
 	}
 
-	public override void OnBallHit(GameObject sender)
+	public override void HandleBallRemoved(GameObject sender)
 	{
-		CreateNewBall();
+		RandomBall();
 	}
 	
-	public override void OnBallReady()
+	public override void ResetAfterRetry()
 	{
-		base.OnBallReady();
-		CreateNewBall();
+		base.ResetAfterRetry();
+		RandomBall();
 	}
 
-	public override void UpdateBoardLerp()
+	public override void BoardAnimation()
 	{
 		if (GameManager.Instance.curScore >= moveScore)
 		{

@@ -3,10 +3,8 @@ using System.Collections;
 using UnityEngine.UI;
 using DG.Tweening;
 using System;
-using GameUI;
 using System.Collections.Generic;
 using CalbeTor;
-using UMeng;
 
 public class EnergyUp : BasePanel
 {
@@ -49,9 +47,9 @@ public class EnergyUp : BasePanel
 
     }
 
-    public override void OnEnable()
+    public override void OnEnter()
     {
-        // The CanvasGroup is cached on first enable; OnDisable, Hidden and Display assume it has
+        // The CanvasGroup is cached on first enter; OnExit, OnPause and OnResume assume it has
         // already been set here.
         if (canvasGroup == null) canvasGroup = GetComponent<CanvasGroup>();
         canvasGroup.alpha = 1;
@@ -135,18 +133,18 @@ public class EnergyUp : BasePanel
         CalbeTor.LantaraSetup.instance.ShowBanner();
     }
 
-    public override void OnDisable()
+    public override void OnExit()
     {
         canvasGroup.alpha = 0f;
         canvasGroup.blocksRaycasts = false;
-        // Stops only a coroutine named "ShowDebug"; a running LvUpProcess is stopped by Unity when
-        // the object is disabled, which can leave a level button non-interactable.
+        // Stops only a coroutine named "ShowDebug"; a running LvUpProcess goes on to the end and
+        // enables its level button again.
         StopCoroutine("ShowDebug");
 
         CalbeTor.LantaraSetup.instance.HiddenBanner();
     }
 
-    public override void Hidden(bool transparent = true)
+    public override void OnPause(bool transparent = true)
     {
         if (!transparent)
         {
@@ -155,7 +153,7 @@ public class EnergyUp : BasePanel
         canvasGroup.blocksRaycasts = false;
     }
 
-    public override void Display(bool transparent = false)
+    public override void OnResume(bool transparent = false)
     {
         if (transparent)
         {
@@ -177,20 +175,20 @@ public class EnergyUp : BasePanel
     }
     private void CheckPowerEnergyLv(int mode)
     {
-        int energyNum = PlayerPrefs.GetInt(GlobalConst.gameScoreString[mode]);  //当前所展示的能量值
-        int lv = GameManager.Instance.GetEnergyLV((GameMode)mode); //当前能量等级
+        int energyNum = PlayerPrefs.GetInt(RecordData.ModeExps[mode]);  //当前所展示的能量值
+        int lv = GameManager.Instance.GetModeLevel((GameMode)mode); //当前能量等级
         lvUpBtns[mode].Find("Lv_text").GetComponent<Text>().text = "Lv." + lv;
 
         // Bar is the stored mode energy over the total needed for this level; values above the
         // total are shown as over 100% in the label while fillAmount clamps the bar.
-        float barFill = (float)energyNum / (float)(Tools.GetEnergyLVTotalEnergyNeed(lv));
+        float barFill = (float)energyNum / (float)(Tools.GetLevelTarget(lv));
         Image bar = lvUpBtns[mode].Find("energybar/bg_bai/bg").GetComponent<Image>();
         bar.fillAmount = barFill;
         Text barNum = bar.GetComponentInChildren<Text>();
         barNum.text = (int)(barFill * 100) + "%";
 
         //升级按钮
-        float starRequired = Tools.GetEnergyUPLVTotalStarRequired(lv, energyNum);
+        float starRequired = Tools.GetLevelScore(lv, energyNum);
         // Costs of 1000 or more are shown in thousands with one decimal, e.g. 12500 becomes
         // "12.5K", in a smaller font; the font size is not restored for lower costs, so a row
         // keeps size 18 once set.
@@ -233,7 +231,7 @@ public class EnergyUp : BasePanel
         else
         {
             //已经到顶级，显示当前等级，不显示升级效果和升级按钮
-            lvUpBtns[mode].Find("Lv right/up_text").GetComponent<Text>().text = LocalizationManager.Instance.GAME_String_To_Max;   //已经到顶级
+            lvUpBtns[mode].Find("Lv right/up_text").GetComponent<Text>().text = SettingText.Instance.levelMax;   //已经到顶级
             lvUpBtns[mode].Find("Lv right/Lv_text").gameObject.SetActive(false);
             lvUpBtns[mode].Find("Lv right/levelButton").gameObject.SetActive(false);
         }
@@ -243,11 +241,11 @@ public class EnergyUp : BasePanel
     {
         //策划最新 crazy模式随着等级的提升持续时间不会增加，但是进球造成的能量提升会增加
         //状态栏处理
-        int crazyLv = PlayerPrefs.GetInt(GlobalConst.crazyLVString);   //当前疯狂等级
-        int crazy_energy = PlayerPrefs.GetInt(GlobalConst.crazy_energyString);     //当前疯狂能量
+        int crazyLv = PlayerPrefs.GetInt(RecordData.ImproveLv);   //当前疯狂等级
+        int crazy_energy = PlayerPrefs.GetInt(RecordData.ImproveExp);     //当前疯狂能量
         lvUpBtns[5].Find("Lv_text").GetComponent<Text>().text = "Lv" + crazyLv;
         //获取进度
-        float barFill = (float)crazy_energy / (float)GlobalConst.CRAZY_Energy_NEED[crazyLv - 1];
+        float barFill = (float)crazy_energy / (float)RecordData.LevelExp[crazyLv - 1];
         Image bar = lvUpBtns[5].Find("energybar/bg_bai/bg").GetComponent<Image>();
         bar.fillAmount = barFill;
         Text barNum = bar.GetComponentInChildren<Text>();
@@ -284,10 +282,10 @@ public class EnergyUp : BasePanel
         {
             //已经到顶级，显示当前等级，不显示升级效果
             lvUpBtns[5].Find("Lv right/Lv_text").gameObject.SetActive(false);
-            lvUpBtns[5].Find("Lv right/up_text_CN").GetComponent<Text>().text = LocalizationManager.Instance.GAME_String_To_Max;
-            lvUpBtns[5].Find("Lv right/up_text_EN").GetComponent<Text>().text = LocalizationManager.Instance.GAME_String_To_Max;
+            lvUpBtns[5].Find("Lv right/up_text_CN").GetComponent<Text>().text = SettingText.Instance.levelMax;
+            lvUpBtns[5].Find("Lv right/up_text_EN").GetComponent<Text>().text = SettingText.Instance.levelMax;
         }
-        float temp = Tools.GetCrazyUPLVTotalStarRequired(crazyLv, crazy_energy);
+        float temp = Tools.GetTimedScore(crazyLv, crazy_energy);
         //按钮状态 - 新获得值
         if (temp >= 1000)
         {
@@ -308,18 +306,18 @@ public class EnergyUp : BasePanel
     public void OnBackBtnClick()
     {
         //【点击音效】
-        VoiceManager.Instance.PlayPlayerSound(VoiceManager.Instance.Sound_Button);
+        VoiceManager.Instance.PlaySound(VoiceManager.Instance.Sound_Button);
 
-        TransitionManager.Instance.ChangePanelTo(UIPanelType.GameStart);
+        PanelManager.Instance.PopPanel(UIPanelType.GameStart);
     }
 
     public void OnUpClick()
     {
         //【点击音效】
-        VoiceManager.Instance.PlayPlayerSound(VoiceManager.Instance.Sound_Button);
+        VoiceManager.Instance.PlaySound(VoiceManager.Instance.Sound_Button);
 
         // pageCount runs from -1 to 1, allowing at most two 160-unit scrolls up from the start
-        // position; OnEnable does not reset it while the rows are reset.
+        // position; OnEnter does not reset it while the rows are reset.
         if (pageCount >= 1)
         {
             return;
@@ -337,7 +335,7 @@ public class EnergyUp : BasePanel
     public void OnDownClick()
     {
         //【点击音效】
-        VoiceManager.Instance.PlayPlayerSound(VoiceManager.Instance.Sound_Button);
+        VoiceManager.Instance.PlaySound(VoiceManager.Instance.Sound_Button);
 
         if (pageCount <= -1)
         {
@@ -354,9 +352,9 @@ public class EnergyUp : BasePanel
     { //升级某项基础能力
         // The upgrade count read here is passed as the level to the cost function, and the saved
         // count becomes lv + 1.
-        int lv = GameManager.Instance.GetEnergyUPLV((GameMode)model);  //获取该项升级次数=下一次升级后应该达到的等级
-        int energy = PlayerPrefs.GetInt(GlobalConst.gameScoreString[model]);
-        int energyNeed = Tools.GetEnergyUPLVTotalStarRequired(lv, energy);
+        int lv = GameManager.Instance.GetModeLevel((GameMode)model);  //获取该项升级次数=下一次升级后应该达到的等级
+        int energy = PlayerPrefs.GetInt(RecordData.ModeExps[model]);
+        int energyNeed = Tools.GetLevelScore(lv, energy);
         // Stars are checked before anything is written, so a failed purchase leaves level, energy
         // and stars unchanged.
         if (energyNeed > GameManager.Instance.starCount)
@@ -364,11 +362,11 @@ public class EnergyUp : BasePanel
             // On the "huawei" channel a text message is shown instead of opening the star shop.
             if (GameFacade.Instance.channel.Equals("huawei"))
             {
-                GameFacade.Instance.AddMessage("数量不足");
+                GameFacade.Instance.ShowPopText("数量不足");
             }
             else
             {
-                TransitionManager.Instance.ChangePanelTo(UIPanelType.StarNotEnough, true);
+                PanelManager.Instance.EnterPanel(UIPanelType.StarNotEnough, true);
             }
             return;
         }
@@ -377,8 +375,8 @@ public class EnergyUp : BasePanel
         // starts, so leaving the panel mid-animation still keeps the purchase.
         GameManager.Instance.starCount -= energyNeed;
 
-        GameManager.Instance.UpdateEnergyUPLV((GameMode)model, lv + 1);  //更新该项的基础能力值
-        PlayerPrefs.SetInt(GlobalConst.gameScoreString[model], 0);       //无需档次提升的，此处置空
+        GameManager.Instance.SetModeLevel((GameMode)model, lv + 1);  //更新该项的基础能力值
+        PlayerPrefs.SetInt(RecordData.ModeExps[model], 0);       //无需档次提升的，此处置空
         Transform progress = lvUpBtns[model].Find("energybar");
         // The button stays disabled until LvUpProcess finishes, which blocks repeat purchases
         // during the fill animation.
@@ -395,9 +393,9 @@ public class EnergyUp : BasePanel
 
     public void ImproveCrazyClick()
     {
-        int lv = PlayerPrefs.GetInt(GlobalConst.crazyLVString);                //获取该项升级次数
-        int craze_Energy = PlayerPrefs.GetInt(GlobalConst.crazy_energyString);   //获取该项档内总值
-        int energyNeed = Tools.GetCrazyUPLVTotalStarRequired(lv, craze_Energy);
+        int lv = PlayerPrefs.GetInt(RecordData.ImproveLv);                //获取该项升级次数
+        int craze_Energy = PlayerPrefs.GetInt(RecordData.ImproveExp);   //获取该项档内总值
+        int energyNeed = Tools.GetTimedScore(lv, craze_Energy);
 
         Debug.Log("LV:" + lv + "    exp:" + craze_Energy + "     expReq:" + energyNeed);
 
@@ -405,11 +403,11 @@ public class EnergyUp : BasePanel
         {
             if (GameFacade.Instance.channel.Equals("huawei"))
             {
-                GameFacade.Instance.AddMessage("数量不足");
+                GameFacade.Instance.ShowPopText("数量不足");
             }
             else
             {
-                TransitionManager.Instance.ChangePanelTo(UIPanelType.StarNotEnough, true);
+                PanelManager.Instance.EnterPanel(UIPanelType.StarNotEnough, true);
             }
             return;
         }
@@ -418,8 +416,8 @@ public class EnergyUp : BasePanel
 
         // Crazy level is raised by one with no upper check here, so reaching levels past 10 relies
         // on the button being unusable at the cap.
-        PlayerPrefs.SetInt(GlobalConst.crazyLVString, lv + 1);  //更新该项的基础能力值
-        PlayerPrefs.SetInt(GlobalConst.crazy_energyString, 0);
+        PlayerPrefs.SetInt(RecordData.ImproveLv, lv + 1);  //更新该项的基础能力值
+        PlayerPrefs.SetInt(RecordData.ImproveExp, 0);
         Transform progress = lvUpBtns[5].Find("energybar");
         lvUpBtns[5].Find("Lv right/levelButton").GetComponent<UnityEngine.UI.Button>().interactable = false;
         StartCoroutine("LvUpProcess", progress);
@@ -461,10 +459,10 @@ public class EnergyUp : BasePanel
     public void OnBuyClick()
     {
         //【点击音效】
-        VoiceManager.Instance.PlayPlayerSound(VoiceManager.Instance.Sound_Button);
+        VoiceManager.Instance.PlaySound(VoiceManager.Instance.Sound_Button);
 
         // false hides this panel while the purchase panel is shown; true keeps it visible.
-        TransitionManager.Instance.ChangePanelTo(UIPanelType.Buy, false);  //将购买界面加载在该界面之上。10-26 增加过渡参数，true，购买时该界面展示，false，购买时将该界面隐藏
+        PanelManager.Instance.EnterPanel(UIPanelType.Buy, false);  //将购买界面加载在该界面之上。10-26 增加过渡参数，true，购买时该界面展示，false，购买时将该界面隐藏
     }
     #endregion
 }

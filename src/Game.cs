@@ -103,19 +103,19 @@ public class Game : BasePanel {
         GameObject.Find("Background").GetComponent<SpriteRenderer>().sprite = Resources.Load<Sprite>("Sprites/BG/bg" + bgIndex);
         this.crazyProcessBar.fillAmount = 0;
         VoiceManager.Instance.crazyBGMIndex++;
-        GameFacade.Instance.AddLog();
+        TrackEvent.TrackEnterLevel(GameManager.Instance.GetCurrentLevel().ToString());
         UpdateUI();
         Debug.Log("Track");
         if(GameManager.Instance.model == GameMode.BounceMode) {
-            var temp = GetComponent<BounceGamePlay>().BirthPlatform();
-            temp.transform.position = new Vector3(0, BounceGamePlay.instance.bornY, 0);
+            var temp = curGamePlay.CheckBall();
+            temp.transform.position = new Vector3(0, curGamePlay.boardY, 0);
         }
-        int lv = PlayerPrefs.GetInt(ConfigData.crazyIndex + ((int)GameManager.Instance.model));
+        int lv = PlayerPrefs.GetInt(RecordData.BeCrazy + ((int)GameManager.Instance.model));
 
         // There is about a 31% chance (0..30 out of 0..99) to offer the frenzy reward, but only
         // once this mode has already triggered a frenzy and noRelive for the mode is at least 10.
         int R = Random.Range(0, 100);
-        GameFacade.Instance.AddLog("Start Crazy R : " + R);
+        GameFacade.Instance.LogMessage("Start Crazy R : " + R);
         if(R <= 30 && lv == 1) {
             if(GameManager.Instance.noRelive[(int)GameManager.Instance.model] >= 10) {
                 OnTriggerReward();
@@ -157,6 +157,9 @@ public class Game : BasePanel {
         if(crazyFires.isPlaying) {
             OnCrazyComplete();
         }
+        if(GameManager.Instance.IsCrazy()) {
+            GameManager.Instance.ExitCrazy(true);
+        }
         GameFacade.Instance.ClearCameraNPoolManager();
         // textGo is created lazily in UpdateUI and destroyed on exit, so the next entry makes a
         // new one.
@@ -169,7 +172,7 @@ public class Game : BasePanel {
             canvasGroup.alpha = 0;
             GameFacade.Instance.mainCamera.SetActive(false);
         }
-        VoiceManager.Instance.ClearEffect();
+        VoiceManager.Instance.PauseAll();
         // At game over the time scale is left alone, so end-of-game animations keep running under
         // the pause.
         if(GameManager.Instance.GameState != GAMESTATE.OVER) {
@@ -197,18 +200,18 @@ public class Game : BasePanel {
 
     public void UpdateUI() {
         starText.text = "×" + GameManager.Instance.starCount;
-        improveLv.text = "LVL " + PlayerPrefs.GetInt(ConfigData.improveLevel);
+        this.improveLv.text = "LVL " + PlayerPrefs.GetInt(RecordData.ImproveLv);
 
-        restartTitle.text = LangularData.Instance.restartPanelTitle;
-        restart.text = LangularData.Instance.restart;
-        resume.text = LangularData.Instance.resume;
+        restartTitle.text = SettingText.Instance.restartConfirm;
+        restart.text = SettingText.Instance.restart;
+        resume.text = SettingText.Instance.resume;
 
-        int lv = GameManager.Instance.GetGameModeLevel();
-        int curExp = PlayerPrefs.GetInt(ConfigData.processExps[(int)GameManager.Instance.model]);
+        int lv = GameManager.Instance.GetCurrentLevel();
+        int curExp = PlayerPrefs.GetInt(RecordData.ModeExps[(int)GameManager.Instance.model]);
 
-        int currentLevelExp = Tools.GetLevelToExp(lv);
+        int currentLevelExp = Tools.GetLevelTarget(lv);
         lvText.text = "LEVEL " + lv;
-        float expRatio = (float)curExp / (float)Tools.GetLevelToExp(lv);
+        float expRatio = (float)curExp / (float)Tools.GetLevelTarget(lv);
         exp.fillAmount = expRatio;
 
 
@@ -226,17 +229,17 @@ public class Game : BasePanel {
 
         StopCoroutine("CrazyModel");
 
-        int improveLv = PlayerPrefs.GetInt(ConfigData.improveLevel);
-        int improveProcess = PlayerPrefs.GetInt(ConfigData.improveProcess);
+        int improveLv = PlayerPrefs.GetInt(RecordData.ImproveLv);
+        int improveProcess = PlayerPrefs.GetInt(RecordData.ImproveExp);
         // A stored improve level of 0 would index -1 here and throw.
-        int improveTotalProcess = ConfigData.improveProcesses[improveLv - 1];
+        int improveTotalProcess = RecordData.LevelExp[improveLv - 1];
         improveProcessBar.fillAmount = (float)improveProcess / (float)improveTotalProcess;
 
-        tipText.text = LangularData.Instance.noThanks;
+        tipText.text = SettingText.Instance.noThanks;
     }
 
     public void Retry() {
-        VoiceManager.Instance.ChangeBGM();
+        VoiceManager.Instance.crazyBGMIndex++;
         curGamePlay.Retry();
         crazyCount = 0;
         crazyProcessBar.fillAmount = 0;
@@ -246,9 +249,9 @@ public class Game : BasePanel {
     public void OnUpdateUI(int score, int foodCount) {
         textGo.GetComponent<TextMesh>().text = GameManager.Instance.curScore.ToString();
 
-        int processLevel = PlayerPrefs.GetInt(ConfigData.processLevels[(int)GameManager.Instance.model]);
-        int exp = PlayerPrefs.GetInt(ConfigData.processExps[(int)GameManager.Instance.model]);
-        int expTotal = Tools.GetLevelToExp(processLevel);
+        int processLevel = PlayerPrefs.GetInt(RecordData.ModeLevels[(int)GameManager.Instance.model]);
+        int exp = PlayerPrefs.GetInt(RecordData.ModeExps[(int)GameManager.Instance.model]);
+        int expTotal = Tools.GetLevelTarget(processLevel);
         // Mode level is capped at 50. On reaching 50 the bar is pinned full instead of carrying
         // over. After the cap, score only tops the bar up to expTotal.
         if(processLevel <= 50) {
@@ -259,14 +262,14 @@ public class Game : BasePanel {
                 // need of 100 gives one level up and 20 left over.
                 while(exp >= expTotal) {
                     processLevel++;
+                    PlayerPrefs.SetInt(RecordData.ModeLevels[(int)GameManager.Instance.model], processLevel);
                     if(processLevel >= 50) {
                         exp = expTotal;
                         break;
                     }
-                    PlayerPrefs.SetInt(ConfigData.processLevels[(int)GameManager.Instance.model], processLevel);
                     exp -= expTotal;
                     Instantiate(lvUpArrPrefab, new Vector3(1.8f, 9.1f, 0), Quaternion.identity);
-                    expTotal = Tools.GetLevelToExp(processLevel);
+                    expTotal = Tools.GetLevelTarget(processLevel);
                 }
             }
             else {
@@ -278,16 +281,16 @@ public class Game : BasePanel {
                 }
             }
 
-            PlayerPrefs.SetInt(ConfigData.processExps[(int)GameManager.Instance.model], exp);
+            PlayerPrefs.SetInt(RecordData.ModeExps[(int)GameManager.Instance.model], exp);
         }
 
 
-        // The bar is redrawn from the stored values, using GetGameModeLevel, so the display
+        // The bar is redrawn from the stored values, using GetCurrentLevel, so the display
         // follows whatever the game manager reports rather than the local count.
-        exp = PlayerPrefs.GetInt(ConfigData.processExps[(int)GameManager.Instance.model]);
-        processLevel = GameManager.Instance.GetGameModeLevel();
-        expTotal = Tools.GetLevelToExp(processLevel);
-        PlayerPrefs.SetInt(ConfigData.processExps[(int)GameManager.Instance.model], exp);
+        exp = PlayerPrefs.GetInt(RecordData.ModeExps[(int)GameManager.Instance.model]);
+        processLevel = GameManager.Instance.GetCurrentLevel();
+        expTotal = Tools.GetLevelTarget(processLevel);
+        PlayerPrefs.SetInt(RecordData.ModeExps[(int)GameManager.Instance.model], exp);
         lvText.text = "LEVEL " + processLevel;
         float expRatio = (float)exp / (float)expTotal;
         this.exp.fillAmount = expRatio;
@@ -298,25 +301,25 @@ public class Game : BasePanel {
 
         curGamePlay.UpdateUI(score);
 
-        int improveLv = PlayerPrefs.GetInt(ConfigData.improveLevel);
-        int improveProcess = PlayerPrefs.GetInt(ConfigData.improveProcess);
-        int improveTotalProcess = ConfigData.improveProcesses[improveLv - 1];
+        int improveLv = PlayerPrefs.GetInt(RecordData.ImproveLv);
+        int improveProcess = PlayerPrefs.GetInt(RecordData.ImproveExp);
+        int improveTotalProcess = RecordData.LevelExp[improveLv - 1];
         // Improve level is capped at 10, with the same carry and pin rules as the mode level.
-        // improveProcesses is indexed by level - 1, so the stored level must be at least 1.
+        // LevelExp is indexed by level - 1, so the stored level must be at least 1.
         if(improveLv <= 10) {
             if(improveLv < 10) {
                 improveProcess += score;
                 while(improveProcess >= improveTotalProcess) {
                     improveLv++;
+                    this.improveLv.text = "LVL " + improveLv;
+                    PlayerPrefs.SetInt(RecordData.ImproveLv, improveLv);
                     if(improveLv >= 10) {//最高级
                         improveProcess = improveTotalProcess;
                         break;
                     }
-                    this.improveLv.text = "LVL " + improveLv;
-                    PlayerPrefs.SetInt(ConfigData.improveLevel, improveLv);
                     improveProcess -= improveTotalProcess;
                     Instantiate(lvUpArrPrefab, new Vector3(-3.1f, -6.3f, 0), Quaternion.identity);
-                    improveTotalProcess = ConfigData.improveProcesses[improveLv - 1];
+                    improveTotalProcess = RecordData.LevelExp[improveLv - 1];
                 }
             }
             else if(improveProcess < improveTotalProcess) {
@@ -326,16 +329,16 @@ public class Game : BasePanel {
                 }
             }
         }
-        PlayerPrefs.SetInt(ConfigData.improveProcess, improveProcess);
+        PlayerPrefs.SetInt(RecordData.ImproveExp, improveProcess);
 
-        improveTotalProcess = ConfigData.improveProcesses[improveLv - 1];
+        improveTotalProcess = RecordData.LevelExp[improveLv - 1];
         improveProcessBar.fillAmount = (float)improveProcess / (float)improveTotalProcess;
 
 
 
         // The meter only fills outside the frenzy. At improve level 1 it takes 15 food to trigger,
         // and at level 10 it takes 6; leftover food past the threshold is discarded.
-        if(!GameManager.Instance.IsCrazyModel()) {
+        if(!GameManager.Instance.IsCrazy()) {
             int max = 16 - improveLv;
             crazyCount += foodCount;
             if(crazyCount >= max) {
@@ -353,14 +356,14 @@ public class Game : BasePanel {
     private void OnCrazyTrigger(bool wantStart = true) {
         // Marks that this mode has reached the frenzy once; OnEnter only offers the reward panel
         // when this flag is 1.
-        PlayerPrefs.SetInt(ConfigData.crazyIndex + (int)GameManager.Instance.model, 1);
+        PlayerPrefs.SetInt(RecordData.BeCrazy + (int)GameManager.Instance.model, 1);
         curGamePlay.OnTriggerCrazy();
         // Duration is a stored bonus plus 0.3 s per mode level. With no stored bonus at level 10,
         // this gives 3 s.
-        remainingCrazyTime = PlayerPrefs.GetFloat("BuffCrazyTime") + 0.3f * GameManager.Instance.GetGameModeLevel();
-        GameManager.Instance.SetCrazyModel();
+        remainingCrazyTime = PlayerPrefs.GetFloat("BuffCrazyTime") + 0.3f * GameManager.Instance.GetCurrentLevel();
+        GameManager.Instance.EnterCrazy();
         crazyFires.gameObject.SetActive(true);
-        VoiceManager.Instance.OnTriggerCrazy();
+        VoiceManager.Instance.PlayBGAudio();
         crazyProcessBar.fillAmount = 1;
 
         // The rewarded and star paths pass false, so no countdown starts and the frenzy is left to
@@ -393,7 +396,7 @@ public class Game : BasePanel {
         OnCrazyComplete();
         crazyProcessBar.fillAmount = 0;
         curGamePlay.OnCrazyComplete();
-        GameManager.Instance.OnCrazyComplete(false);
+        GameManager.Instance.ExitCrazy(false);
     }
 
     //提前触发完成
@@ -411,6 +414,7 @@ public class Game : BasePanel {
 
         remainingCrazyTime = 0;
         crazyFires.gameObject.SetActive(false);
+        curGamePlay.OnCrazyComplete();
 
         // Reset here so the bar is emptied on every path that ends the frenzy early, not only when
         // CrazyModel runs out.
@@ -418,33 +422,33 @@ public class Game : BasePanel {
     }
 
     public void CloseRetryGame() {
-        VoiceManager.Instance.ChangeVoice(VoiceManager.Instance.Sound_Button);
-        GameFacade.Instance.SendNotificaiton("OnBackBtnClick");
+        VoiceManager.Instance.PlaySound(VoiceManager.Instance.Sound_Button);
+        GameFacade.Instance.ShowInterstitial("OnBackBtnClick");
     }
 
 
     public void OnPauseBtnClick() {
-        VoiceManager.Instance.ChangeVoice(VoiceManager.Instance.Sound_Button);
-        UIManager.Instance.PushPanel(UIPanelType.Pause, true);
-        GameFacade.Instance.SendNotificaiton("OnPauseBtnClick");
+        VoiceManager.Instance.PlaySound(VoiceManager.Instance.Sound_Button);
+        PanelManager.Instance.EnterPanel(UIPanelType.Pause, true);
+        GameFacade.Instance.ShowInterstitial("OnPauseBtnClick");
     }
 
     public void OnRefreshBtnClick() {
-        VoiceManager.Instance.ChangeVoice(VoiceManager.Instance.Sound_Button);
+        VoiceManager.Instance.PlaySound(VoiceManager.Instance.Sound_Button);
         restartVerify.gameObject.SetActive(true);
         OnPause(true);
         LantaraSetup.instance.ShowFeedAd();
     }
 
     public void OnContinueClick() {
-        VoiceManager.Instance.ChangeVoice(VoiceManager.Instance.Sound_Button);
+        VoiceManager.Instance.PlaySound(VoiceManager.Instance.Sound_Button);
         restartVerify.gameObject.SetActive(false);
         OnResume(false);
         LantaraSetup.instance.HiddenFeedAd();
     }
 
     public void OnRestartBtnClick() {
-        VoiceManager.Instance.ChangeVoice(VoiceManager.Instance.Sound_Button);
+        VoiceManager.Instance.PlaySound(VoiceManager.Instance.Sound_Button);
         restartVerify.gameObject.SetActive(false);
         OnResume(false);
         Retry();
@@ -452,12 +456,12 @@ public class Game : BasePanel {
     }
 
     public void OnBuyStarBtnClick() {
-        VoiceManager.Instance.ChangeVoice(VoiceManager.Instance.Sound_Button);
-        UIManager.Instance.PushPanel(UIPanelType.Buy, false);
+        VoiceManager.Instance.PlaySound(VoiceManager.Instance.Sound_Button);
+        PanelManager.Instance.EnterPanel(UIPanelType.Buy, false);
     }
 
     public void OnADBtnClick() {
-        VoiceManager.Instance.ChangeVoice(VoiceManager.Instance.Sound_Button);
+        VoiceManager.Instance.PlaySound(VoiceManager.Instance.Sound_Button);
 
         if(GameFacade.Instance.testMode) {
             GameManager.Instance.alwaysCrazy = true;
@@ -469,7 +473,7 @@ public class Game : BasePanel {
         else {
 
             if(!VideoAD.instance.VideoReady()) {
-                GameFacade.Instance.ShowTip("暂无资源！");
+                GameFacade.Instance.ShowPopText("暂无资源！");
                 return;
             }
 
@@ -497,27 +501,42 @@ public class Game : BasePanel {
     }
 
     public void OnCrazyBtnClick() {
-        VoiceManager.Instance.ChangeVoice(VoiceManager.Instance.Sound_Button);
+        VoiceManager.Instance.PlaySound(VoiceManager.Instance.Sound_Button);
         OnPause(true);
         crazyPopWin.gameObject.SetActive(true);
     }
 
     public void OnImproveBtnClick() {
-        VoiceManager.Instance.ChangeVoice(VoiceManager.Instance.Sound_Button);
+        VoiceManager.Instance.PlaySound(VoiceManager.Instance.Sound_Button);
         OnPause(true);
         improvePopWin.gameObject.SetActive(true);
     }
 
     public void OnCrazyPopWinOKBtnClick() {
-        VoiceManager.Instance.ChangeVoice(VoiceManager.Instance.Sound_Button);
+        VoiceManager.Instance.PlaySound(VoiceManager.Instance.Sound_Button);
         OnResume(false);
         crazyPopWin.gameObject.SetActive(false);
     }
 
     public void OnImprovePopWinOKBtnClick() {
-        VoiceManager.Instance.ChangeVoice(VoiceManager.Instance.Sound_Button);
+        VoiceManager.Instance.PlaySound(VoiceManager.Instance.Sound_Button);
         OnResume(false);
         improvePopWin.gameObject.SetActive(false);
+    }
+
+    public void OnLoseBall() {
+        curGamePlay.OnBallLost();
+    }
+
+    public void OnMiss() {
+    }
+
+    public void OnThrowBall(GameObject ball) {
+        curGamePlay.ThrowBall();
+    }
+
+    public void OnRelive() {
+        curGamePlay.ResetAfterRetry();
     }
 
     public void AddStar() {
@@ -572,12 +591,12 @@ public class Game : BasePanel {
     }
 
     public void OnStarCrazyClick() {
-        VoiceManager.Instance.ChangeVoice(VoiceManager.Instance.Sound_Button);
+        VoiceManager.Instance.PlaySound(VoiceManager.Instance.Sound_Button);
 
         // Costs 150 stars. The check comes before the deduction, so the count never goes negative
         // here.
         if(GameManager.Instance.starCount < 150) {
-            GameFacade.Instance.ShowTip("数量不足");
+            GameFacade.Instance.ShowPopText("数量不足");
             return;
         }
         GameManager.Instance.starCount -= 150;

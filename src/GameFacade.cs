@@ -78,9 +78,9 @@ public class GameFacade : MonoBehaviour
     {
         // The Launched key marks that defaults were written, so everything in this block runs only
         // on the very first launch.
-        if (!PlayerPrefs.HasKey(PrefKeys.Launched))
+        if (!PlayerPrefs.HasKey(RecordData.Launched))
         {
-            PlayerPrefs.SetInt(PrefKeys.Launched, 1);
+            PlayerPrefs.SetInt(RecordData.Launched, 1);
             var maxModel = 8;
             var maxWorld = 1;
             //reset level
@@ -90,37 +90,31 @@ public class GameFacade : MonoBehaviour
                 {
                     // This covers models 1 to 8 and world 1 for both record types 1 and 2, which
                     // is 16 zero records in all.
-                    PrefKeys.SetLevelRecord(1, m, w, 0);
-                    PrefKeys.SetLevelRecord(2, m, w, 0);
+                    RecordData.SetRecord(1, m, w, 0);
+                    RecordData.SetRecord(2, m, w, 0);
                 }
             }
-            PrefKeys.SaveVoiceSetting(1);
+            RecordData.SetVoice(1);
             GameManager.Instance.starCount = 0;//清除物品金币
             for (int i = 0; i < 5; i++)
             {
                 // The five level slots start at level 1, model 0; LoadLevelStats reads these same
                 // keys.
-                PlayerPrefs.SetInt(PrefKeys.LevelKeys[i], 1);
-                PlayerPrefs.SetInt(PrefKeys.ModelKeys[i], 0);
+                PlayerPrefs.SetInt(RecordData.ModeLevels[i], 1);
+                PlayerPrefs.SetInt(RecordData.ModeExps[i], 0);
             }
-            PlayerPrefs.SetInt(PrefKeys.ChallengeLevel, 1);
-            PlayerPrefs.SetInt(PrefKeys.ChallengeModel, 0);
+            PlayerPrefs.SetInt(RecordData.ImproveLv, 1);
+            PlayerPrefs.SetInt(RecordData.ImproveExp, 0);
             PlayerPrefs.SetFloat("BuffCrazyTime", 10);//旋转球道具时间
             PlayerPrefs.SetFloat("BuffImproveTime", 10); //磨牙棒道具时间
-            PlayerPrefs.SetInt(PrefKeys.Coins, 0);
+            PlayerPrefs.SetInt(RecordData.StarCount, 0);
             PlayerPrefs.SetInt("LastMode", 1);
             // Ball 1 and board 1 start unlocked and selected.
-            PlayerPrefs.SetInt(PrefKeys.BallUnlocked + 1, 1);
-            PlayerPrefs.SetInt(PrefKeys.BoardUnlocked + 1, 1);
+            PlayerPrefs.SetInt(RecordData.StoreBall + 1, 1);
+            PlayerPrefs.SetInt(RecordData.StoreBoard + 1, 1);
             PlayerPrefs.SetInt("SelectedBall", 1);
             PlayerPrefs.SetInt("SelectedBoard", 1);//default board
-            PlayerPrefs.SetInt(PrefKeys.RewardCount, 0);
             PlayerPrefs.SetInt("Tutorial",0);//tutorial
-
-            for (int s = 0; s < 5; s++)
-            {
-                PlayerPrefs.SetInt(PrefKeys.DailyChallenge + "i", 0);
-            }
         }
         Application.targetFrameRate = 60;
         Input.multiTouchEnabled = false;
@@ -148,7 +142,7 @@ public class GameFacade : MonoBehaviour
             
             InitManagers();
             
-            PanelManager.Instance.PushPanel(UIPanelType.GameStart, true);
+            PanelManager.Instance.EnterPanel(UIPanelType.GameStart, true);
             init = true;
         }
         // This runs even when init was already true.
@@ -217,8 +211,8 @@ public class GameFacade : MonoBehaviour
         {
             isVoiceForSave = 1;
         }
-        // The setting is persisted as 1 or 0 through PrefKeys.
-        PrefKeys.SaveVoiceSetting(isVoiceForSave);
+        // The setting is persisted as 1 or 0 through RecordData.
+        RecordData.SetVoice(isVoiceForSave);
     }
 
     /// <summary>
@@ -244,7 +238,7 @@ public class GameFacade : MonoBehaviour
     {
         // Interstitials are allowed only while GameStart or GameOver is the top panel; a null top
         // panel is logged and refused.
-        BasePanel basePanel = PanelManager.Instance.GetTopPanel();
+        BasePanel basePanel = PanelManager.Instance.CurrentPanel();
         if (basePanel == null)
         {
             GameFacade.Instance.LogMessage("TopPanel is Null");
@@ -288,7 +282,7 @@ public class GameFacade : MonoBehaviour
         mainCamera.gameObject.SetActive(true);
         cameras.ForEach(x => { x.gameObject.SetActive(true); });
         SceneManager.SetActiveScene(SceneManager.GetSceneByName("main"));
-        PanelManager.Instance.SwitchPanel(UIPanelType.Game);
+        PanelManager.Instance.PopPanel(UIPanelType.Game);
         mask.gameObject.SetActive(false);
     }
     
@@ -325,7 +319,7 @@ public class GameFacade : MonoBehaviour
             if(tutorial!=2 && tutorial!=3)
             {
                 PlayerPrefs.SetInt("Tutorial", tutorial += 2);
-                PlayerPrefs.SetInt(PrefKeys.TutorialMode,1);
+                PlayerPrefs.SetInt(RecordData.CurTutorial,1);
                 LoadScene(1);
                 return true;
             }
@@ -333,7 +327,7 @@ public class GameFacade : MonoBehaviour
         else if (tutorial != 1 && tutorial != 3)
         {
             PlayerPrefs.SetInt("Tutorial", ++tutorial);
-            PlayerPrefs.SetInt(PrefKeys.TutorialMode, 0);
+            PlayerPrefs.SetInt(RecordData.CurTutorial, 0);
             LoadScene(1);
             return true;
         }
@@ -346,22 +340,36 @@ public class GameFacade : MonoBehaviour
         // its level reaches 50, or 10 for the challenge.
         int[] arrayNeededPackage = new int[6];
         //challenge mode first
-        int level = PlayerPrefs.GetInt(PrefKeys.ChallengeLevel);
-        int model = PlayerPrefs.GetInt(PrefKeys.ChallengeModel);
+        int level = PlayerPrefs.GetInt(RecordData.ImproveLv);
+        int model = PlayerPrefs.GetInt(RecordData.ImproveExp);
         if (level < 10) //challenge over
         {
-            arrayNeededPackage[5] = Tools.GetChallengePackage(level, model);
+            arrayNeededPackage[5] = Tools.GetTimedScore(level, model);
         }
         for (int i = 0; i < 5; i++)
         {
-            int level1 = PlayerPrefs.GetInt(PrefKeys.LevelKeys[i]);
-            int model1 = PlayerPrefs.GetInt(PrefKeys.ModelKeys[i]);
+            int level1 = PlayerPrefs.GetInt(RecordData.ModeLevels[i]);
+            int model1 = PlayerPrefs.GetInt(RecordData.ModeExps[i]);
             if (level1 < 50)
             {
-                arrayNeededPackage[i] = Tools.GetLevelPackage(level1, model1);
+                arrayNeededPackage[i] = Tools.GetLevelScore(level1, model1);
             }
         }
         return arrayNeededPackage;
+    }
+
+    /// <summary>
+    /// Clears what a round leaves in the world: score labels and goal texts.
+    /// </summary>
+    public void ClearCameraNPoolManager()
+    {
+        foreach (var score in scroes)
+        {
+            score.SetActive(false);
+        }
+        GameManager.Instance.goalTexts.ForEach(x => Destroy(x));
+        GameManager.Instance.goalTexts.Clear();
+        GameManager.Instance.tempHideScore.Clear();
     }
 
     public void OnPanelChanged()
@@ -387,7 +395,7 @@ public class GameFacade : MonoBehaviour
         {
             if (i == 2)
                 continue;
-            if (PlayerPrefs.GetInt(PrefKeys.BallUnlocked + i) == 0)
+            if (PlayerPrefs.GetInt(RecordData.StoreBall + i) == 0)
             {
                 count += 1;
                 break;
@@ -397,7 +405,7 @@ public class GameFacade : MonoBehaviour
         {
             if (i == 2)
                 continue;
-            if (PlayerPrefs.GetInt(PrefKeys.BoardUnlocked + i) == 0)
+            if (PlayerPrefs.GetInt(RecordData.StoreBoard + i) == 0)
             {
                 count += 2;
                 break;

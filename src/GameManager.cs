@@ -34,6 +34,8 @@ public class GameManager : MonoBehaviour
     private int scorePerStar = 10;
     public float[] noRelive = new float[] { 10, 10, 10, 10, 10 };
     public bool reliveable = true;
+    private int roundBestScore;
+    private bool highScoreReported;
     public List<GameObject> goalTexts = new List<GameObject>();
     public static GameManager Instance
     {
@@ -151,7 +153,7 @@ public class GameManager : MonoBehaviour
     public void ExitCrazy(bool playSound = true)
     {
         isCrazy = false;
-        VoiceManager.Instance.StopCrazy(playSound);
+        VoiceManager.Instance.FadeBackground(playSound);
         // Only ask the background to play its exit when it is active, since an inactive object
         // does not run the message's handlers.
         if (crazyBackground.activeInHierarchy)
@@ -179,26 +181,28 @@ public class GameManager : MonoBehaviour
         NeedReplaceBall = true;
         boardSpecialMove = false;
         reliveable = true;
+        roundBestScore = PlayerPrefs.GetInt("BestScore" + (int)model);
+        highScoreReported = false;
         VoiceManager.Instance.Reset();
         // Re-enables the background that EndGame may have turned off while leaving crazy.
         crazyBackground.gameObject.SetActive(true);
     }
     public void AddStar(GameObject star)
     {
-        var panel = UIPanelManager.Instance.GetPanel(UIPanelType.Game) as Game;
+        var panel = PanelManager.Instance.GetPanelByType(UIPanelType.Game) as Game;
         if (panel!= null)
             panel.AddStar();
     }
     public void GameOver()
     {
-        UIPanelManager.Instance.PushPanel(UIPanelType.GameOver);
+        PanelManager.Instance.PopPanel(UIPanelType.GameOver);
         EndGame();
     }
     public void EndGame()
     {
         // Goes through Instance rather than this; it is the same object once the facade is found.
         Instance.GameState = GAMESTATE.OVER;
-        VoiceManager.Instance.StopEffects();
+        VoiceManager.Instance.MuteClip();
         if(isCrazy)
         {
             ExitCrazy(true);
@@ -211,7 +215,7 @@ public class GameManager : MonoBehaviour
     {
         if (IsCrazy())
             ExitCrazy(true);
-        var panel = UIPanelManager.Instance.GetPanel(UIPanelType.Game) as Game;
+        var panel = PanelManager.Instance.GetPanelByType(UIPanelType.Game) as Game;
         if (panel == null)
             return;
         panel.Retry();
@@ -223,7 +227,7 @@ public class GameManager : MonoBehaviour
     {
         comboCount = 0;
         scored = false;
-        var panel = UIPanelManager.Instance.GetPanel(UIPanelType.Game) as Game;
+        var panel = PanelManager.Instance.GetPanelByType(UIPanelType.Game) as Game;
         if (panel == null)
             return;
         panel.OnMiss();
@@ -231,7 +235,7 @@ public class GameManager : MonoBehaviour
     public void ThrowBall(GameObject ball)
     {
         throwBallNum++;
-        var panel = UIPanelManager.Instance.GetPanel(UIPanelType.Game) as Game;
+        var panel = PanelManager.Instance.GetPanelByType(UIPanelType.Game) as Game;
         if (panel == null)
             return;
         panel.OnThrowBall(ball);
@@ -280,28 +284,28 @@ public class GameManager : MonoBehaviour
             {
                 case 1:
                     g = GameObject.Instantiate(goalTextPrefab).GetComponent<GoalText>();
-                    VoiceManager.Instance.PlayVoice(VoiceManager.Instance.Sound_Clip[0]);
-                    g.Show(0);
+                    VoiceManager.Instance.PlayClip(VoiceManager.Instance.Sound_Clip[0]);
+                    g.SetGoalText(0);
                     break;
                 case 2:
                     g = GameObject.Instantiate(goalTextPrefab).GetComponent<GoalText>();
-                    VoiceManager.Instance.PlayVoice(VoiceManager.Instance.Sound_Clip[1]);
-                    g.Show(1);
+                    VoiceManager.Instance.PlayClip(VoiceManager.Instance.Sound_Clip[1]);
+                    g.SetGoalText(1);
                     break;
                 case 3:
                     g = GameObject.Instantiate(goalTextPrefab).GetComponent<GoalText>();
-                    VoiceManager.Instance.PlayVoice(VoiceManager.Instance.Sound_Clip[2]);
-                    g.Show(2);
+                    VoiceManager.Instance.PlayClip(VoiceManager.Instance.Sound_Clip[2]);
+                    g.SetGoalText(2);
                     break;
                 case 4:
                     g = GameObject.Instantiate(goalTextPrefab).GetComponent<GoalText>();
-                    VoiceManager.Instance.PlayVoice(VoiceManager.Instance.Sound_Clip[3]);
-                    g.Show(3);
+                    VoiceManager.Instance.PlayClip(VoiceManager.Instance.Sound_Clip[3]);
+                    g.SetGoalText(3);
                     break;
                 default:
                     g = GameObject.Instantiate(goalTextPrefab).GetComponent<GoalText>();
-                    VoiceManager.Instance.PlayVoice(VoiceManager.Instance.Sound_Clip[4]);
-                    g.Show(4);
+                    VoiceManager.Instance.PlayClip(VoiceManager.Instance.Sound_Clip[4]);
+                    g.SetGoalText(4);
                     break;
 
             }
@@ -328,8 +332,8 @@ public class GameManager : MonoBehaviour
         // Floats the score text one unit above the hoop; the board must have a child named "hoop".
         scoreObject.transform.position = board.transform.Find("hoop").position + Vector3.up ;
         scoreObject.SetActive(true);
-        var panel = UIPanelManager.Instance.GetPanel(UIPanelType.Game) as Game;
-        panel.AddScore(points, scoreKind);
+        var panel = PanelManager.Instance.GetPanelByType(UIPanelType.Game) as Game;
+        panel.OnUpdateUI(points, scoreKind);
         // One star per 10 accumulated points, carrying the remainder: with progress 6 and 8
         // points, (6+8)/10 = 1 star and progress becomes 4.
         int count = (starProgress + points) / scorePerStar;
@@ -344,16 +348,36 @@ public class GameManager : MonoBehaviour
     }
     public void LoseBall()
     {
-        var panel = UIPanelManager.Instance.GetPanel(UIPanelType.Game) as Game;
-        VoiceManager.Instance.StopEffects();
+        var panel = PanelManager.Instance.GetPanelByType(UIPanelType.Game) as Game;
+        VoiceManager.Instance.MuteClip();
         // alwaysCrazy keeps the double-points state through a lost ball.
         if (isCrazy && !alwaysCrazy)
         {
             ExitCrazy();
             // panel is not null-checked here, so the Game panel must exist when a ball is lost.
-            panel.ExitCrazy();
+            panel.OnCrazyComplete();
         }
         panel.OnLoseBall();
+    }
+    /// <summary>
+    /// True once this round's score beats the best stored when the round began, until reported.
+    /// </summary>
+    public bool NewHighScore()
+    {
+        return !highScoreReported && score > roundBestScore;
+    }
+    public void NeverUpdateHighScore(bool reported)
+    {
+        highScoreReported = reported;
+    }
+    /// <summary>
+    /// Revive from the Continue panel: the score is kept and the current gameplay goes on.
+    /// </summary>
+    public void Relive()
+    {
+        Show();
+        var panel = PanelManager.Instance.GetPanelByType(UIPanelType.Game) as Game;
+        panel.OnRelive();
     }
     public void Show(bool show = true)
     {

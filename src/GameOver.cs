@@ -1,7 +1,6 @@
 using UnityEngine;
 using UnityEngine.UI;
 using DG.Tweening;
-using Evmetec.Core.Mgr;
 
 /// <summary>
 /// 游戏结束界面
@@ -31,7 +30,7 @@ public class GameOver: BasePanel
 
     public GameOver()
     {
-        uiType = UIPanelType.GameOver;
+        panelType = UIPanelType.GameOver;
     }
 
     // Use this for initialization
@@ -44,7 +43,7 @@ public class GameOver: BasePanel
 
     private float btnEndPos = 300f;
 
-    public override void Enter()
+    public override void OnEnter()
     {
 
         if (canvas == null)
@@ -58,7 +57,7 @@ public class GameOver: BasePanel
 
         VoiceManager.Instance.PlaySound(VoiceManager.Instance.Sound_Over);
 
-        // Buttons start off-screen so that every Enter replays the same slide-in from a fixed
+        // Buttons start off-screen so that every OnEnter replays the same slide-in from a fixed
         // position.
         modelsBtn.localPosition = new Vector3(-500, -100, 0);
         propBtn.localPosition = new Vector3(-500, -256, 0);
@@ -76,8 +75,8 @@ public class GameOver: BasePanel
         Invoke("Active", 0.35f);
 
         ShowScore();
-        GameFacade.Instance.SendLog("GameOver");
-        // Enter can run again through Resume(instant), so the earlier pulse tweens are killed
+        GameFacade.Instance.ShowInterstitial("GameOver");
+        // OnEnter can run again through OnResume(instant), so the earlier pulse tweens are killed
         // first. The scales are then reset because a killed tween leaves the button at whatever
         // size it had reached.
         btnTween.Kill();
@@ -88,7 +87,7 @@ public class GameOver: BasePanel
         Vector3 targetScale = new Vector3(1.15f, 1.15f, 1f);
         // The prop button pulses when any entry with a nonzero cost is affordable with the current
         // stars. Zero entries are skipped, and the break keeps it to a single tween.
-        int[] cost = GameFacade.Instance.GetPropCostTable();
+        int[] cost = GameFacade.Instance.LoadLevelStats();
         for (int i = 0; i < cost.Length; i++)
         {
             if (cost[i] != 0 && cost[i] <= GameManager.Instance.starCount)
@@ -99,7 +98,7 @@ public class GameOver: BasePanel
         }
         // Store pulse thresholds are 500 stars for VIP type 2 and 300 for any other nonzero type.
         // Type 0 never pulses.
-        int vip = GameFacade.Instance.GetVipType();
+        int vip = GameFacade.Instance.CalculateProgressScore();
         if (vip == 2)
         {
             if (GameManager.Instance.starCount >= 500)
@@ -121,7 +120,7 @@ public class GameOver: BasePanel
         canvas.blocksRaycasts = true;
     }
 
-    public override void Exit()
+    public override void OnExit()
     {
         canvas.alpha = 0;
         canvas.blocksRaycasts = false;
@@ -131,7 +130,7 @@ public class GameOver: BasePanel
     /// If toHide is false the panel turns invisible; if it is true the panel stays visible. In both
     /// cases taps are blocked.
     /// </summary>
-    public override void Pause(bool toHide = true)
+    public override void OnPause(bool toHide = true)
     {
         if (!toHide)
         {
@@ -141,14 +140,14 @@ public class GameOver: BasePanel
     }
 
     /// <summary>
-    /// An instant resume reruns all of Enter, including the sound, the log, the slide-in and the
+    /// An instant resume reruns all of OnEnter, including the sound, the interstitial, the slide-in and the
     /// pulse checks. Otherwise it only reopens input.
     /// </summary>
-    public override void Resume(bool instant = false)
+    public override void OnResume(bool instant = false)
     {
         if (instant)
         {
-            Enter();
+            OnEnter();
             return;
         }
 
@@ -201,16 +200,16 @@ public class GameOver: BasePanel
         // screens show the same best score.
         string key = "BestScore" + (int)GameManager.Instance.model;
         int curScore = GameManager.Instance.curScore;
-        int exp = PlayerPrefs.GetInt(ModeScreen.ModeEX[(int)GameManager.Instance.model]);
-        int lv = PlayerPrefs.GetInt(ModeScreen.ModeLevel[(int)GameManager.Instance.model]);
+        int exp = PlayerPrefs.GetInt(RecordData.ModeExps[(int)GameManager.Instance.model]);
+        int lv = PlayerPrefs.GetInt(RecordData.ModeLevels[(int)GameManager.Instance.model]);
         // Progress is exp divided by the points needed at this level. For example, exp 30 with 120
         // needed gives 0.25, shown as "25%".
-        float percent = (float)exp / Tools.GetModelNeedPoint(lv);
+        float percent = (float)exp / Tools.GetLevelTarget(lv);
         expImg.fillAmount = percent;
         Text percentageText = expImg.GetComponentInChildren<Text>();
         // The cast truncates, so 0.999 shows as "99%" and not "100%".
         percentageText.text = (int)(percent * 100) + "%";
-        lvText.text = "LEVEL " + PlayerPrefs.GetInt(ModeScreen.ModeLevel[(int)GameManager.Instance.model]).ToString();
+        lvText.text = "LEVEL " + PlayerPrefs.GetInt(RecordData.ModeLevels[(int)GameManager.Instance.model]).ToString();
         bestScoreText.text = PlayerPrefs.GetInt(key).ToString();
         thisScoreText.text = curScore.ToString();
     }
@@ -221,7 +220,7 @@ public class GameOver: BasePanel
     {
         VoiceManager.Instance.PlaySound(VoiceManager.Instance.Sound_Button);
 
-        UIManager.Instance.CreatePanel(UIPanelType.ModeSelect);
+        PanelManager.Instance.PopPanel(UIPanelType.ModeSelect);
     }
 
     /// <summary>
@@ -231,7 +230,7 @@ public class GameOver: BasePanel
     {
         VoiceManager.Instance.PlaySound(VoiceManager.Instance.Sound_Button);
 
-        UIManager.Instance.CreatePanel(UIPanelType.EnergyUp);
+        PanelManager.Instance.PopPanel(UIPanelType.EnergyUp);
     }
 
     /// <summary>
@@ -249,7 +248,7 @@ public class GameOver: BasePanel
     {
         VoiceManager.Instance.PlaySound(VoiceManager.Instance.Sound_Button);
 
-        UIManager.Instance.CreatePanel(UIPanelType.Setting);
+        PanelManager.Instance.PopPanel(UIPanelType.Setting);
     }
 
     /// <summary>
@@ -259,7 +258,7 @@ public class GameOver: BasePanel
     {
         VoiceManager.Instance.PlaySound(VoiceManager.Instance.Sound_Button);
 
-        UIManager.Instance.CreatePanel(UIPanelType.Store);
+        PanelManager.Instance.PopPanel(UIPanelType.Store);
     }
 
     public void OnBtnvidio()
@@ -273,12 +272,12 @@ public class GameOver: BasePanel
     public void OnPlayClick()
     {
         VoiceManager.Instance.PlaySound(VoiceManager.Instance.Sound_Button);
-        UIManager.Instance.CreatePanel(UIPanelType.Game);
+        PanelManager.Instance.PopPanel(UIPanelType.Game);
     }
 
     public void OnBuyClick()
     {
         VoiceManager.Instance.PlaySound(VoiceManager.Instance.Sound_Button);
-        UIManager.Instance.CreatePanel(UIPanelType.Buy, false);
+        PanelManager.Instance.EnterPanel(UIPanelType.Buy, false);
     }
 }

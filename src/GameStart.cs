@@ -2,7 +2,6 @@ using System.Collections.Generic;
 using UnityEngine;
 using UnityEngine.UI;
 using DG.Tweening;
-using Evmetec.Core.Mgr;
 
 public class GameStart: BasePanel
 {
@@ -46,7 +45,7 @@ public class GameStart: BasePanel
             GameMode.EndlessMode,
         };
 
-        uiType = UIPanelType.GameStart;
+        panelType = UIPanelType.GameStart;
     }
 
     // Use this for initialization
@@ -56,7 +55,7 @@ public class GameStart: BasePanel
     }
     CanvasGroup canvas;
 
-    public override void Enter()
+    public override void OnEnter()
     {
         if (canvas == null)
         {
@@ -96,16 +95,16 @@ public class GameStart: BasePanel
 
         // The first-time panel opens only while the flag is 0. The flag is set right away, so
         // later Enters skip it.
-        if (PlayerPrefs.GetInt(ModeScreen.Tutrial_P_V3) == 0)
+        if (PlayerPrefs.GetInt(RecordData.PopPPT) == 0)
         {
-            UIManager.Instance.CreatePanel(UIPanelType.PPT, true);
-            PlayerPrefs.SetInt(ModeScreen.Tutrial_P_V3, 1);
+            PanelManager.Instance.EnterPanel(UIPanelType.PPT, true);
+            PlayerPrefs.SetInt(RecordData.PopPPT, 1);
         }
 
-        // The banner is shown on Enter and hidden only in Exit; Pause leaves it up.
+        // The banner is shown on OnEnter and hidden only in OnExit; OnPause leaves it up.
         CalbeTor.LantaraSetup.instance.ShowBanner();
 
-        // Enter can rerun through Resume(instant), so old pulse tweens are killed and the scales
+        // OnEnter can rerun through OnResume(instant), so old pulse tweens are killed and the scales
         // reset before the pulses are chosen again.
         btnTween.Kill();
         storeBtnTween.Kill();
@@ -115,7 +114,7 @@ public class GameStart: BasePanel
         // These are the same pulse rules as GameOver: any affordable nonzero prop cost, and 500 or
         // 300 stars by VIP type.
         Vector3 targetScale = new Vector3(1.15f, 1.15f, 1f);
-        int[] cost = GameFacade.Instance.GetPropCostTable();
+        int[] cost = GameFacade.Instance.LoadLevelStats();
         for (int i = 0; i < cost.Length; i++)
         {
             if (cost[i] != 0 && cost[i] <= GameManager.Instance.starCount)
@@ -124,7 +123,7 @@ public class GameStart: BasePanel
                 break;
             }
         }
-        int vip = GameFacade.Instance.GetVipType();
+        int vip = GameFacade.Instance.CalculateProgressScore();
         if (vip == 2)
         {
             if (GameManager.Instance.starCount >= 500)
@@ -141,14 +140,14 @@ public class GameStart: BasePanel
         }
     }
 
-    public override void Exit()
+    public override void OnExit()
     {
         canvas.alpha = 0;
         canvas.blocksRaycasts = false;
         CalbeTor.LantaraSetup.instance.HiddenBanner();
     }
 
-    public override void Pause(bool toHide = true)
+    public override void OnPause(bool toHide = true)
     {
         if (!toHide)
         {
@@ -157,11 +156,11 @@ public class GameStart: BasePanel
         canvas.blocksRaycasts = false;
     }
 
-    public override void Resume(bool instant = false)
+    public override void OnResume(bool instant = false)
     {
         if (instant)
         {
-            Enter();
+            OnEnter();
             return;
         }
 
@@ -175,7 +174,7 @@ public class GameStart: BasePanel
     {
         starText.text = "×" + GameManager.Instance.starCount.ToString();
 
-        bestScoreText.text = AndroidMinotia.Instance.BestScore;
+        bestScoreText.text = SettingText.Instance.bestScore;
         int model = (int)GameManager.Instance.model;
         BestScore.text = PlayerPrefs.GetInt("BestScore" + model).ToString();
 
@@ -206,12 +205,12 @@ public class GameStart: BasePanel
     {
         VoiceManager.Instance.PlaySound(VoiceManager.Instance.Sound_Button);
 
-        UIManager.Instance.CreatePanel(UIPanelType.ModeSelect);
+        PanelManager.Instance.PopPanel(UIPanelType.ModeSelect);
     }
     public void OnPropClick()
     {
         VoiceManager.Instance.PlaySound(VoiceManager.Instance.Sound_Button);
-        UIManager.Instance.CreatePanel(UIPanelType.EnergyUp);
+        PanelManager.Instance.PopPanel(UIPanelType.EnergyUp);
     }
 
     public void OnRankClick()
@@ -222,13 +221,13 @@ public class GameStart: BasePanel
     public void OnSettingClick()
     {
         VoiceManager.Instance.PlaySound(VoiceManager.Instance.Sound_Button);
-        UIManager.Instance.CreatePanel(UIPanelType.Setting);
+        PanelManager.Instance.PopPanel(UIPanelType.Setting);
     }
 
     public void OnStoreClick()
     {
         VoiceManager.Instance.PlaySound(VoiceManager.Instance.Sound_Button);
-        UIManager.Instance.CreatePanel(UIPanelType.Store);
+        PanelManager.Instance.PopPanel(UIPanelType.Store);
     }
 
     public void OnBtnvidio()
@@ -269,22 +268,22 @@ public class GameStart: BasePanel
             if (memory < 2)
             {
                 PlayerPrefs.SetInt("Tutorial", memory += 2);
-                PlayerPrefs.SetInt(ModeScreen.Tutrial_P_Start, 1);
-                GameFacade.Instance.StartTutorial(1);
+                PlayerPrefs.SetInt(RecordData.CurTutorial, 1);
+                GameFacade.Instance.LoadScene(1);
                 needTutorial = true;
             }
         }
         else if (memory != 1 && memory != 3)
         {
             PlayerPrefs.SetInt("Tutorial", memory += 1);
-            PlayerPrefs.SetInt(ModeScreen.Tutrial_P_Start, 0);
-            GameFacade.Instance.StartTutorial(1);
+            PlayerPrefs.SetInt(RecordData.CurTutorial, 0);
+            GameFacade.Instance.LoadScene(1);
             needTutorial = true;
         }
         // When a tutorial starts, the Game panel is not created here.
         if (needTutorial==false)
         {
-            UIManager.Instance.CreatePanel(UIPanelType.Game);
+            PanelManager.Instance.PopPanel(UIPanelType.Game);
         }
     }
 
@@ -334,6 +333,6 @@ public class GameStart: BasePanel
     public void OnBuyClick()
     {
         VoiceManager.Instance.PlaySound(VoiceManager.Instance.Sound_Button);
-        UIManager.Instance.CreatePanel(UIPanelType.Buy, false);
+        PanelManager.Instance.EnterPanel(UIPanelType.Buy, false);
     }
 }

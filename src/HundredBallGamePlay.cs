@@ -1,9 +1,9 @@
 /*
  * Limits play to a stock of balls: `_ballNum` is refilled from `ballNum` on setup and retry, and
- * each `UseBall` spends one and refreshes the count shown on the tip board. `HandleBallRemoved`
- * ends the game only once the stock is empty and no balls remain active. `SetupGame` must run
+ * each `ThrowBall` spends one and refreshes the count shown on the tip board. `HandleBallRemoved`
+ * ends the game only once the stock is empty and no balls remain active. `AdditionalInit` must run
  * before any count update, because it is what finds the "Colon" text the count is written into.
- * `Update` calls `MoveButton` every frame, and `LerpBoardToLeft` slides the board away from the
+ * `Update` calls `UpdateGamePlay` every frame, and `BoardAnimation` slides the board away from the
  * position recorded in `Start`.
  */
 using System;
@@ -26,7 +26,7 @@ public class HundredBallGamePlay : GamePlay
     // Use this for initialization
     private void Start()
     {
-        // Captured once, so `Retry` and `LerpBoardToLeft` always start from where the board sat at
+        // Captured once, so `Retry` and `BoardAnimation` always start from where the board sat at
         // startup.
         this.boardOriginalPos = this.board.transform.localPosition;
     }
@@ -34,14 +34,14 @@ public class HundredBallGamePlay : GamePlay
     // Update is called once per frame
     private void Update()
     {
-        this.MoveButton();
+        this.UpdateGamePlay();
     }
 
-    public override void SetupGame()
+    public override void AdditionalInit()
     {
         this._ballNum = ballNum;
 
-        base.SetupGame();
+        base.AdditionalInit();
 
         this.tipBoard = this.board.transform.Find("TipBoard").gameObject;
 
@@ -97,7 +97,7 @@ public class HundredBallGamePlay : GamePlay
 
         base.Retry();
 
-        this.ReplaceBall();
+        this.RandomBall();
     }
 
     public override void GameOver()
@@ -108,9 +108,9 @@ public class HundredBallGamePlay : GamePlay
         base.GameOver();
     }
 
-    public override void ResetState()
+    public override void ChangePanelPost()
     {
-        base.ResetState();
+        base.ChangePanelPost();
     }
 
     public override void CheckSpecialMove(int currentScore)
@@ -125,7 +125,7 @@ public class HundredBallGamePlay : GamePlay
 
     public void ResetTipBoard()
     {
-        // Undoes `SetupGame`: the hidden children are shown again and the "Colon" text goes back
+        // Undoes `AdditionalInit`: the hidden children are shown again and the "Colon" text goes back
         // to ":".
         for (int i = 1; i < this.tipBoard.transform.childCount; i++)
         {
@@ -146,9 +146,9 @@ public class HundredBallGamePlay : GamePlay
         this.tipBoard.SetActive(false);
     }
 
-    public override void UseBall()
+    public override void ThrowBall()
     {
-        // With an empty stock this returns before `base.UseBall`, so no ball is spent.
+        // With an empty stock this returns before `base.ThrowBall`, so no ball is spent.
         if (this._ballNum <= 0)
         {
             return;
@@ -158,10 +158,10 @@ public class HundredBallGamePlay : GamePlay
 
         this.UpdateBallNumText();
 
-        base.UseBall();
+        base.ThrowBall();
 
-        // The check runs after `base.UseBall`. With `ballNum` 10, the tenth call leaves 0. If no
-        // ball is active, replacing stops; otherwise `ReplaceBall` runs only while stock remains
+        // The check runs after `base.ThrowBall`. With `ballNum` 10, the tenth call leaves 0. If no
+        // ball is active, replacing stops; otherwise `RandomBall` runs only while stock remains
         // and the flag is still set.
         if (this._ballNum <= 0 && this.activeBalls.Count == 0)
         {
@@ -170,7 +170,7 @@ public class HundredBallGamePlay : GamePlay
 
         if (this._ballNum > 0 && GameManager.Instance.NeedReplaceBall == true)
         {
-            this.ReplaceBall();
+            this.RandomBall();
         }
     }
 
@@ -180,7 +180,7 @@ public class HundredBallGamePlay : GamePlay
     }
 
     #region Button
-    public override void LerpBoardToLeft()
+    public override void BoardAnimation()
     {
         // `percentageComplete` is the elapsed unscaled time divided by `timeToLerpBoard`. For
         // example, 1 s into a 2 s slide gives 0.5, which puts the board halfway. At 1 or more the

@@ -8,7 +8,6 @@ using System.Security.Cryptography;
 using System.Security.Cryptography.X509Certificates;
 
 using UnityEngine;
-using UnityEngine.U2D;
 using UnityEngine.UI;
 
 public static class JsonArrayUtility

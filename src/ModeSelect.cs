@@ -29,14 +29,14 @@ public class ModeSelect : BasePanel
 
     public ModeSelect()
     {
-        uiType = UIPanelType.ModeSelect;
+        panelType = UIPanelType.ModeSelect;
     }
 
     // Use this for initialization
     void Awake()
     {
         // The language is fixed when the panel wakes, so the title does not follow a later
-        // language change; DoShow re-checks the flag for the mode labels and scores.
+        // language change; OnEnter re-checks the flag for the mode labels and scores.
         if (GameFacade.Instance.isChineseLanguge == 1)
         {
             titleTex_EN.gameObject.SetActive(false);
@@ -67,7 +67,7 @@ public class ModeSelect : BasePanel
     /// reopening the panel replays the whole entrance instead of starting from where the last one
     /// ended.
     /// </summary>
-    public override void DoShow()
+    public override void OnEnter()
     {
         if (cg == null)
         {
@@ -202,20 +202,20 @@ public class ModeSelect : BasePanel
         }
 
 
-        // ACHIEVEMENT uses the same slot order as the BestScore keys, so index 3 belongs to the
+        // ModeLevels uses the same slot order as the BestScore keys, so index 3 belongs to the
         // hundred-ball button and index 0 to endless.
-        hundredBallBtn.transform.Find("Lv_Img/num").GetComponent<Text>().text = (PlayerPrefs.GetInt(ConstDefine.ACHIEVEMENT[3])).ToString();
-        timeModelBtn.transform.Find("Lv_Img/num").GetComponent<Text>().text = (PlayerPrefs.GetInt(ConstDefine.ACHIEVEMENT[1])).ToString();
-        multiFrameBtn.transform.Find("Lv_Img/num").GetComponent<Text>().text = (PlayerPrefs.GetInt(ConstDefine.ACHIEVEMENT[2])).ToString();
-        playBoardBtn.transform.Find("Lv_Img/num").GetComponent<Text>().text = (PlayerPrefs.GetInt(ConstDefine.ACHIEVEMENT[4])).ToString();
-        endlessBtn.transform.Find("Lv_Img/num").GetComponent<Text>().text = (PlayerPrefs.GetInt(ConstDefine.ACHIEVEMENT[0])).ToString();
+        hundredBallBtn.transform.Find("Lv_Img/num").GetComponent<Text>().text = (PlayerPrefs.GetInt(RecordData.ModeLevels[3])).ToString();
+        timeModelBtn.transform.Find("Lv_Img/num").GetComponent<Text>().text = (PlayerPrefs.GetInt(RecordData.ModeLevels[1])).ToString();
+        multiFrameBtn.transform.Find("Lv_Img/num").GetComponent<Text>().text = (PlayerPrefs.GetInt(RecordData.ModeLevels[2])).ToString();
+        playBoardBtn.transform.Find("Lv_Img/num").GetComponent<Text>().text = (PlayerPrefs.GetInt(RecordData.ModeLevels[4])).ToString();
+        endlessBtn.transform.Find("Lv_Img/num").GetComponent<Text>().text = (PlayerPrefs.GetInt(RecordData.ModeLevels[0])).ToString();
 
 
     }
 
-    public override void DoClose()
+    public override void OnExit()
     {
-        // DoClose assumes DoShow has already run, since cg is only fetched there.
+        // OnExit assumes OnEnter has already run, since cg is only fetched there.
         cg.alpha = 0;
         cg.blocksRaycasts = false;
 
@@ -225,9 +225,9 @@ public class ModeSelect : BasePanel
 
     public void OnBackClick()
     {
-        VoiceManager.Instance.Play(VoiceManager.Instance.Sound_Button);
+        VoiceManager.Instance.PlaySound(VoiceManager.Instance.Sound_Button);
 
-        UIManager.Instance.ShowPanel(UIPanelType.GameStart);
+        PanelManager.Instance.PopPanel(UIPanelType.GameStart);
     }
 
     /// <summary>
@@ -236,7 +236,7 @@ public class ModeSelect : BasePanel
     /// </summary>
     public void OnHundredBallClick()
     {
-        VoiceManager.Instance.Play(VoiceManager.Instance.Sound_Button);
+        VoiceManager.Instance.PlaySound(VoiceManager.Instance.Sound_Button);
 
         GameManager.Instance.model = GameMode.CountMode;
 
@@ -245,7 +245,7 @@ public class ModeSelect : BasePanel
 
     public void OnTimeModelClick()
     {
-        VoiceManager.Instance.Play(VoiceManager.Instance.Sound_Button);
+        VoiceManager.Instance.PlaySound(VoiceManager.Instance.Sound_Button);
         GameManager.Instance.model = GameMode.TimeMode;
 
         GuideJudge();
@@ -253,7 +253,7 @@ public class ModeSelect : BasePanel
 
     public void OnMultiFrameClick()
     {
-        VoiceManager.Instance.Play(VoiceManager.Instance.Sound_Button);
+        VoiceManager.Instance.PlaySound(VoiceManager.Instance.Sound_Button);
         GameManager.Instance.model = GameMode.MultiMode;
 
         GuideJudge();
@@ -261,7 +261,7 @@ public class ModeSelect : BasePanel
 
     public void OnPlayBoardClick()
     {
-        VoiceManager.Instance.Play(VoiceManager.Instance.Sound_Button);
+        VoiceManager.Instance.PlaySound(VoiceManager.Instance.Sound_Button);
         GameManager.Instance.model = GameMode.BounceMode;
 
         GuideJudge();
@@ -269,7 +269,7 @@ public class ModeSelect : BasePanel
 
     public void OnEndlessClick()
     {
-        VoiceManager.Instance.Play(VoiceManager.Instance.Sound_Button);
+        VoiceManager.Instance.PlaySound(VoiceManager.Instance.Sound_Button);
 
         GameManager.Instance.model = GameMode.EndlessMode;
         GuideJudge();
@@ -287,7 +287,7 @@ public class ModeSelect : BasePanel
 
         // This plays the button sound a second time, after the click handler has already played it
         // once.
-        VoiceManager.Instance.Play(VoiceManager.Instance.Sound_Button);
+        VoiceManager.Instance.PlaySound(VoiceManager.Instance.Sound_Button);
 
         bool isToGameScene = false;
         if (GameManager.Instance.model == GameMode.BounceMode)
@@ -297,9 +297,9 @@ public class ModeSelect : BasePanel
             if (guideNum < 2)
             {
                 PlayerPrefs.SetInt("Tutorial", guideNum += 2); // 2黄黑
-                PlayerPrefs.SetInt(ConstDefine.GUIDE_BALLORBAN, 1); // 1代表球撞墙
+                PlayerPrefs.SetInt(RecordData.CurTutorial, 1); // 1代表球撞墙
 
-                GameFacade.Instance.AsyncLoadScene(1); // 进入游戏场景
+                GameFacade.Instance.LoadScene(1); // 进入游戏场景
                 isToGameScene = true;
             }
         }
@@ -310,9 +310,9 @@ public class ModeSelect : BasePanel
             if (guideNum != 1 && guideNum != 3)
             {
                 PlayerPrefs.SetInt("Tutorial", guideNum += 1); // 1白黑
-                PlayerPrefs.SetInt(ConstDefine.GUIDE_BALLORBAN, 0); // 0代表一杆进洞
+                PlayerPrefs.SetInt(RecordData.CurTutorial, 0); // 0代表一杆进洞
 
-                GameFacade.Instance.AsyncLoadScene(1);
+                GameFacade.Instance.LoadScene(1);
                 isToGameScene = true;
             }
         }
@@ -322,7 +322,7 @@ public class ModeSelect : BasePanel
         // instead.
         if (!isToGameScene)
         {
-            UIManager.Instance.ShowPanel(UIPanelType.Game);
+            PanelManager.Instance.PopPanel(UIPanelType.Game);
         }
 
     }

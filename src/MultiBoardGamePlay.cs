@@ -1,5 +1,5 @@
 /*
- * Restarts the board on failure rather than ending the game. `DoCheckRetryOrGameOver` retries at a
+ * Restarts the board on failure rather than ending the game. `OnBallLost` retries at a
  * score of 0 and otherwise calls `GameOver`. Each removed ball is replaced at once, so no stock is
  * kept. `Retry` hides all balls, serves a new one, and rebuilds and reskins the board from the
  * prefab.
@@ -21,14 +21,14 @@ public class MultiBoardGamePlay : GamePlay
     // Update is called once per frame
     private void Update()
     {
-        this.MoveButton();
+        this.UpdateGamePlay();
     }
 
     #region Button
     /// <summary>
     /// Left empty, so the board never slides in this mode.
     /// </summary>
-    public override void LerpBoardToLeft()
+    public override void BoardAnimation()
     {
     }
     #endregion
@@ -44,14 +44,14 @@ public class MultiBoardGamePlay : GamePlay
         this.lerpDone = false;
         this.startLerpBoard = false;
 
-        // A continue happens only with a nonzero score and when the manager allows it.
+        // With a nonzero score a running crazy time is ended here.
         if (GameManager.Instance.curScore != 0)
         {
-            if (GameManager.Instance.AllowContinue() == true)
+            if (GameManager.Instance.IsCrazy() == true)
             {
-                this.UpdateBoard();
+                this.SubCrazyTimeFromBuffTime();
 
-                GameManager.Instance.SetNewGame(true);
+                GameManager.Instance.ExitCrazy(true);
             }
         }
         foreach (var ball in ballsArray)
@@ -61,8 +61,8 @@ public class MultiBoardGamePlay : GamePlay
 
         this.activeBalls.Clear();
         GameManager.Instance.NeedReplaceBall = true;
-        GameManager.Instance.ResetCurrentBallsShow();
-        this.ReplaceBall();
+        GameManager.Instance.ResetGame();
+        this.RandomBall();
 
         currentBall.transform.localPosition = new Vector3(0.0f, -6.11f, 0.0f);
 
@@ -81,7 +81,7 @@ public class MultiBoardGamePlay : GamePlay
         }
     }
 
-    public override void DoCheckRetryOrGameOver()
+    public override void OnBallLost()
     {
         if (GameManager.Instance.curScore == 0)
             Retry();
@@ -89,19 +89,19 @@ public class MultiBoardGamePlay : GamePlay
             GameOver();
     }
 
-    public override void StartBoardLerp()
+    public override void ResetAfterRetry()
     {
-        base.StartBoardLerp();
+        base.ResetAfterRetry();
 
-        this.ReplaceBall();
+        this.RandomBall();
     }
 
     public override void HandleBallRemoved(GameObject currentBall)
     {
-        this.ReplaceBall();
+        this.RandomBall();
     }
 
-    public override void ApplySprites()
+    public override void SetRendererProp()
     {
         var animations = board.GetComponentsInChildren<Animation>();
         var spriteBoards = Resources.LoadAll<Sprite>("Sprites/ban/ban" + PlayerPrefs.GetInt("SelectedBoard"));

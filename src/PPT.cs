@@ -16,7 +16,7 @@ public class PPT : BasePanel
 
     public PPT()
     {
-        uiType = UIPanelType.Pause;
+        panelType = UIPanelType.Pause;
     }
 
     private void Awake()
@@ -39,7 +39,7 @@ public class PPT : BasePanel
     }
 
 
-    public override void DoShow()
+    public override void OnEnter()
     {
         if (cg == null)
         {
@@ -59,7 +59,7 @@ public class PPT : BasePanel
         text.text = "　　" + str;
     }
 
-    public override void DoClose()
+    public override void OnExit()
     {
         cg.alpha = 0;
         cg.blocksRaycasts = false;
@@ -76,9 +76,9 @@ public class PPT : BasePanel
 
     public void OnCloseBtnClick()
     {
-        VoiceManager.Instance.Play(VoiceManager.Instance.Sound_Button);
+        VoiceManager.Instance.PlaySound(VoiceManager.Instance.Sound_Button);
 
-        UIManager.Instance.ClosePanel(false);
+        PanelManager.Instance.PopPanel(false);
     }
 
 }

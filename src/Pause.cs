@@ -15,7 +15,7 @@ public class Pause : BasePanel
 
     public Pause()
     {
-        uiType = UIPanelType.Pause;
+        panelType = UIPanelType.Pause;
     }
 
 
@@ -32,7 +32,7 @@ public class Pause : BasePanel
     }
 
 
-    public override void DoShow()
+    public override void OnEnter()
     {
         if (cg == null)
         {
@@ -47,7 +47,7 @@ public class Pause : BasePanel
         LantaraSetup.instance.ShowFeedAd();
     }
 
-    public override void DoClose()
+    public override void OnExit()
     {
         cg.alpha = 0;
         cg.blocksRaycasts = false;
@@ -60,7 +60,7 @@ public class Pause : BasePanel
     {
         // The sprite always follows the current sound state, so it also needs refreshing after
         // every toggle.
-        if (GameFacade.Instance.GetSoundStatus())
+        if (GameFacade.Instance.IsVoiceEnabled())
         {
             voiceImg.sprite = Resources.Load<Sprite>("Sprites/icon/music_On");
         }
@@ -71,16 +71,16 @@ public class Pause : BasePanel
     }
 
     /// <summary>
-    /// Closes the pause panel, returns to the start panel, and tells the hosting page about it.
+    /// Closes the pause panel, returns to the start panel, and logs it.
     /// </summary>
     public void OnHomeBtnClick()
     {
-        VoiceManager.Instance.Play(VoiceManager.Instance.Sound_Button);
+        VoiceManager.Instance.PlaySound(VoiceManager.Instance.Sound_Button);
 
-        UIManager.Instance.ClosePanel(false);
-        UIManager.Instance.ShowPanel(UIPanelType.GameStart);
+        PanelManager.Instance.PopPanel(false);
+        PanelManager.Instance.PopPanel(UIPanelType.GameStart);
 
-        GameFacade.Instance.SendToHtml("OnGamePanelHomeBtnCkick");
+        GameFacade.Instance.LogMessage("OnGamePanelHomeBtnCkick");
     }
 
 
@@ -89,27 +89,27 @@ public class Pause : BasePanel
     /// </summary>
     public void OnVolumeBtnClick()
     {
-        if (GameFacade.Instance.GetSoundStatus())
+        if (GameFacade.Instance.IsVoiceEnabled())
         {
-            GameFacade.Instance.SetMusic(false);
+            GameFacade.Instance.SetVoiceEnabled(false);
         }
         else
         {
-            GameFacade.Instance.SetMusic(true);
-            VoiceManager.Instance.Play(VoiceManager.Instance.Sound_Button);
+            GameFacade.Instance.SetVoiceEnabled(true);
+            VoiceManager.Instance.PlaySound(VoiceManager.Instance.Sound_Button);
         }
         ShowStatus();
     }
     public void OnVoiceClick()
     {
-        if (GameFacade.Instance.GetSoundStatus())
+        if (GameFacade.Instance.IsVoiceEnabled())
         {
-            GameFacade.Instance.SetMusic(false);
+            GameFacade.Instance.SetVoiceEnabled(false);
         }
         else
         {
-            GameFacade.Instance.SetMusic(true);
-            VoiceManager.Instance.Play(VoiceManager.Instance.Sound_Button);
+            GameFacade.Instance.SetVoiceEnabled(true);
+            VoiceManager.Instance.PlaySound(VoiceManager.Instance.Sound_Button);
         }
         ShowStatus();
     }
@@ -118,9 +118,9 @@ public class Pause : BasePanel
 
     public void OnContinueClick()
     {
-        VoiceManager.Instance.Play(VoiceManager.Instance.Sound_Button);
+        VoiceManager.Instance.PlaySound(VoiceManager.Instance.Sound_Button);
 
-        UIManager.Instance.ClosePanel(false);
+        PanelManager.Instance.PopPanel(false);
     }
 
 }

@@ -24,7 +24,7 @@ public class Setting : BasePanel
 
     public Setting()
     {
-        uiType = UIPanelType.Setting;
+        panelType = UIPanelType.Setting;
     }
 
     // Use this for initialization
@@ -59,7 +59,7 @@ public class Setting : BasePanel
         }
     }
 
-    public override void DoShow()
+    public override void OnEnter()
     {
         if (cg == null)
         {
@@ -84,13 +84,13 @@ public class Setting : BasePanel
         ShowStatus();
 
         // The log button belongs to GameFacade and is only visible while this panel is open;
-        // DoClose hides it again.
+        // OnExit hides it again.
         GameFacade.Instance.logBtn.gameObject.SetActive(true);
 
 
     }
 
-    public override void DoClose()
+    public override void OnExit()
     {
         cg.alpha = 0;
         cg.blocksRaycasts = false;
@@ -101,7 +101,7 @@ public class Setting : BasePanel
 
     public void ShowStatus()
   {
-        if (GameFacade.Instance.GetSoundStatus())
+        if (GameFacade.Instance.IsVoiceEnabled())
         {
             volumeBtn.transform.Find("Image").GetComponent<Image>().sprite = Resources.Load<Sprite>("Sprites/icon/Sound_On");
         }
@@ -113,67 +113,67 @@ public class Setting : BasePanel
 
     public void OnBackClick()
     {
-        VoiceManager.Instance.Play(VoiceManager.Instance.Sound_Button);
+        VoiceManager.Instance.PlaySound(VoiceManager.Instance.Sound_Button);
 
-        UIManager.Instance.ShowPanel(UIPanelType.GameStart);
+        PanelManager.Instance.PopPanel(UIPanelType.GameStart);
     }
 
     public void OnVoiceClick()
     {
-        if (GameFacade.Instance.GetSoundStatus())
+        if (GameFacade.Instance.IsVoiceEnabled())
         {
-            GameFacade.Instance.SetMusic(false);
+            GameFacade.Instance.SetVoiceEnabled(false);
         }
         else
         {
-            GameFacade.Instance.SetMusic(true);
-            VoiceManager.Instance.Play(VoiceManager.Instance.Sound_Button);
+            GameFacade.Instance.SetVoiceEnabled(true);
+            VoiceManager.Instance.PlaySound(VoiceManager.Instance.Sound_Button);
         }
         ShowStatus();
     }
 
     public void OnCommentClick()
     {
-        VoiceManager.Instance.Play(VoiceManager.Instance.Sound_Button);
+        VoiceManager.Instance.PlaySound(VoiceManager.Instance.Sound_Button);
     }
     public void OnShareclick()
     {
-        VoiceManager.Instance.Play(VoiceManager.Instance.Sound_Button);
+        VoiceManager.Instance.PlaySound(VoiceManager.Instance.Sound_Button);
     }
     public void OnMoreGameClick()
     {
-        VoiceManager.Instance.Play(VoiceManager.Instance.Sound_Button);
+        VoiceManager.Instance.PlaySound(VoiceManager.Instance.Sound_Button);
     }
     public void OnRemoveADClick()
     {
-        VoiceManager.Instance.Play(VoiceManager.Instance.Sound_Button);
+        VoiceManager.Instance.PlaySound(VoiceManager.Instance.Sound_Button);
     }
     public void OnNoCompleteVideoHint()
     {
-        VoiceManager.Instance.Play(VoiceManager.Instance.Sound_Button);
+        VoiceManager.Instance.PlaySound(VoiceManager.Instance.Sound_Button);
 
     }
 
     public void OnHomeBtnClick()
     {
-        VoiceManager.Instance.Play(VoiceManager.Instance.Sound_Button);
+        VoiceManager.Instance.PlaySound(VoiceManager.Instance.Sound_Button);
 
-        UIManager.Instance.ShowPanel(UIPanelType.GameStart);
+        PanelManager.Instance.PopPanel(UIPanelType.GameStart);
     }
 
     public void OnPrivacyPolicyBtnClick()
     {
-        VoiceManager.Instance.Play(VoiceManager.Instance.Sound_Button);
+        VoiceManager.Instance.PlaySound(VoiceManager.Instance.Sound_Button);
 
-        // The second argument is true here, while ClosePanel is always called with false; PPT then
+        // The second argument is true here, while PopPanel is always called with false; PPT then
         // draws itself on top.
-        UIManager.Instance.OpenPanel(UIPanelType.PPT, true);
+        PanelManager.Instance.EnterPanel(UIPanelType.PPT, true);
 
     }
 
     public void OnTitleClick()
     {
-        GameFacade.Instance.URLTest("Setting");
+        GameFacade.Instance.LogMessage("Setting");
 
 
         // In test mode this resets the tutorial progress, so both tutorials play again on the next

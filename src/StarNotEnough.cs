@@ -13,7 +13,7 @@ public class StarNotEnough : BasePanel
 
     public StarNotEnough()
     {
-        uiType = UIPanelType.StarNotEnough;
+        panelType = UIPanelType.StarNotEnough;
     }
     public override void OnEnter()
     {
@@ -28,7 +28,7 @@ public class StarNotEnough : BasePanel
 
         UpdateViews();
     }
-    public override void OnPause()
+    public override void OnExit()
     {
 
         canvasGroup.alpha = 0f;
@@ -38,7 +38,7 @@ public class StarNotEnough : BasePanel
 
     void UpdateViews()
     {
-        title.text = LanguageManager.Instance.starNotEnough;
+        title.text = SettingText.Instance.starInadequate;
     }
 
     /// <summary>
@@ -46,13 +46,13 @@ public class StarNotEnough : BasePanel
     /// </summary>
     public void OnADBtnClick()
     {
-        VoiceManager.Instance.PlayEffect(VoiceManager.Instance.Sound_Button);
+        VoiceManager.Instance.PlaySound(VoiceManager.Instance.Sound_Button);
         if (!GameFacade.Instance.testMode)
         {
             // Without a ready video no callback is registered, so no reward can be granted.
             if (!CalbeTor.VideoAD.instance.VideoReady())
             {
-                GameFacade.Instance.ShowTips("暂无资源！");
+                GameFacade.Instance.ShowPopText("暂无资源！");
                 return;
             }
             // The reward is set before the video is shown so that finishing the video grants stars
@@ -60,7 +60,7 @@ public class StarNotEnough : BasePanel
             CalbeTor.VideoAD.instance.SetRewardCallback(() =>
             {
                 GameManager.Instance.starCount += 30;
-                UIManager.Instance.PopPanel(false);
+                PanelManager.Instance.PopPanel(false);
             });
 
             CalbeTor.VideoAD.instance.ShowADVideo("Upgrade Panel");
@@ -69,14 +69,14 @@ public class StarNotEnough : BasePanel
         {
             // Test mode grants the same 30 stars at once without showing a video.
             GameManager.Instance.starCount += 30;
-            UIManager.Instance.PopPanel(false);
+            PanelManager.Instance.PopPanel(false);
         }
 
     }
 
     public void OnCloseBtnClick()
     {
-        UIManager.Instance.PopPanel(false);
+        PanelManager.Instance.PopPanel(false);
     }
 
 }

@@ -26,6 +26,11 @@ public class Store : BasePanel
     public List<Image> pageP;
     public Sprite solidCircle, circle;
 
+    public Store()
+    {
+        panelType = UIPanelType.Store;
+    }
+
 
 
     private void Awake()
@@ -127,7 +132,7 @@ public class Store : BasePanel
         LantaraSetup.instance.ShowBanner();
     }
 
-    public override void OnPause()
+    public override void OnExit()
     {
         canvasGroup.alpha = 0f;
         canvasGroup.blocksRaycasts = false;
@@ -150,7 +155,7 @@ public class Store : BasePanel
     /// <summary>
     /// Returning from a pop-up refreshes the views, so stars won in StarNotEnough show up here.
     /// </summary>
-    public override void Resume(bool visible = false)
+    public override void OnResume(bool visible = false)
     {
         if (visible)
         {
@@ -174,12 +179,12 @@ public class Store : BasePanel
             Transform outline = skin.Find("Outline");
             Transform mask = skin.Find("BallMask");
 
-            btn.Find("select_Text").GetComponent<Text>().text = LanguageManager.Instance.selectText;
+            btn.Find("select_Text").GetComponent<Text>().text = SettingText.Instance.select;
 
             outline.GetComponent<Image>().color = Color.white;
             // A stored value of 1 means the skin is owned; a missing key reads as 0, so that skin
             // shows as locked.
-            if (PlayerPrefs.GetInt(PlayerPrefsKey.SKIN_BALL_KEY + index) == 1)
+            if (PlayerPrefs.GetInt(RecordData.StoreBall + index) == 1)
             {
                 btn.Find("star").gameObject.SetActive(false);
                 skin.Find("ball").gameObject.SetActive(true);
@@ -224,10 +229,10 @@ public class Store : BasePanel
             Transform mask = skin.Find("banMask");
             Transform ad = skin.Find("lock");
 
-            btn.Find("select_Text").GetComponent<Text>().text = LanguageManager.Instance.selectText;
+            btn.Find("select_Text").GetComponent<Text>().text = SettingText.Instance.select;
 
             outline.GetComponent<Image>().color = Color.white;
-            if (PlayerPrefs.GetInt(PlayerPrefsKey.SKIN_BOARD_KEY + index) == 1)
+            if (PlayerPrefs.GetInt(RecordData.StoreBoard + index) == 1)
             {
                 btn.Find("star").gameObject.SetActive(false);
                 skin.Find("ban").gameObject.SetActive(true);
@@ -270,19 +275,19 @@ public class Store : BasePanel
 
     public void OnBackBtnClick()
     {
-        VoiceManager.Instance.PlayEffect(VoiceManager.Instance.Sound_Button);
-        UIManager.Instance.PushPanel(UIPanelType.GameStart);
+        VoiceManager.Instance.PlaySound(VoiceManager.Instance.Sound_Button);
+        PanelManager.Instance.PopPanel(UIPanelType.GameStart);
     }
     public void OnBallClick()
     {
-        VoiceManager.Instance.PlayEffect(VoiceManager.Instance.Sound_Button);
+        VoiceManager.Instance.PlaySound(VoiceManager.Instance.Sound_Button);
         Transform content = transform.Find("B-ball");
         content.gameObject.SetActive(true);
         transform.Find("Ban").gameObject.SetActive(false);
     }
     public void OnBoardClick()
     {
-        VoiceManager.Instance.PlayEffect(VoiceManager.Instance.Sound_Button);
+        VoiceManager.Instance.PlaySound(VoiceManager.Instance.Sound_Button);
         Transform content = transform.Find("Ban");
         content.gameObject.SetActive(true);
         transform.Find("B-ball").gameObject.SetActive(false);
@@ -290,10 +295,10 @@ public class Store : BasePanel
 
     public void OnBallSelect(int index)
     {
-        VoiceManager.Instance.PlayEffect(VoiceManager.Instance.Sound_Button);
+        VoiceManager.Instance.PlaySound(VoiceManager.Instance.Sound_Button);
 
         // An owned skin is only selected; nothing is charged.
-        if (PlayerPrefs.GetInt(PlayerPrefsKey.SKIN_BALL_KEY + index) == 1)
+        if (PlayerPrefs.GetInt(RecordData.StoreBall + index) == 1)
         {
             PlayerPrefs.SetInt("SelectedBall", index);
             UpdateViews();
@@ -306,14 +311,14 @@ public class Store : BasePanel
             {
                 if (!CalbeTor.VideoAD.instance.VideoReady())
                 {
-                    GameFacade.Instance.ShowTips("暂无资源！");
+                    GameFacade.Instance.ShowPopText("暂无资源！");
                     return;
                 }
                 // Unlocking and selecting happen only in the reward callback, so a video closed
                 // early unlocks nothing.
                 CalbeTor.VideoAD.instance.SetRewardCallback(() =>
                 {
-                    PlayerPrefs.SetInt(PlayerPrefsKey.SKIN_BALL_KEY + index, 1);
+                    PlayerPrefs.SetInt(RecordData.StoreBall + index, 1);
                     PlayerPrefs.SetInt("SelectedBall", index);
                     UpdateViews();
                 });
@@ -324,17 +329,17 @@ public class Store : BasePanel
             {
                 // The balance is read from PlayerPrefs but subtracted from GameManager.starCount,
                 // so the two must agree; with 299 stars the purchase is refused.
-                if (PlayerPrefs.GetInt(PlayerPrefsKey.STAR_KEY) < 300)//星星不足
+                if (PlayerPrefs.GetInt(RecordData.StarCount) < 300)//星星不足
                 {
                     if (GameFacade.Instance.channel.Equals("huawei"))
                     {
-                        GameFacade.Instance.ShowTips("数量不足");
+                        GameFacade.Instance.ShowPopText("数量不足");
                     }
                     else
                     {
                         // Passing true keeps the store visible under the pop-up through the
                         // OnPause(bool) overload.
-                        UIManager.Instance.PushPanel(UIPanelType.StarNotEnough, true);
+                        PanelManager.Instance.EnterPanel(UIPanelType.StarNotEnough, true);
                     }
 
                     return;
@@ -344,7 +349,7 @@ public class Store : BasePanel
                     // Stars are taken before the skin is written as owned; the view refresh then
                     // shows the new balance and the check mark.
                     GameManager.Instance.starCount -= 300;
-                    PlayerPrefs.SetInt(PlayerPrefsKey.SKIN_BALL_KEY + index, 1);
+                    PlayerPrefs.SetInt(RecordData.StoreBall + index, 1);
                     PlayerPrefs.SetInt("SelectedBall", index);
                     UpdateViews();
                 }
@@ -356,9 +361,9 @@ public class Store : BasePanel
     public void OnBoardSelect(int index)
     {
 
-        VoiceManager.Instance.PlayEffect(VoiceManager.Instance.Sound_Button);
+        VoiceManager.Instance.PlaySound(VoiceManager.Instance.Sound_Button);
 
-        if (PlayerPrefs.GetInt(PlayerPrefsKey.SKIN_BOARD_KEY + index) == 1)
+        if (PlayerPrefs.GetInt(RecordData.StoreBoard + index) == 1)
         {
             PlayerPrefs.SetInt("SelectedBoard", index);
             UpdateViews();
@@ -370,12 +375,12 @@ public class Store : BasePanel
             {
                 if (!CalbeTor.VideoAD.instance.VideoReady())
                 {
-                    GameFacade.Instance.ShowTips("暂无资源！");
+                    GameFacade.Instance.ShowPopText("暂无资源！");
                     return;
                 }
                 CalbeTor.VideoAD.instance.SetRewardCallback(() =>
                 {
-                    PlayerPrefs.SetInt(PlayerPrefsKey.SKIN_BOARD_KEY + index, 1);
+                    PlayerPrefs.SetInt(RecordData.StoreBoard + index, 1);
                     PlayerPrefs.SetInt("SelectedBoard", index);
                     UpdateViews();
                 });
@@ -385,15 +390,15 @@ public class Store : BasePanel
             else
             {
                 // Same flow as OnBallSelect, but at the paddle price of 500 stars.
-                if (PlayerPrefs.GetInt(PlayerPrefsKey.STAR_KEY) < 500)//星星不足
+                if (PlayerPrefs.GetInt(RecordData.StarCount) < 500)//星星不足
                 {
                     if (GameFacade.Instance.channel.Equals("huawei"))
                     {
-                        GameFacade.Instance.ShowTips("数量不足");
+                        GameFacade.Instance.ShowPopText("数量不足");
                     }
                     else
                     {
-                        UIManager.Instance.PushPanel(UIPanelType.StarNotEnough, true);
+                        PanelManager.Instance.EnterPanel(UIPanelType.StarNotEnough, true);
                     }
                     
                     return;
@@ -401,7 +406,7 @@ public class Store : BasePanel
                 else
                 {
                     GameManager.Instance.starCount -= 500;
-                    PlayerPrefs.SetInt(PlayerPrefsKey.SKIN_BOARD_KEY + index, 1);
+                    PlayerPrefs.SetInt(RecordData.StoreBoard + index, 1);
                     PlayerPrefs.SetInt("SelectedBoard", index);
                     UpdateViews();
                 }

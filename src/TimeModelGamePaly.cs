@@ -1,9 +1,9 @@
 /*
- * Runs the countdown game mode on top of GamePlay. SetupTimeBoard binds four digit Texts on the
+ * Runs the countdown game mode on top of GamePlay. AdditionalInit binds four digit Texts on the
  * board's TipBoard and fills the clock, so it must run before Update, because TimeCount writes to
- * those Texts. Each frame while the state is Gameing the clock drops in real time. At zero it
+ * those Texts. Each frame while the state is START the clock drops in real time. At zero it
  * hides unthrown balls, blocks new spawns and throws, and calls GameOver once no active balls
- * remain. Retry, OnRoundReset and GameOver all refill the clock from gameTime, and the board
+ * remain. Retry, ChangePanelPost and GameOver all refill the clock from gameTime, and the board
  * slides and starts its run animation once the score reaches 10.
  */
 using System.Linq;
@@ -40,15 +40,15 @@ public class TimeModelGamePaly : GamePlay
     void Update()
     {
         TimeCount();
-        BoardRun();
+        UpdateGamePlay();
     }
     #endregion
 
     #region Private Methods
 
-    public override void SetupTimeBoard()
+    public override void AdditionalInit()
     {
-        base.SetupTimeBoard();
+        base.AdditionalInit();
         GameManager.Instance.NeedReplaceBall = true;
 
         timeBoard = board.transform.Find("TipBoard").gameObject;
@@ -62,13 +62,13 @@ public class TimeModelGamePaly : GamePlay
         ResetTimeDisplay();
     }
 
-    protected override void SpawnNextBall()
+    protected override void ShootBall()
     {
         if (remainTime <=0)
         {
             return;
         }
-        base.SpawnNextBall();
+        base.ShootBall();
     }
 
     public override void GameOver()
@@ -77,16 +77,16 @@ public class TimeModelGamePaly : GamePlay
         base.GameOver();
     }
 
-    public override void OnRoundReset()
+    public override void ChangePanelPost()
     {
         ResetTimeDisplay();
-        base.OnRoundReset();
+        base.ChangePanelPost();
     }
 
     public override void Retry()
     {
         m_ballWasThrown = true;
-        // Retry marks a ball as thrown and fills the clock, so CheckBallThrow proceeds again after
+        // Retry marks a ball as thrown and fills the clock, so ThrowBall proceeds again after
         // a restart.
         remainTime = gameTime;
         boardAnimation.Stop();
@@ -94,7 +94,7 @@ public class TimeModelGamePaly : GamePlay
 
         ResetTimeDisplay();
         base.Retry();
-        EnableBalls();
+        RandomBall();
     }
     #endregion
 
@@ -105,7 +105,7 @@ public class TimeModelGamePaly : GamePlay
     /// </summary>
     public void TimeCount()
     {
-        if (GameManager.Instance.GameState != GameState.Gameing) return;
+        if (GameManager.Instance.GameState != GAMESTATE.START) return;
         // Dividing the scaled delta by timeScale counts real seconds, so a raised time scale does
         // not speed up the clock.
         remainTime -= Time.deltaTime/Time.timeScale;
@@ -154,17 +154,17 @@ public class TimeModelGamePaly : GamePlay
         }
     }
 
-    public override void CheckBallThrow()
+    public override void ThrowBall()
     {
         if (remainTime <=0 || !m_ballWasThrown)
         {
             return;
         }
-        // NeedReplaceBall is cleared before the base handler runs; SetupTimeBoard sets it back to
+        // NeedReplaceBall is cleared before the base handler runs; AdditionalInit sets it back to
         // true.
         GameManager.Instance.NeedReplaceBall = false;
-        base.CheckBallThrow();
-        EnableBalls();
+        base.ThrowBall();
+        RandomBall();
     }
 
     #endregion
@@ -176,7 +176,7 @@ public class TimeModelGamePaly : GamePlay
     /// </summary>
     public void ResetTimeDisplay()
     {
-        // Refilling remainTime here means GameOver and OnRoundReset also restart the clock.
+        // Refilling remainTime here means GameOver and ChangePanelPost also restart the clock.
         remainTime = gameTime;
 
         // With gameTime 60 this shows 6, 0, 0, 0; any fractional part of gameTime is not shown but
@@ -187,7 +187,7 @@ public class TimeModelGamePaly : GamePlay
         timeTexts[3].text = 0.ToString();
     }
 
-    public override void UpdateBoardLerp()
+    public override void BoardAnimation()
     {
         if (GameManager.Instance.curScore >= 10)
         {

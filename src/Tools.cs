@@ -34,7 +34,7 @@ public class Tools : MonoBehaviour
 			return 0;
 		}
 		// Index is 1-based into the time table, so index must not exceed its length.
-		float num = time / AAAAAAAAAAAAAAAAAAAAbd.AAAAAAAAAAAAAAAAAAbd[index - 1] * 100f;
+		float num = time / RecordData.LevelExp[index - 1] * 100f;
 		// E.g. time at 40% of the limit for index 3 gives (100 - 40) * 20 * 3 = 3600.
 		return Mathf.RoundToInt((100f - num) * 20f * (float)index);
 	}

@@ -41,10 +41,10 @@ public class TutorialManager : MonoBehaviour {
 
     void Start () {
         SceneManager.SetActiveScene(SceneManager.GetSceneByName("Tutorial"));
-        tip.text = GameController.Instance.tutorialTips[0];
+        tip.text = SettingText.Instance.tutorialTips[0];
         StartCoroutine("TipScale");
 
-        tutorialType = (TutorialType)PlayerPrefs.GetInt(PrefKeys.key);
+        tutorialType = (TutorialType)PlayerPrefs.GetInt(RecordData.CurTutorial);
         if (tutorialType == TutorialType.Bounce) {
             lineIdx = 1;
             bounceBar.SetActive(true);
@@ -75,7 +75,7 @@ public class TutorialManager : MonoBehaviour {
         // Only the first call changes the tip text; every call counts toward the two throws that
         // OnRetryClicked waits for.
         if (throwCount <= 0) {
-            tip.text = GameController.Instance.tutorialTips[1];
+            tip.text = SettingText.Instance.tutorialTips[1];
         }
         throwCount++;
     }

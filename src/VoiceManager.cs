@@ -212,7 +212,7 @@ public class VoiceManager : MonoBehaviour
     void Start ()
 	{
         // A saved switch of 0 means sound off; any other value counts as on.
-        int isOpen = PrefKeys.GetMusicSwitch();
+        int isOpen = RecordData.GetVoice();
         if (isOpen == 0)
         {
             //默认打开应用时，音乐没有开启
@@ -229,7 +229,7 @@ public class VoiceManager : MonoBehaviour
 
         // Only the off case goes through the isVoice setter, which mutes every source; in the on
         // case the sources keep their inspector mute state.
-        if (PrefKeys.GetMusicSwitch() == 0)
+        if (RecordData.GetVoice() == 0)
         {
             isVoice = false;
         }

@@ -77,9 +77,9 @@ namespace Basketball
 				this.ResetNetCollider();
 				if (!this.m_throughBasket)
 				{
-					GameManager.Instance.AAAAAAAAAAAAAAAAAAAh();
+					GameManager.Instance.Miss();
 				}
-				TutorialManager.Instance.AAAAAAAAAAAAAAAAAe(base.gameObject);
+				TutorialManager.Instance.OnRetryClicked(base.gameObject);
 				base.gameObject.layer = LayerMask.NameToLayer("FrontBall");
 				base.gameObject.SetActive(false);
 			}
@@ -119,12 +119,12 @@ namespace Basketball
 		{
 			if (col.gameObject.tag == "Hoop")
 			{
-				VoiceManager.Instance.AAAAAAAAAAAAAAAAAAAAAbl(VoiceManager.Instance.Sound_Hitbasket);
+				VoiceManager.Instance.PlaySound(VoiceManager.Instance.Sound_Hitbasket);
 				this.m_isImpactWithHoop = true;
 			}
 			if (col.gameObject.tag == "Bar")
 			{
-				VoiceManager.Instance.AAAAAAAAAAAAAAAAAAAAAbl(VoiceManager.Instance.Sound_Hitbasket);
+				VoiceManager.Instance.PlaySound(VoiceManager.Instance.Sound_Hitbasket);
 				this.m_isImpactWithBars = true;
 			}
 		}
@@ -145,12 +145,12 @@ namespace Basketball
 					// first.
 					if (TutorialManager.Instance.tutorialType != TutorialType.Bounce)
 					{
-						TutorialManager.Instance.AAAAAAAAAAAAAAAAbq(col.transform.parent.parent.gameObject, this.m_isImpactWithHoop);
+						TutorialManager.Instance.ShowNextTip(col.transform.parent.parent.gameObject, this.m_isImpactWithHoop);
 						this.m_throughBasket = true;
 					}
 					else if (this.m_isImpactWithBars)
 					{
-						TutorialManager.Instance.AAAAAAAAAAAAAAAAbq(col.transform.parent.parent.gameObject, this.m_isImpactWithHoop);
+						TutorialManager.Instance.ShowNextTip(col.transform.parent.parent.gameObject, this.m_isImpactWithHoop);
 						this.m_throughBasket = true;
 					}
 					else

@@ -365,19 +365,19 @@ public class AdsManager
 		
 		for (int i = 0; i < adData[0].banners.Count;i++)
 		{
-			SetBannerValue(Platform.IOS, adData[0].banners[i].n, adData[0].banners[i].a);
+			SetBannerValue(Platform.IOS, adData[0].banners[i].Label, adData[0].banners[i].MinVersion);
 		}
 		PrintBannerValue();
 			
 		for (int i = 0; i < adData[0].inters.Count;i++)
 		{
-			SetInterValue(Platform.IOS, adData[0].inters [i].n, adData[0].inters [i].a);
+			SetInterValue(Platform.IOS, adData[0].inters [i].Label, adData[0].inters [i].MinVersion);
 		}
 		PrintInterValue();
 
 		for (int i = 0; i < adData[0].videos.Count;i++)
 		{
-			VideoAD.instance.SetVideoValue(adData[0].videos [i].n, adData[0].videos [i].a);
+			VideoAD.instance.SetVideoValue(adData[0].videos [i].Label, adData[0].videos [i].MinVersion);
 		}
 		VideoAD.instance.PrintVideoValue();
 	}

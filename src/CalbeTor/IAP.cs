@@ -261,12 +261,28 @@ namespace CalbeTor
 
             public void BuyProductID(string productId)
             {
-
+                purchaseLiving = true;
+                AndroidJavaClass jc = new AndroidJavaClass("com.unity3d.player.UnityPlayer");
+                jc.GetStatic<AndroidJavaObject>("currentActivity").Call("buyProduct", productId);
             }
 
             public void Restore_IAP()
             {
+                purchaseLiving = true;
+                AndroidJavaClass jc = new AndroidJavaClass("com.unity3d.player.UnityPlayer");
+                jc.GetStatic<AndroidJavaObject>("currentActivity").Call("restorePurchases");
+            }
 
+            /// <summary>
+            /// The billing side's unpaid answer, through AndroidPluginCallback.
+            /// </summary>
+            public void BuyFailedAnswer()
+            {
+                purchaseCompleted = true;
+                if (buyFailedCallBack != null)
+                {
+                    buyFailedCallBack();
+                }
             }
 
             public static void ResetPurchaseForeground()

@@ -2,7 +2,7 @@
  * Debug controls that undo an ad removal and toggle the on-screen ad log. ResetRemoveAd clears
  * AdsManager.ad_removed, shows the bottom banner and shows the purchase buttons again. AdLogSwitch
  * flips Common.logOpen and reacts to the new state, then always calls ResetRemoveAd and deletes
- * the CommentDone key.
+ * the comment flag.
  */
 using UnityEngine;
 using UnityEngine.UI;
@@ -20,7 +20,7 @@ namespace CalbeTor
             if (AdsManager.instance.ad_removed)
             {
                 AdsManager.instance.ad_removed = false;
-                AdsManager.instance.ShowADBanner(BannerAlign.BOTTOM_Y_0);
+                AdsManager.instance.ShowADBanner(BannerAlign.BOTTOM_0);
                 if (removeADButton != null)
                 {
                     removeADButton.gameObject.SetActive(true);
@@ -62,7 +62,7 @@ namespace CalbeTor
                 }
             }
             ResetRemoveAd();
-            PlayerPrefs.DeleteKey("CommentDone");
+            PlayerPrefs.DeleteKey(RecordData.Comment);
         }
     }
 }

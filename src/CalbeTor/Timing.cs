@@ -128,7 +128,7 @@ namespace CalbeTor
         {
             if (_startTiming)
             {
-                _currTime += (1.0f / Application.targetFrameRate);
+                _currTime += deltaTime;
 
 
                 if (SaveTiming != null)

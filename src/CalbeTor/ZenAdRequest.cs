@@ -36,7 +36,7 @@ namespace CalbeTor
                 json = "{\"Items\":[" + json + "]}";
                 Debug.Log(json);
                 PlayerPrefs.SetString("AdDistSave", json);
-                AdItem[] versionadContents = JsonArrayUtility.FromJson<AdItem>(json);
+                AdItem[] versionadContents = JsonArrayUtility.FromJsonArray<AdItem>(json);
                 AdsManager.instance.SetAdValue(versionadContents);
             }
         }
@@ -66,7 +66,7 @@ namespace CalbeTor
                 json = "{\"Items\":[" + json + "]}";
                 Debug.Log(json);
                 PlayerPrefs.SetString("AdDistSave", json);
-                AdItem[] versionadContents = JsonArrayUtility.FromJson<AdItem>(json);
+                AdItem[] versionadContents = JsonArrayUtility.FromJsonArray<AdItem>(json);
                 AdsManager.instance.SetAdValue(versionadContents);
                 if (adTestGet)
                 {

@@ -9,6 +9,7 @@ namespace CalbeTor
 
         public static string MarketId = string.Empty;
         public static string Shutdown = string.Empty;
+        public static string Host = "https://config.example";
 
 
 
@@ -18,7 +19,7 @@ namespace CalbeTor
         {
 
             //点击发送请求
-            string url = string.Format("https://config.example/client/configitem/{0}/{1}", "speedbasketball", "lantara");
+            string url = string.Format("{0}/client/configitem/{1}/{2}", Host, "speedbasketball", "lantara");
             DownloadHandlerJson downloader = new DownloadHandlerJson();
             UnityWebRequest request = new UnityWebRequest(url, "GET");
             request.downloadHandler = downloader;
@@ -34,7 +35,7 @@ namespace CalbeTor
             {
                 string json = DownloadHandlerJson.GetContent(request);//请求下来的数据，以字符串放在JSon里
                 json = "{\"Items\":" + json + "}";
-                ConfigItem[] contents = JsonArrayUtility.FromJson<ConfigItem>(json);
+                ConfigItem[] contents = JsonArrayUtility.FromJsonArray<ConfigItem>(json);
 
                 for (int i = 0; i < contents.Length; i++)
                 {

@@ -1,0 +1,4 @@
+/*
+ * Called when an upgrade in progress has finished.
+ */
+public delegate void CallBackDelegate();

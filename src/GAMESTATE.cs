@@ -1,0 +1,5 @@
+public enum GAMESTATE
+{
+    START,
+    OVER
+}
