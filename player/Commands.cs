@@ -85,7 +85,7 @@ static class Commands
     }
 
     // The visible panels (active under UIPanels, CanvasGroup not faded out) with their texts, buttons and
-    // fill bars, then the labels in the world (score texts, tip boards).
+    // fill bars, then the labels outside the panels that show text (score texts, tip boards, pop text).
     static void Screen()
     {
         Say("screen:");
@@ -108,12 +108,23 @@ static class Commands
         Say("  world");
         foreach (var root in Roots())
         {
-            if (root.GetComponent<Canvas>() != null) continue;
             foreach (var label in root.GetComponentsInChildren<TextMesh>())
-                Say("    label " + Path(label.transform, null) + ": " + Clean(label.text));
+                Label(label.transform, label.text);
             foreach (var text in root.GetComponentsInChildren<Text>())
-                if (text.enabled) Say("    label " + Path(text.transform, null) + ": " + Clean(text.text));
+                if (text.enabled && !Under(text.transform, panels)) Label(text.transform, text.text);
         }
+    }
+
+    static void Label(Transform t, string text)
+    {
+        if (!string.IsNullOrEmpty(text)) Say("    label " + Path(t, null) + ": " + Clean(text));
+    }
+
+    static bool Under(Transform t, GameObject ancestor)
+    {
+        for (; t != null; t = t.parent)
+            if (ancestor != null && t.gameObject == ancestor) return true;
+        return false;
     }
 
     static IEnumerable<GameObject> Roots()

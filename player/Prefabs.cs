@@ -302,29 +302,13 @@ static class Prefabs
         bar.size = new Vector2(3f, 0.4f);
         bar.transform.localPosition = new Vector3(0f, BarY, 0f);
         bar.tag = "Bar";
-        p.gamePlays = new List<GamePlay>();
-        if (ai)
-        {
-            p.gamePlays.Add(GamePlay<AIEndlessGamePlay>(p, board));
-            p.gamePlays.Add(GamePlay<AITimeModelGamePaly>(p, board));
-            p.gamePlays.Add(GamePlay<AIMultiBoardGamePlay>(p, multi));
-            p.gamePlays.Add(GamePlay<AIHundredBallGamePlay>(p, board));
-            var bounce = GamePlay<AIBounceGamePlay>(p, board);
-            bounce.barsPrafabs = bars;
-            bounce.boardY = HoopY;
-            p.gamePlays.Add(bounce);
-        }
-        else
-        {
-            p.gamePlays.Add(GamePlay<EndlessGamePlay>(p, board));
-            p.gamePlays.Add(GamePlay<TimeModelGamePaly>(p, board));
-            p.gamePlays.Add(GamePlay<MultiBoardGamePlay>(p, multi));
-            p.gamePlays.Add(GamePlay<HundredBallGamePlay>(p, board));
-            var bounce = GamePlay<BounceGamePlay>(p, board);
-            bounce.barsPrafabs = bars;
-            bounce.boardY = HoopY;
-            p.gamePlays.Add(bounce);
-        }
+        p.gamePlays = ai
+            ? new List<GamePlay> { GamePlay<AIEndlessGamePlay>(p, board), GamePlay<AITimeModelGamePaly>(p, board),
+                GamePlay<AIMultiBoardGamePlay>(p, multi), GamePlay<AIHundredBallGamePlay>(p, board), GamePlay<AIBounceGamePlay>(p, board) }
+            : new List<GamePlay> { GamePlay<EndlessGamePlay>(p, board), GamePlay<TimeModelGamePaly>(p, board),
+                GamePlay<MultiBoardGamePlay>(p, multi), GamePlay<HundredBallGamePlay>(p, board), GamePlay<BounceGamePlay>(p, board) };
+        Make.Set(p.gamePlays[4], "barsPrafabs", bars);
+        p.gamePlays[4].boardY = HoopY;
         p.gameObject.AddComponent<InputController>();
     }
 

@@ -2,7 +2,6 @@
 // their inspector values. Every root is built inactive and activated at the end, as a loaded scene wakes.
 using System.Collections.Generic;
 using CalbeTor;
-using Com.ZenveTro.Basketball;
 using UnityEngine;
 using UnityEngine.UI;
 

@@ -19,7 +19,6 @@ namespace UnityEngine
         public float angularVelocity; // degrees per second
         public float gravityScale = 1f;
         public float mass = 1f;
-        public bool isKinematic;
 
         internal Vector2 force;
         internal float torque;
@@ -57,26 +56,19 @@ namespace UnityEngine
         static Collider2D() { Physics2D.Subscribe(); }
 
         public bool isTrigger;
-        public Vector2 offset;
 
-        public Rigidbody2D attachedRigidbody
+        // The body the collider moves with: on its object or the nearest parent.
+        internal Rigidbody2D Body()
         {
-            get
+            for (Transform t = transform; t != null; t = t.parent)
             {
-                for (Transform t = transform; t != null; t = t.parent)
-                {
-                    Rigidbody2D body = t.GetComponent<Rigidbody2D>();
-                    if (body != null) return body;
-                }
-                return null;
+                Rigidbody2D body = t.GetComponent<Rigidbody2D>();
+                if (body != null) return body;
             }
+            return null;
         }
 
-        internal Vector2 WorldCenter()
-        {
-            Vector3 s = transform.lossyScale;
-            return (Vector2)transform.position + new Vector2(offset.x * s.x, offset.y * s.y);
-        }
+        internal Vector2 WorldCenter() { return transform.position; }
 
         internal abstract bool Contains(Vector2 point);
     }
@@ -114,8 +106,6 @@ namespace UnityEngine
     public class Collision2D
     {
         public GameObject gameObject;
-        public Collider2D collider;
-        public Vector2 relativeVelocity;
     }
 
     public static class Physics2D
@@ -169,7 +159,7 @@ namespace UnityEngine
 
             // Contacts.
             var live = new List<(Collider2D, Rigidbody2D)>();
-            foreach (Collider2D c in Object.FindObjectsOfType<Collider2D>()) if (Live(c)) live.Add((c, c.attachedRigidbody));
+            foreach (Collider2D c in Object.FindObjectsOfType<Collider2D>()) if (Live(c)) live.Add((c, c.Body()));
             var now = new Dictionary<(Collider2D, Collider2D), bool>(new PairComparer());
             var messages = new List<(Collider2D self, Collider2D other, string message, object arg)>();
             for (int i = 0; i < live.Count; i++)
@@ -182,7 +172,7 @@ namespace UnityEngine
                 // A destroyed or deactivated object leaves its contacts without an exit.
                 if (a == null || b == null || !a.gameObject.activeInHierarchy || !b.gameObject.activeInHierarchy) continue;
                 if (pair.Value) { messages.Add((a, b, "OnTriggerExit2D", b)); messages.Add((b, a, "OnTriggerExit2D", a)); }
-                else { messages.Add((a, b, "OnCollisionExit2D", Hit(a, b))); messages.Add((b, a, "OnCollisionExit2D", Hit(b, a))); }
+                else { messages.Add((a, b, "OnCollisionExit2D", new Collision2D { gameObject = b.gameObject })); messages.Add((b, a, "OnCollisionExit2D", new Collision2D { gameObject = a.gameObject })); }
             }
             contacts = now;
             foreach (var m in messages)
@@ -192,11 +182,8 @@ namespace UnityEngine
 
         static void Integrate(Rigidbody2D body, float dt)
         {
-            if (!body.isKinematic)
-            {
-                body.velocity += (gravity * body.gravityScale + body.force / body.mass) * dt;
-                body.angularVelocity += body.torque / body.Inertia() * Mathf.Rad2Deg * dt;
-            }
+            body.velocity += (gravity * body.gravityScale + body.force / body.mass) * dt;
+            if (body.torque != 0f) body.angularVelocity += body.torque / body.Inertia() * Mathf.Rad2Deg * dt;
             body.force = Vector2.zero;
             body.torque = 0f;
             Transform t = body.transform;
@@ -215,9 +202,8 @@ namespace UnityEngine
             if ((ra == null && rb == null) || ReferenceEquals(ra, rb)) return;
             if (ignored[a.gameObject.layer, b.gameObject.layer]) return;
             bool trigger = a.isTrigger || b.isTrigger;
-            float invA = ra != null && !ra.isKinematic ? 1f / ra.mass : 0f;
-            float invB = rb != null && !rb.isKinematic ? 1f / rb.mass : 0f;
-            if (!trigger && invA == 0f && invB == 0f) return;
+            float invA = ra != null ? 1f / ra.mass : 0f;
+            float invB = rb != null ? 1f / rb.mass : 0f;
 
             Vector2 normal; // from a towards b
             float depth = Depth(a, b, out normal);
@@ -232,7 +218,7 @@ namespace UnityEngine
                 messages.Add((b, a, message, a));
                 return;
             }
-            if (!before) { messages.Add((a, b, "OnCollisionEnter2D", Hit(a, b))); messages.Add((b, a, "OnCollisionEnter2D", Hit(b, a))); }
+            if (!before) { messages.Add((a, b, "OnCollisionEnter2D", new Collision2D { gameObject = b.gameObject })); messages.Add((b, a, "OnCollisionEnter2D", new Collision2D { gameObject = a.gameObject })); }
             if (depth <= 0f) return;
             // Push apart along the normal, shared by inverse mass; then reflect the approach speed.
             float share = depth / (invA + invB);
@@ -248,12 +234,6 @@ namespace UnityEngine
             if (rb != null) rb.velocity += normal * impulse * invB;
         }
 
-        static Collision2D Hit(Collider2D self, Collider2D other)
-        {
-            Rigidbody2D mine = self.attachedRigidbody, theirs = other.attachedRigidbody;
-            Vector2 v = (theirs != null ? theirs.velocity : Vector2.zero) - (mine != null ? mine.velocity : Vector2.zero);
-            return new Collision2D { gameObject = other.gameObject, collider = other, relativeVelocity = v };
-        }
 
         // Penetration depth of a and b (negative: their gap) and the contact normal from a to b.
         static float Depth(Collider2D a, Collider2D b, out Vector2 normal)
