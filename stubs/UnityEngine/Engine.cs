@@ -51,6 +51,8 @@ namespace UnityEngine
                 mb.m_started = true;
                 Call(mb, "Start");
             }
+            // As on a device, the app's start is also a resume: OnApplicationPause(false) after the first Starts.
+            if (Time.frameCount == 1) SendPause(false);
             if (Time.timeScale > 0f)
             {
                 Broadcast("FixedUpdate");
