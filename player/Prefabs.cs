@@ -330,7 +330,7 @@ static class Prefabs
     }
 
     // A board: its sprite and animation, the hoop (rims tagged Hoop, the two snare triggers of one name,
-    // "Snare 1" above "Snare 2"), the net, and the TipBoard of the Count and Time modes (digits, Colon at 2).
+    // "Snare 1" above "Snare 2"), the net, and the TipBoard of the Count and Time modes (background, then digits, Colon the third Text).
     public static GameObject Board(string name, bool tipBoard, Transform parent = null, float x = 0f, float y = HoopY)
     {
         var board = Make.Go(name, parent, new Vector3(x, y, 0f));
@@ -345,6 +345,7 @@ static class Prefabs
         {
             var tip = Make.Go("TipBoard", board.transform, false).transform;
             tip.localPosition = new Vector3(0f, 2f, 0f);
+            Make.Add<SpriteRenderer>("bg", tip);
             foreach (var digit in new[] { "Tens", "Ones", "Colon", "Tenths", "Hundredths" }) Make.Add<Text>(digit, tip).text = digit == "Colon" ? ":" : "0";
         }
         return board;

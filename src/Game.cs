@@ -264,7 +264,7 @@ public class Game : BasePanel {
                     processLevel++;
                     PlayerPrefs.SetInt(RecordData.ModeLevels[(int)GameManager.Instance.model], processLevel);
                     if(processLevel >= 50) {
-                        exp = expTotal;
+                        exp = Tools.GetLevelTarget(processLevel);
                         break;
                     }
                     exp -= expTotal;
@@ -314,7 +314,7 @@ public class Game : BasePanel {
                     this.improveLv.text = "LVL " + improveLv;
                     PlayerPrefs.SetInt(RecordData.ImproveLv, improveLv);
                     if(improveLv >= 10) {//最高级
-                        improveProcess = improveTotalProcess;
+                        improveProcess = RecordData.LevelExp[improveLv - 1];
                         break;
                     }
                     improveProcess -= improveTotalProcess;

@@ -1,0 +1,146 @@
+// Job tests of the app around the play: Setting and its SDK buttons, ads (banner, feed, foreground
+// interstitial), the remote config's shutdown, the device language, prefs across restarts, the AI
+// player and the debug log button.
+using System.Diagnostics;
+using System.Text.RegularExpressions;
+using Xunit;
+
+public class JobsAppTests
+{
+    static string[] Screens(string output) { return output.Split("screen:\n"); }
+
+    // The first Play goes through the tutorial: two straight throws.
+    const string Tutorial = "tap playBtn; swipe 375 260 375 700; wait 3; swipe 375 260 375 700; wait 3; ";
+
+    [Fact]
+    public void Setting_PrivacyRateShareMoreGamesAndRefusedRemoveAds()
+    {
+        using var run = new PlayerRun();
+        string[] s = Screens(run.Run("tap OnCloseBtnClick; tap settingBtn; tap volumeBtn; tap Rate; tap Share; tap MoreGame; "
+            + "tap IAP; screen; tap ppBtn; screen"));
+
+        Assert.Contains("tap volumeBtn: ok", s[0]);   // the sound switch shows only as a sprite, not on `screen`
+        Assert.Contains("OpenURL https://play.google.com/store/apps/details?id=", run.Log);
+        Assert.Contains("sdk: GPShare.share My Share Speed Basketball", run.Log);
+        Assert.Contains("OpenURL http://moregames.example", run.Log);
+        // Billing answers unpaid: the failure callback hides the loading overlay, ads are not removed.
+        Assert.Matches(new Regex(@"android: buyProduct \S+removead\n(.*\n)*IAP fail"), run.Log);
+        Assert.DoesNotContain("ad removed", run.Log);
+        Assert.Contains("button IAP: interactable", s[1]);
+        Assert.Contains("panel Setting", s[2]);
+        Assert.Contains("panel PPT\n    text text: 　　Privacy policy", s[2]);
+    }
+
+    // The last banner call of a run: the banner state where the run stopped.
+    static string Banner(string log)
+    {
+        var calls = Regex.Matches(log, "android: (showBanner|setBannerVisibility|setBannerInvisibility)");
+        return calls.Count == 0 ? "none" : calls[^1].Groups[1].Value == "setBannerInvisibility" ? "hidden" : "shown";
+    }
+
+    [Fact]
+    public void Ads_BannerOnStartStoreEnergyUp_FeedOnPauseAndRestart_InterstitialOnForeground()
+    {
+        using var run = new PlayerRun();
+        run.Run("tap OnCloseBtnClick");
+        Assert.Equal("shown", Banner(run.Log));
+        run.Run("tap storeBtn");
+        Assert.Equal("shown", Banner(run.Log));
+        run.Run("tap propBtn");
+        Assert.Equal("shown", Banner(run.Log));
+        run.Run("tap settingBtn");
+        Assert.Equal("hidden", Banner(run.Log));
+
+        // In a round: Pause shows the feed ad, continuing hides it; so does the restart confirmation.
+        run.Run(Tutorial + "tap OnPauseBtnClick; tap OnContinueClick; tap OnRefreshBtnClick; tap restartVerify/OnContinueClick");
+        Assert.Equal("hidden", Banner(run.Log));
+        var feed = Regex.Matches(run.Log, "android: (showFeedAd|setFeedVisibility|setFeedInvisibility)");
+        Assert.Equal("showFeedAd setFeedInvisibility setFeedVisibility setFeedInvisibility",
+            string.Join(" ", feed.Select(m => m.Groups[1].Value)));
+
+        // Back from the background: no interstitial before the period (60 s), one after it.
+        run.Run("wait 5; background; foreground; wait 2");
+        Assert.DoesNotContain("android: showInsert", run.Log);
+        run.Run("wait 61; background; foreground; wait 2");
+        Assert.Contains("android: showInsert", run.Log);
+        Assert.Contains("xx-InterAdsPos EnterForeground", run.Log);
+    }
+
+    [Fact]
+    public void RemoteConfig_ShutdownMakesPlayDoNothing()
+    {
+        string items = Path.Combine(Path.GetTempPath(), "bb-" + Guid.NewGuid().ToString("N") + ".json");
+        File.WriteAllText(items, "[{\"conKey\":\"shutdown2d_190713\",\"conValue\":\"yes\"}]");
+        var info = new ProcessStartInfo("dotnet") { RedirectStandardOutput = true };
+        foreach (var arg in new[] { Path.Combine(AppContext.BaseDirectory, "ConfigServer.dll"), "0", items }) info.ArgumentList.Add(arg);
+        using var server = Process.Start(info);
+        try
+        {
+            string url = Regex.Match(server.StandardOutput.ReadLine(), @"listening (\S+)").Groups[1].Value;
+            using var run = new PlayerRun();
+            string[] s = Screens(run.Run("tap OnCloseBtnClick; tap playBtn; wait 2; screen", "--config-server", url));
+
+            Assert.DoesNotContain("zen request error", run.Log);
+            Assert.Contains("panel GameStart", s[1]);
+            Assert.DoesNotContain("panel Game\n", s[1]);
+            Assert.DoesNotContain("TutorialManager/tip", s[1]);
+        }
+        finally
+        {
+            server.Kill();
+            File.Delete(items);
+        }
+    }
+
+    [Fact]
+    public void Language_ChineseDeviceShowsChineseTexts()
+    {
+        using var run = new PlayerRun();
+        run.Environment["LC_ALL"] = "zh_CN.UTF-8";
+        string[] s = Screens(run.Run("tap OnCloseBtnClick; screen; tap storeBtn; tap B-ball/ballScrollRect/ballGroup/ball_5/selectBtn; screen"));
+
+        Assert.Contains("curMode/bestScoreText: 最高分", s[1]);
+        Assert.Contains("text B-ball/BallBtn/Text_Ch", s[2]);
+        Assert.DoesNotContain("Text_En", s[2]);
+        Assert.Contains("text title: 金币不足。", s[2]);
+    }
+
+    [Fact]
+    public void Persistence_StarsAndBestScoreKeptAcrossRestarts()
+    {
+        using var run = new PlayerRun();
+        string first = run.Run("tap OnCloseBtnClick; tap storeBtn; tap B-ball/ballScrollRect/ballGroup/ball_5/selectBtn; tap OnADBtnClick; "
+            + "tap backBtn; " + Tutorial + "wait 2; swipe 375 260 375 700; wait 2; swipe 375 260 375 700; wait 70; screen");
+        string best = Regex.Match(first, @"text thisScoreText: (\d+)").Groups[1].Value;
+        Assert.NotEqual("0", best);
+
+        string[] s = Screens(run.Run("screen"));
+        Assert.Contains("star/starText: ×30", s[1]);
+        Assert.Contains("curMode/BestScore: " + best + "\n", s[1]);
+        Assert.DoesNotContain("panel PPT", s[1]);   // the first-launch panel stays closed
+    }
+
+    [Fact]
+    public void AI_PlaysARoundByItselfToGameOver()
+    {
+        using var run = new PlayerRun();
+        string[] s = Screens(run.Run("tap OnCloseBtnClick; " + Tutorial + "screen; wait 70; screen", "--ai"));
+
+        Assert.Contains("panel Game\n", s[1]);
+        Assert.Contains("panel GameOver", s[2]);
+        Assert.Matches(new Regex(@"text thisScoreText: [1-9]\d*\n"), s[2]);
+    }
+
+    [Fact]
+    public void DebugLogButton_ShownWithSettingTogglesAdLog()
+    {
+        using var run = new PlayerRun();
+        string[] s = Screens(run.Run("tap OnCloseBtnClick; tap LogBtn; tap settingBtn; tap LogBtn; screen; tap LogBtn; screen; tap OnBackClick; tap LogBtn"));
+
+        Assert.Contains("tap LogBtn: not found", s[0]);
+        Assert.Matches(new Regex(@"label Canvas/BuildDate: .+\+\d+\n"), s[1]);
+        Assert.Matches(new Regex(@"label Canvas/LogShowText: \d+-60 i:1 v:1 0\n"), s[1]);
+        Assert.DoesNotContain("Canvas/BuildDate", s[2]);
+        Assert.EndsWith("tap LogBtn: not found\nquit: ok\n", s[2]);
+    }
+}
