@@ -78,22 +78,8 @@ static class MainScene
         var facadeGo = Root("GameFacade");
         var facade = facadeGo.AddComponent<GameFacade>();
         facadeGo.AddComponent<GameManager>();
-        var balls = Root("Balls");
-        facade.balls = new GameObject[15];
-        for (int i = 0; i < 15; i++)
-        {
-            facade.balls[i] = Object.Instantiate(Prefabs.Ball, balls.transform);
-            facade.balls[i].name = "Ball" + i;
-            facade.balls[i].SetActive(false);
-        }
-        var scores = Root("Scores");
-        facade.scroes = new GameObject[10];
-        for (int i = 0; i < 10; i++)
-        {
-            facade.scroes[i] = Object.Instantiate(Prefabs.ScoreText, scores.transform);
-            facade.scroes[i].name = "ScoreLabel" + i;
-            facade.scroes[i].SetActive(false);
-        }
+        facade.balls = Pool(Root("Balls"), Prefabs.Ball, "Ball", 15);
+        facade.scroes = Pool(Root("Scores"), Prefabs.ScoreText, "ScoreLabel", 10);
         facade.starPos = Make.Go("StarPos", facadeGo.transform, new Vector3(-3.7f, 8.6f, 0f)).transform;
         facade.mainCamera = cameraGo;
         facade.cameras = new List<GameObject>();
@@ -118,4 +104,17 @@ static class MainScene
     }
 
     static AudioClip Clip(string name) { return Resources.Load<AudioClip>("Sounds/" + name); }
+
+    // A pool: count inactive clones of prefab under root, named name + index.
+    static GameObject[] Pool(GameObject root, GameObject prefab, string name, int count)
+    {
+        var pool = new GameObject[count];
+        for (int i = 0; i < count; i++)
+        {
+            pool[i] = Object.Instantiate(prefab, root.transform);
+            pool[i].name = name + i;
+            pool[i].SetActive(false);
+        }
+        return pool;
+    }
 }

@@ -1,7 +1,8 @@
 /*
- * A countdown on a GameObject of its own: createTimer makes it and startTiming arms it. When the
- * time is up it calls onComplete, then starts over when repeating, or else stops and, when asked,
- * destroys its GameObject. onProcess, when given, gets the elapsed fraction every frame.
+ * A one-shot countdown in unscaled time on a GameObject of its own: createTimer makes it and
+ * startTiming arms it. When the time is up it destroys its GameObject and calls onComplete. Every
+ * caller passes the defaults of the other arguments (no progress callback, unscaled, once, destroyed
+ * when done), which is all this timer does.
  */
 using System;
 using UnityEngine;
@@ -13,8 +14,6 @@ namespace CalbeTor
         float duration;
         float elapsed;
         CompleteEvent complete;
-        Action<float> process;
-        bool unscaled, loop, destroyWhenDone;
 
         public static Timer createTimer(string name)
         {
@@ -26,10 +25,6 @@ namespace CalbeTor
             duration = seconds;
             elapsed = 0;
             complete = onComplete;
-            process = onProcess;
-            unscaled = ignoreTimeScale;
-            loop = repeat;
-            destroyWhenDone = destroyOnComplete;
         }
 
         void Update()
@@ -38,25 +33,14 @@ namespace CalbeTor
             {
                 return;
             }
-            elapsed += unscaled ? Time.unscaledDeltaTime : Time.deltaTime;
-            if (process != null)
-            {
-                process(Math.Min(elapsed / duration, 1f));
-            }
+            elapsed += Time.unscaledDeltaTime;
             if (elapsed < duration)
             {
                 return;
             }
             CompleteEvent done = complete;
-            elapsed = 0;
-            if (!loop)
-            {
-                complete = null;
-                if (destroyWhenDone)
-                {
-                    Destroy(gameObject);
-                }
-            }
+            complete = null;
+            Destroy(gameObject);
             done();
         }
     }

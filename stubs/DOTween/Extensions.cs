@@ -96,17 +96,12 @@ namespace DG.Tweening
             return target.DOScale(new Vector3(endValue, endValue, endValue), duration);
         }
 
-        // Tweens the local Euler angles: Fast takes the shortest way to endValue, FastBeyond360 goes
-        // the full way to endValue, LocalAxisAdd turns by endValue from the current angles.
-        public static Tweener DOLocalRotate(this Transform target, Vector3 endValue, float duration, RotateMode mode = RotateMode.Fast)
+        // Tweens the local Euler angles: FastBeyond360 goes the full way to endValue, LocalAxisAdd turns
+        // by endValue from the current angles (the game always names the mode).
+        public static Tweener DOLocalRotate(this Transform target, Vector3 endValue, float duration, RotateMode mode)
         {
             Func<Vector3, Vector3> end = from =>
-            {
-                if (mode == RotateMode.LocalAxisAdd) return new Vector3(from.x + endValue.x, from.y + endValue.y, from.z + endValue.z);
-                if (mode == RotateMode.FastBeyond360) return endValue;
-                return new Vector3(from.x + Mathf.DeltaAngle(from.x, endValue.x), from.y + Mathf.DeltaAngle(from.y, endValue.y),
-                    from.z + Mathf.DeltaAngle(from.z, endValue.z));
-            };
+                mode == RotateMode.LocalAxisAdd ? new Vector3(from.x + endValue.x, from.y + endValue.y, from.z + endValue.z) : endValue;
             return new Tweener<Vector3>(target, () => target.localRotation.eulerAngles, v => target.localRotation = Quaternion.Euler(v), end, Lerp, duration);
         }
 

@@ -24,7 +24,7 @@ namespace DG.Tweening
 
     public enum LoopType { Restart, Yoyo }
 
-    public enum RotateMode { Fast, FastBeyond360, LocalAxisAdd }
+    public enum RotateMode { FastBeyond360, LocalAxisAdd }
 
     public abstract class Tween
     {

@@ -1,14 +1,10 @@
 // Stands in for part of Unity's engine: Application (an Android player).
 namespace UnityEngine
 {
-    public enum RuntimePlatform { OSXEditor = 0, OSXPlayer = 1, WindowsPlayer = 2, WindowsEditor = 7, IPhonePlayer = 8, Android = 11, LinuxPlayer = 13, LinuxEditor = 16 }
-
     public static class Application
     {
         // Settable: the start sets the bundle id.
         public static string identifier { get; set; } = "com.Company.ProductName";
-        public static RuntimePlatform platform { get { return RuntimePlatform.Android; } }
-        public static bool isEditor { get { return false; } }
         public static int targetFrameRate { get; set; } = -1;
 
         public static void OpenURL(string url) { Debug.Log("OpenURL " + url); }

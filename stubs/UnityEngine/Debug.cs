@@ -1,4 +1,4 @@
-// Stands in for part of Unity's engine: Debug logging, written to stderr one line per call ("W: "/"E: " prefixes).
+// Stands in for part of Unity's engine: Debug logging, written to stderr one line per call ("E: " prefix for errors).
 using System;
 
 namespace UnityEngine
@@ -11,7 +11,6 @@ namespace UnityEngine
         }
 
         public static void Log(object message) { Write("", message); }
-        public static void LogWarning(object message) { Write("W: ", message); }
         public static void LogError(object message) { Write("E: ", message); }
         public static void LogException(Exception exception) { Write("E: ", exception); }
         public static void LogFormat(string format, params object[] args) { Write("", string.Format(format, args)); }

@@ -136,20 +136,6 @@ namespace UnityEngine
             if (!Engine.Message(this, methodName, value) && options == SendMessageOptions.RequireReceiver)
                 Debug.LogError("SendMessage " + methodName + " has no receiver!");
         }
-        // The same message to this object and all its children.
-        public void BroadcastMessage(string methodName, object parameter = null, SendMessageOptions options = SendMessageOptions.RequireReceiver)
-        {
-            bool any = Broadcast(methodName, parameter);
-            if (!any && options == SendMessageOptions.RequireReceiver)
-                Debug.LogError("BroadcastMessage " + methodName + " has no receiver!");
-        }
-        private bool Broadcast(string methodName, object parameter)
-        {
-            bool any = Engine.Message(this, methodName, parameter);
-            foreach (Transform ch in m_transform.m_children.ToArray())
-                if (ch.m_gameObject.Broadcast(methodName, parameter)) any = true;
-            return any;
-        }
 
         // Find: active live objects only; "a/b" is a path from a root.
         public static GameObject Find(string name)

@@ -15,7 +15,6 @@ namespace UnityEngine
         private static bool s_held, s_pendingDown, s_pendingUp, s_down, s_up;
 
         public static Vector3 mousePosition { get { return s_position; } }
-        public static bool GetMouseButton(int button) { return button == 0 && s_held; }
         public static bool GetMouseButtonDown(int button) { return button == 0 && s_down; }
         public static bool GetMouseButtonUp(int button) { return button == 0 && s_up; }
 

@@ -24,6 +24,5 @@ namespace UnityEngine
             for (int i = 0; i < 32; i++) if (!string.IsNullOrEmpty(s_names[i]) && s_names[i] == layerName) return i;
             return -1;
         }
-        public static string LayerToName(int layer) { return layer >= 0 && layer < 32 ? (s_names[layer] ?? "") : ""; }
     }
 }

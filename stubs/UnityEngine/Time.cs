@@ -9,9 +9,7 @@ namespace UnityEngine
         public static float deltaTime { get; private set; }
         public static float unscaledTime { get; private set; }
         public static float unscaledDeltaTime { get; private set; }
-        public static float realtimeSinceStartup { get; private set; }
         public static int frameCount { get; private set; }
-        public static float fixedDeltaTime { get; set; } = Engine.FrameTime;
         public static float timeScale
         {
             get { return s_timeScale; }
@@ -23,7 +21,6 @@ namespace UnityEngine
             frameCount++;
             unscaledDeltaTime = Engine.FrameTime;
             unscaledTime += Engine.FrameTime;
-            realtimeSinceStartup += Engine.FrameTime;
             deltaTime = Engine.FrameTime * s_timeScale;
             time += deltaTime;
         }
@@ -31,9 +28,8 @@ namespace UnityEngine
         internal static void Reset()
         {
             s_timeScale = 1f;
-            time = deltaTime = unscaledTime = unscaledDeltaTime = realtimeSinceStartup = 0f;
+            time = deltaTime = unscaledTime = unscaledDeltaTime = 0f;
             frameCount = 0;
-            fixedDeltaTime = Engine.FrameTime;
         }
     }
 }

@@ -13,8 +13,6 @@ namespace UnityEngine
         }
 
         public void Stop() { playing = null; }
-
-        public bool IsPlaying(string name) { return playing != null && playing == name; }
     }
 
     public class Animator : Behaviour

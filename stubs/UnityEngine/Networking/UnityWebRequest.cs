@@ -80,7 +80,6 @@ namespace UnityEngine.Networking
         bool polled;
 
         public bool isDone { get; private set; }
-        public UnityWebRequest webRequest { get { return request; } }
 
         internal UnityWebRequestAsyncOperation(UnityWebRequest request, Task<(long, string, byte[], string)> task)
         {
