@@ -340,7 +340,8 @@ static class Prefabs
         foreach (float side in new[] { -1.1f, 1.1f }) Part<CircleCollider2D>(hoop, "rim", new Vector3(side, 0f), "Hoop", false).radius = 0.12f;
         Part<BoxCollider2D>(hoop, "Snare", Vector3.zero, "Snare 1", true).size = new Vector2(1.4f, 0.2f);
         Part<BoxCollider2D>(hoop, "Snare", new Vector3(0f, -1f), "Snare 2", true).size = new Vector2(1.4f, 0.2f);
-        Make.Add<Cloth>("net", board.transform);
+        // One net slot per pooled ball; BallScript takes a slot while its ball falls.
+        Make.Add<Cloth>("net", board.transform).sphereColliders = new ClothSphereColliderPair[Config.MaxBallCount];
         if (tipBoard)
         {
             var tip = Make.Go("TipBoard", board.transform, false).transform;

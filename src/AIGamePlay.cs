@@ -11,12 +11,6 @@ using UnityEngine.UI;
 /// </summary>
 public class AIGamePlay : GamePlay
 {
-    [SerializeField]
-    float m_forceThrowBall;
-    [SerializeField]
-    float m_forceTorqueBall;
-    [SerializeField]
-    float m_maxTimeToSwipe;
     #region Private Properties
     float m_throwsCount;
     float m_timeStartSwipe;
@@ -245,13 +239,8 @@ public class AIGamePlay : GamePlay
             if (!ballsArray[i].activeInHierarchy)
             {
                 currentBall = ballsArray[i];
-                if(GameManager.Instance.IsCrazy())
-                {
-                    // During crazy time a "ball_q" child is attached to the ball. It is loaded
-                    // from Resources on every spawn.
-                    var doubleAsset = Resources.Load<GameObject>("Prefabs/ball_q"); 
-                    Instantiate(doubleAsset, currentBall.transform);
-                }
+                // During crazy time the ball carries its one "ball_q" mark.
+                SetDouble(currentBall, GameManager.Instance.IsCrazy());
                 InitBallComponent();
                 currentBall.SendMessage("BallAppear");
           

@@ -118,6 +118,8 @@ public class AITimeModelGamePaly : AIGamePlay
             timeTexts[2].text = (0).ToString();
             timeTexts[3].text = (0).ToString();
 
+            // The round's pending throw is called off with the ball it would throw.
+            CancelInvoke("CheckDirection");
             // When time runs out, balls waiting unthrown are removed. Thrown balls keep flying and
             // can still score.
             foreach (GameObject ball in ballsArray)

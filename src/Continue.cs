@@ -155,7 +155,7 @@ public class Continue : BasePanel
             yield return countTime;
         }
         PanelManager.Instance.PopPanel(false);
-        PanelManager.Instance.PopPanel(UIPanelType.GameOver);
+        GameManager.Instance.GameOver();
         this.enabled = false;
     }
     public void OnCloseBtnClick()
@@ -164,7 +164,7 @@ public class Continue : BasePanel
         GameManager.Instance.StartReliveCooldown((int)GameManager.Instance.model);
         VoiceManager.Instance.PlaySound(VoiceManager.Instance.Sound_Button);
         PanelManager.Instance.PopPanel(false);
-        PanelManager.Instance.PopPanel(UIPanelType.GameOver);
+        GameManager.Instance.GameOver();
         StopCount();
     }
 

@@ -195,6 +195,12 @@ public class GameManager : MonoBehaviour
     }
     public void GameOver()
     {
+        // A new best is reported once, when the round ends (a declined relive ends here too).
+        if (curScore != 0 && NewHighScore())
+        {
+            GamePlay.current.PostScore();
+            NeverUpdateHighScore(true);
+        }
         PanelManager.Instance.PopPanel(UIPanelType.GameOver);
         EndGame();
     }

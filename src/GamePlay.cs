@@ -29,11 +29,11 @@ public class GamePlay : InputHandler
     /// </summary>
     public float boardY;
     [SerializeField]
-    float m_forceThrowBall;
+    protected float m_forceThrowBall;
     [SerializeField]
-    float m_forceTorqueBall;
+    protected float m_forceTorqueBall;
     [SerializeField]
-    float m_maxTimeToSwipe;
+    protected float m_maxTimeToSwipe;
 
     protected GameObject board;
     protected Animation boardAnimation;
@@ -64,8 +64,9 @@ public class GamePlay : InputHandler
             board = Instantiate(boardPrefabs);
         board.SetActive(true);
         boardAnimation = board.GetComponent<Animation>();
-        // One net slot per pooled ball; BallScript takes a slot while its ball falls.
-        board.GetComponentInChildren<Cloth>().sphereColliders = new ClothSphereColliderPair[ballsArray.Length];
+        // Every round starts with the board where the prefab places it.
+        boardAnimation.Stop();
+        board.transform.localPosition = boardPrefabs.transform.localPosition;
         HideBalls();
         lerpDone = startLerpBoard = false;
         SetRendererProp();
@@ -111,22 +112,20 @@ public class GamePlay : InputHandler
             return;
         }
         CancelInvoke();
-        if (GameManager.Instance.curScore != 0 && GameManager.Instance.NewHighScore())
-        {
-            PostScore();
-            GameManager.Instance.NeverUpdateHighScore(true);
-        }
         GameManager.Instance.GameOver();
     }
 
     /// <summary>
-    /// Endless, Multi and Bounce (and their AI twins) lose the ball on a miss (BallScript then calls
-    /// GameManager.LoseBall, which comes back through Game.OnLoseBall to OnBallLost) and go on after
-    /// a relive: they override OnBallLost and ResetAfterRetry.
+    /// Endless, Multi and Bounce lose the ball on a miss (BallScript then calls GameManager.LoseBall,
+    /// which comes back through Game.OnLoseBall to OnBallLost) and go on after a relive.
     /// </summary>
     public bool LosesOnMiss
     {
-        get { return GetType().GetMethod("ResetAfterRetry").DeclaringType != typeof(GamePlay); }
+        get
+        {
+            GameMode mode = GameManager.Instance.model;
+            return mode == GameMode.EndlessMode || mode == GameMode.MultiMode || mode == GameMode.BounceMode;
+        }
     }
 
     public virtual void OnBallLost() { }
@@ -210,7 +209,7 @@ public class GamePlay : InputHandler
     {
         // Leaderboards for Endless, Time, Multi and Count; Bounce has none.
         int index = new[] { 3, 0, 1, 2, -1 }[(int)GameManager.Instance.model];
-        if (Leaderboard.instance != null && index >= 0)
+        if (index >= 0)
             Leaderboard.instance.ReportScore(GameManager.Instance.curScore, Leaderboard.instance.BoardIdByIndex(index));
     }
 
@@ -387,7 +386,7 @@ public class GamePlay : InputHandler
     /// <summary>
     /// A ball carries one "ball_q" mark while crazy time runs and none otherwise.
     /// </summary>
-    void SetDouble(GameObject ball, bool on)
+    protected void SetDouble(GameObject ball, bool on)
     {
         Transform mark = ball.transform.Find("ball_q(Clone)");
         if (mark != null && !on)

@@ -124,11 +124,13 @@ public class JobsAppTests
     public void AI_PlaysARoundByItselfToGameOver()
     {
         using var run = new PlayerRun();
-        string[] s = Screens(run.Run("tap OnCloseBtnClick; " + Tutorial + "screen; wait 70; screen", "--ai"));
+        string[] s = Screens(run.Run("tap OnCloseBtnClick; " + Tutorial + "screen; wait 70; screen; tap modelsBtn; tap hundredBallBtn; wait 40; screen", "--ai"));
 
         Assert.Contains("panel Game\n", s[1]);
         Assert.Contains("panel GameOver", s[2]);
         Assert.Matches(new Regex(@"text thisScoreText: [1-9]\d*\n"), s[2]);
+        // A Count round after the Time round plays its ten balls to the end too.
+        Assert.Contains("panel GameOver", s[3]);
     }
 
     [Fact]

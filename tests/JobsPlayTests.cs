@@ -1,6 +1,7 @@
 // Job tests of play: start screen, privacy popup, mode select, tutorial, the five modes, frenzy, levels,
 // pause, restart, Continue and GameOver, each run through the player as a user would.
 using System.Globalization;
+using System.Text.RegularExpressions;
 using Xunit;
 
 public class JobsPlayTests
@@ -71,20 +72,21 @@ public class JobsPlayTests
     public void Tutorial_RunsOnTheFirstPlayOfEachKindThenReturnsToGame()
     {
         using var run = new PlayerRun();
-        var s = Screens(run.Run(Open + "tap playBtn; screen; swipe 375 260 375 700; wait 2; screen; swipe 375 260 375 700; wait 3; screen"));
+        var s = Screens(run.Run(Open + "tap playBtn; screen; swipe 375 260 375 700; wait 2; screen; swipe 375 260 375 700; wait 3; screen; "
+            + "tap OnPauseBtnClick; tap OnHomeBtnClick; tap modelsBtn; tap playBoardBtn; screen; " + Tutorial + "; screen"));
         Assert.Contains("label TutorialManager/tip: SWIPE THE BALL", s[0]);
         Assert.DoesNotContain("panel Game\n", s[0]);
         Assert.Contains("label TutorialManager/tip: Try again !", s[1]);
         Assert.Contains("panel Game\n", s[2]);
         Assert.DoesNotContain("TutorialManager", s[2]);
-        // Relaunched: Play goes straight to Game; Bounce still has its own tutorial, once.
-        s = Screens(run.Run("tap playBtn; screen; tap OnPauseBtnClick; tap OnHomeBtnClick; tap modelsBtn; tap playBoardBtn; screen; "
-            + Tutorial + "; screen"));
+        // Bounce has its own tutorial, in the same run too.
+        Assert.Contains("label TutorialManager/tip: SWIPE THE BALL", s[3]);
+        Assert.Contains("panel Game\n", s[4]);
+        Assert.DoesNotContain("TutorialManager", s[4]);
+        // Relaunched: Play goes straight to Game.
+        s = Screens(run.Run("tap playBtn; screen"));
         Assert.Contains("panel Game\n", s[0]);
         Assert.DoesNotContain("TutorialManager", s[0]);
-        Assert.Contains("label TutorialManager/tip: SWIPE THE BALL", s[1]);
-        Assert.Contains("panel Game\n", s[2]);
-        Assert.DoesNotContain("TutorialManager", s[2]);
     }
 
     [Fact]
@@ -100,19 +102,24 @@ public class JobsPlayTests
         Assert.Contains("panel Continue", s[2]);
         Assert.Contains("panel GameOver", s[3]);
         Assert.Contains("text thisScoreText: 2", s[3]);
+        // The round ends: its new best is reported once.
+        Assert.Single(Regex.Matches(run.Log, "--report score"));
     }
 
     [Fact]
     public void TimeMode_GoalMissAndGameOverWhenTheClockRunsOut()
     {
         using var run = new PlayerRun();
-        var s = Screens(run.Run(Open + "tap playBtn; " + Tutorial + "; wait 2; " + Goal + "; " + Miss + "; screen; wait 60; screen"));
+        var s = Screens(run.Run(Open + "tap playBtn; " + Tutorial + "; wait 2; " + Repeat(Goal, 3) + "; " + Miss + "; screen; wait 60; screen; "
+            + "tap playBtn; wait 2; " + Goal + "; screen"));
         // A miss costs only time: the clock (60 s) runs from the first throw.
-        Assert.Contains("label Score: 2", s[0]);
-        Assert.Contains("label Board/TipBoard/Tens: 5", s[0]);
+        Assert.Contains("label Score: 14", s[0]);
+        Assert.Contains("label Board/TipBoard/Tens: 4", s[0]);
         Assert.DoesNotContain("panel Continue", s[0]);
         Assert.Contains("panel GameOver", s[1]);
-        Assert.Contains("text thisScoreText: 2", s[1]);
+        Assert.Contains("text thisScoreText: 14", s[1]);
+        // From 10 points the board slid aside; the next round starts with it back in place.
+        Assert.Contains("label Score: 2", s[2]);
     }
 
     [Fact]

@@ -39,11 +39,11 @@ namespace UnityEngine
         public static bool operator !=(Object x, Object y) { return !(x == y); }
         public static implicit operator bool(Object exists) { return !IsNull(exists); }
 
+        // A destroyed object equals null; two references compare by identity, destroyed or not.
         public override bool Equals(object other)
         {
             if (other == null) return IsNull(this);
-            Object o = other as Object;
-            return o != null && this == o;
+            return ReferenceEquals(this, other);
         }
         public override int GetHashCode() { return m_id; }
         public override string ToString() { return IsNull(this) ? "null" : name + " (" + GetType().FullName + ")"; }
