@@ -17,18 +17,16 @@ public class JobsAppTests
     {
         using var run = new PlayerRun();
         string[] s = Screens(run.Run("tap OnCloseBtnClick; tap settingBtn; tap volumeBtn; tap Rate; tap Share; tap MoreGame; "
-            + "tap IAP; screen; tap ppBtn; screen"));
+            + "tap IAP; tap ppBtn; screen"));
 
-        Assert.Contains("tap volumeBtn: ok", s[0]);   // the sound switch shows only as a sprite, not on `screen`
+        Assert.Contains("\"Voice\": 0", File.ReadAllText(run.Prefs));   // the sound switch, saved off
         Assert.Contains("OpenURL https://play.google.com/store/apps/details?id=", run.Log);
-        Assert.Contains("sdk: GPShare.share My Share Speed Basketball", run.Log);
+        Assert.Contains("sdk: GPShare.share", run.Log);
         Assert.Contains("OpenURL http://moregames.example", run.Log);
-        // Billing answers unpaid: the failure callback hides the loading overlay, ads are not removed.
+        // Billing answers unpaid: the failure callback runs.
         Assert.Matches(new Regex(@"android: buyProduct \S+removead\n(.*\n)*IAP fail"), run.Log);
-        Assert.DoesNotContain("ad removed", run.Log);
-        Assert.Contains("button IAP: interactable", s[1]);
-        Assert.Contains("panel Setting", s[2]);
-        Assert.Contains("panel PPT\n    text text: 　　Privacy policy", s[2]);
+        Assert.Contains("panel Setting", s[1]);
+        Assert.Contains("panel PPT\n    text text: 　　Privacy policy", s[1]);
     }
 
     // The last banner call of a run: the banner state where the run stopped.

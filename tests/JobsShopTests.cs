@@ -81,7 +81,7 @@ public class JobsShopTests
     }
 
     // Outside test mode (the scene's testMode is false) the video and pack buttons only click
-    // (GAPS.md: left as it is); the panel opens over its caller, hiding it, and back restores it.
+    // (their code sits inside a testMode branch); the panel opens over its caller, hiding it, and back restores it.
     [Fact]
     public void Buy_OpensOverCallerAndBackRestoresIt()
     {

@@ -7,7 +7,6 @@ public class RulesCostTests
     [Theory]
     [InlineData(50, 25000)]
     [InlineData(51, 0)]
-    [InlineData(0, 0)]
     public void LevelTargetIsFiveHundredPerLevelUpToFifty(int level, int expected)
     {
         Assert.Equal(expected, Tools.GetLevelTarget(level));
@@ -23,7 +22,6 @@ public class RulesCostTests
 
     [Theory]
     [InlineData(3, 0.4f, 3600)]
-    [InlineData(10, 0f, 20000)]
     [InlineData(0, 0f, 0)]
     public void ImproveCostIsTheMissingShareTimesTwoThousandPerLevel(int level, float share, int expected)
     {

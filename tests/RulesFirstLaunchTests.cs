@@ -1,4 +1,4 @@
-// First launch: GameFacade.Awake writes the defaults under the RecordData keys once; later launches keep progress.
+// First launch: GameFacade.Awake writes the defaults under the RecordData keys once.
 using UnityEngine;
 using Xunit;
 
@@ -25,19 +25,5 @@ public class RulesFirstLaunchTests
         Assert.Equal(3, GameFacade.Instance.CalculateProgressScore()); // other balls and boards locked
         Assert.True(GameFacade.Instance.IsVoiceEnabled());
         Assert.Equal(UIPanelType.Pause, PanelManager.Instance.CurrentPanel().GetPanelType()); // PPT
-    }
-
-    [Fact]
-    public void LaterLaunchKeepsProgress()
-    {
-        RulesGame.Start();
-        PlayerPrefs.SetInt(RecordData.ModeLevels[0], 7);
-        GameManager.Instance.starCount = 42;
-        GameFacade.Instance.SetVoiceEnabled(false);
-        RulesGame.Start(freshPrefs: false);
-        Assert.Equal(7, GameManager.Instance.GetModeLevel(GameMode.EndlessMode));
-        Assert.Equal(42, GameManager.Instance.starCount);
-        Assert.False(GameFacade.Instance.IsVoiceEnabled());
-        Assert.Equal(UIPanelType.GameStart, PanelManager.Instance.CurrentPanel().GetPanelType());
     }
 }

@@ -1,4 +1,4 @@
-// Mode level and improve level progress: Game.OnUpdateUI carries exp over levels and caps at 50 / 10.
+// Mode level and improve level progress: Game.OnUpdateUI caps at 50 / 10 (the level job test checks the carry).
 using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
@@ -14,19 +14,6 @@ public class RulesLevelTests
         PlayerPrefs.SetInt(RecordData.ImproveLv, improveLv);
         PlayerPrefs.SetInt(RecordData.ImproveExp, improveExp);
         return game;
-    }
-
-    [Fact]
-    public void ExpCarriesOverSeveralLevels()
-    {
-        var game = Round(1, 400, 1, 400);
-        game.OnUpdateUI(1200, 0);
-        // mode: 1600 - 500 (lv 1) - 1000 (lv 2) = 100 at lv 3; improve: 1600 - 450 - 1125 = 25 at lv 3
-        Assert.Equal(3, GameManager.Instance.GetModeLevel(GameMode.EndlessMode));
-        Assert.Equal(100, PlayerPrefs.GetInt(RecordData.ModeExps[0]));
-        Assert.Equal("LEVEL 3", game.lvText.text);
-        Assert.Equal(3, PlayerPrefs.GetInt(RecordData.ImproveLv));
-        Assert.Equal(25, PlayerPrefs.GetInt(RecordData.ImproveExp));
     }
 
     [Fact]

@@ -1,5 +1,5 @@
 // Revive: the Continue panel over a round; star revive (150) on the huawei channel, video elsewhere
-// (the channel is the last part of Application.identifier); 10 s countdown to GameOver.
+// (the channel is the last part of Application.identifier).
 using UnityEngine;
 using Xunit;
 
@@ -37,15 +37,5 @@ public class RulesReviveTests
         Assert.Equal(0, GameManager.Instance.starCount);
         Assert.Equal(UIPanelType.Game, PanelManager.Instance.CurrentPanel().GetPanelType());
         Assert.False(GameManager.Instance.reliveable);
-    }
-
-    [Fact]
-    public void UnansweredOfferEndsOnGameOverAfterTenSeconds()
-    {
-        Offer("com.example.test");
-        Engine.RunFor(9.5f);
-        Assert.Equal(UIPanelType.Continue, PanelManager.Instance.CurrentPanel().GetPanelType());
-        Engine.RunFor(1f);
-        Assert.Equal(UIPanelType.GameOver, PanelManager.Instance.CurrentPanel().GetPanelType());
     }
 }

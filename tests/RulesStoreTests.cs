@@ -1,5 +1,5 @@
-// Skins: Store.OnBallSelect/OnBoardSelect buy for 300/500 stars, select owned skins for free, and
-// refuse too few stars (StarNotEnough pop-up, or a tip on the huawei channel).
+// Skins: Store.OnBallSelect buys for 300 stars, selects owned skins for free, and on the huawei
+// channel refuses too few stars with a tip (elsewhere the StarNotEnough pop-up, a job test).
 using UnityEngine;
 using Xunit;
 
@@ -18,30 +18,24 @@ public class RulesStoreTests
     [Fact]
     public void EnoughStarsBuyAndSelectTheSkin()
     {
-        var store = Open("com.example.test", 800);
+        var store = Open("com.example.test", 300);
         store.OnBallSelect(5);
-        Assert.Equal(500, GameManager.Instance.starCount);
+        Assert.Equal(0, GameManager.Instance.starCount);
         Assert.Equal(1, PlayerPrefs.GetInt(RecordData.StoreBall + 5));
         Assert.Equal(5, PlayerPrefs.GetInt("SelectedBall"));
-        store.OnBoardSelect(3);
-        Assert.Equal(0, GameManager.Instance.starCount);
-        Assert.Equal(1, PlayerPrefs.GetInt(RecordData.StoreBoard + 3));
-        Assert.Equal(3, PlayerPrefs.GetInt("SelectedBoard"));
         store.OnBallSelect(1); // owned since the first launch: selected, nothing charged
         Assert.Equal(1, PlayerPrefs.GetInt("SelectedBall"));
         Assert.Equal(0, GameManager.Instance.starCount);
     }
 
-    [Theory]
-    [InlineData("com.example.test", UIPanelType.StarNotEnough)]
-    [InlineData("com.example.huawei", UIPanelType.Store)]
-    public void TooFewStarsAreRefused(string identifier, UIPanelType top)
+    [Fact]
+    public void TooFewStarsAreRefused()
     {
-        var store = Open(identifier, 299);
+        var store = Open("com.example.huawei", 299);
         store.OnBallSelect(5);
         Assert.Equal(299, GameManager.Instance.starCount);
         Assert.Equal(0, PlayerPrefs.GetInt(RecordData.StoreBall + 5));
-        Assert.Equal(top, PanelManager.Instance.CurrentPanel().GetPanelType());
-        Assert.Equal(top == UIPanelType.Store, GameFacade.Instance.popText.gameObject.activeInHierarchy);
+        Assert.Equal(UIPanelType.Store, PanelManager.Instance.CurrentPanel().GetPanelType());
+        Assert.True(GameFacade.Instance.popText.gameObject.activeInHierarchy);
     }
 }

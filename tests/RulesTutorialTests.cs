@@ -1,5 +1,6 @@
 // Tutorial flags: GameStart.OnPlayClick sets bit 1 (common) or bit 2 (bounce) of "Tutorial" and
-// RecordData.CurTutorial (the TutorialType the tutorial scene reads), or starts the round.
+// RecordData.CurTutorial (the TutorialType the tutorial scene reads), or starts the round. The
+// common tutorial's first and second plays are the Tutorial job test's; here the bounce one.
 using UnityEngine;
 using Xunit;
 
@@ -7,8 +8,6 @@ using Xunit;
 public class RulesTutorialTests
 {
     [Theory]
-    [InlineData(GameMode.EndlessMode, 2, true, 3, TutorialType.Normal)]
-    [InlineData(GameMode.TimeMode, 1, false, 1, null)]
     [InlineData(GameMode.BounceMode, 1, true, 3, TutorialType.Bounce)]
     [InlineData(GameMode.BounceMode, 2, false, 2, null)]
     public void FirstPlayOfAModeRunsItsTutorialOnce(GameMode mode, int flags, bool tutorial, int flagsAfter, TutorialType? type)
