@@ -165,7 +165,7 @@ public class Setting : BasePanel
     {
         VoiceManager.Instance.PlaySound(VoiceManager.Instance.Sound_Button);
 
-        // The second argument is true here, while PopPanel is always called with false; PPT then
+        // The second argument is true here, while PPT closes with PopPanel(false); PPT then
         // draws itself on top.
         PanelManager.Instance.EnterPanel(UIPanelType.PPT, true);
 
