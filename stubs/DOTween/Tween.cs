@@ -20,7 +20,7 @@ namespace DG.Tweening
 
     public delegate void TweenCallback();
 
-    public enum Ease { Unset, Linear, InSine, InOutSine, OutQuad, InOutQuart, InOutBack, OutBounce }
+    public enum Ease { Linear, InSine, InOutSine, OutQuad, InOutQuart, InOutBack, OutBounce }
 
     public enum LoopType { Restart, Yoyo }
 
@@ -136,7 +136,7 @@ namespace DG.Tweening
                     if (t < 2f / 2.75f) { t -= 1.5f / 2.75f; return 7.5625f * t * t + 0.75f; }
                     if (t < 2.5f / 2.75f) { t -= 2.25f / 2.75f; return 7.5625f * t * t + 0.9375f; }
                     t -= 2.625f / 2.75f; return 7.5625f * t * t + 0.984375f;
-                default: return -t * (t - 2f); // OutQuad, and Unset (the default ease)
+                default: return -t * (t - 2f); // OutQuad (the default ease)
             }
         }
     }

@@ -3,7 +3,7 @@ namespace UnityEngine
 {
     public static class Application
     {
-        // Settable: the start sets the bundle id.
+        // Settable: the rule tests set it (its last part is the channel).
         public static string identifier { get; set; } = "com.Company.ProductName";
         public static int targetFrameRate { get; set; } = -1;
 

@@ -17,7 +17,6 @@ namespace UnityEngine
         private string m_tag = "Untagged";
         private int m_layer;
 
-        public GameObject() : this("New Game Object") { }
         public GameObject(string name) : this(name, new Type[0]) { }
         public GameObject(string name, params Type[] components)
         {
@@ -88,9 +87,8 @@ namespace UnityEngine
             }
             foreach (object a in componentType.GetCustomAttributes(typeof(RequireComponent), true))
             {
-                RequireComponent rc = (RequireComponent)a;
-                foreach (Type req in new[] { rc.m_Type0, rc.m_Type1, rc.m_Type2 })
-                    if (req != null && !req.IsAbstract && !req.IsInterface && GetComponent(req) == null) AddComponent(req);
+                Type req = ((RequireComponent)a).m_Type0;
+                if (req != null && !req.IsAbstract && !req.IsInterface && GetComponent(req) == null) AddComponent(req);
             }
             Component c = (Component)Activator.CreateInstance(componentType, true);
             c.m_gameObject = this;

@@ -23,7 +23,6 @@ namespace UnityEngine
         // Like a player quitting, the prefs are also saved when the process exits.
         public static string FilePath
         {
-            get { return s_path; }
             set
             {
                 s_path = value;
@@ -61,7 +60,6 @@ namespace UnityEngine
             float v;
             return s_store.floats.TryGetValue(key, out v) ? v : defaultValue;
         }
-        public static string GetString(string key) { return GetString(key, ""); }
         public static string GetString(string key, string defaultValue)
         {
             string v;

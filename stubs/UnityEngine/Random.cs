@@ -7,7 +7,6 @@ namespace UnityEngine
 
         public static void InitState(int seed) { s_random = new System.Random(seed); }
 
-        public static float value { get { return (float)s_random.NextDouble(); } }
 
         // Max exclusive for ints, inclusive for floats, as in Unity.
         public static int Range(int minInclusive, int maxExclusive)

@@ -13,7 +13,7 @@ namespace UnityEngine
         private static readonly Dictionary<string, Object> s_loaded = new Dictionary<string, Object>();
         private static readonly string[] s_textExtensions = { ".txt", ".json", ".bytes", ".csv", ".xml", ".html", ".htm", ".yaml", ".fnt" };
 
-        public static string Root { get; set; } = Path.Combine(AppContext.BaseDirectory, "Resources");
+        public static string Root { get; } = Path.Combine(AppContext.BaseDirectory, "Resources");
 
         public static void Register(string path, Object asset) { s_assets[path] = asset; }
         public static void RegisterSheet(string path, Sprite[] sprites) { s_sheets[path] = sprites; }

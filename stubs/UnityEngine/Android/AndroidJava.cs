@@ -13,7 +13,7 @@ namespace UnityEngine
 {
     public delegate void AndroidJavaRunnable();
 
-    public class AndroidJavaObject : IDisposable
+    public class AndroidJavaObject
     {
         internal static readonly Dictionary<string, Type> Classes = new Dictionary<string, Type>
         {
@@ -72,8 +72,6 @@ namespace UnityEngine
             if (f == null) throw new Exception("java.lang.NoSuchFieldError: " + fieldName);
             return Convert<FieldType>(f.GetValue(null));
         }
-
-        public void Dispose() { }
 
         object Invoke(object target, string methodName, object[] args)
         {

@@ -2,10 +2,10 @@
 // com.unity3d.player.UnityPlayer.currentActivity (the game's launcher activity with its ads,
 // event tracking and billing), java.util.Locale, java.lang.String and android.widget.Toast.
 // The activity: ads are loaded by the SDK init (InitUCGameSdk) or a preload and stay loaded;
-// rewarded videos only when AndroidSettings.VideosAvailable. showVideo answers at once (on the
+// rewarded videos too. showVideo answers at once (on the
 // caller's thread, the Unity main thread) through the listener given to setCallBackListener:
 // onSuccess when a video is loaded, else onError; showInsert without a loaded ad answers
-// onInterFail. Banner and feed visibility are kept in AndroidSettings. Billing never charges:
+// onInterFail. Banner and feed calls are only logged, like every call. Billing never charges:
 // buyProduct(productId) and restorePurchases() answer the listener onBuyFailed (unpaid,
 // nothing restored).
 namespace UnityEngine
@@ -13,10 +13,7 @@ namespace UnityEngine
     // Settings and state of the Android stand-in, for the start and the tests.
     public static class AndroidSettings
     {
-        public static bool VideosAvailable = true;
         public static readonly System.Collections.Generic.List<string> Log = new System.Collections.Generic.List<string>();
-        public static bool BannerVisible;
-        public static bool FeedVisible;
         // The device language as Locale.getDisplayLanguage(Locale.US) names it.
         public static string Locale =
             System.Globalization.CultureInfo.CurrentCulture.TwoLetterISOLanguageName == "zh" ? "Chinese" : "English";
@@ -44,13 +41,13 @@ namespace UnityEngine
 
         public void InitUCGameSdk() { interLoaded = true; videoLoaded = true; }
 
-        public void showBanner() { AndroidSettings.BannerVisible = true; }
-        public void setBannerVisibility() { AndroidSettings.BannerVisible = true; }
-        public void setBannerInvisibility() { AndroidSettings.BannerVisible = false; }
+        public void showBanner() { }
+        public void setBannerVisibility() { }
+        public void setBannerInvisibility() { }
 
-        public void showFeedAd() { AndroidSettings.FeedVisible = true; }
-        public void setFeedVisibility() { AndroidSettings.FeedVisible = true; }
-        public void setFeedInvisibility() { AndroidSettings.FeedVisible = false; }
+        public void showFeedAd() { }
+        public void setFeedVisibility() { }
+        public void setFeedInvisibility() { }
 
         public bool isInsertReady() { return interLoaded; }
         public void insertPreload() { interLoaded = true; }
@@ -59,7 +56,7 @@ namespace UnityEngine
             if (!interLoaded) Tell("onInterFail", "no ad loaded");
         }
 
-        public bool isVideoReady() { return videoLoaded && AndroidSettings.VideosAvailable; }
+        public bool isVideoReady() { return videoLoaded; }
         public void videoPreload() { videoLoaded = true; }
         public void showVideo()
         {

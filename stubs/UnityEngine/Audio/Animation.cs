@@ -34,7 +34,6 @@ namespace UnityEngine
     public struct ClothSphereColliderPair
     {
         public SphereCollider first;
-        public SphereCollider second;
     }
 
     public class Cloth : Component

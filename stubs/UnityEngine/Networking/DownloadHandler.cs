@@ -1,18 +1,15 @@
 // Stand-in for UnityEngine.Networking.DownloadHandler and DownloadHandlerScript: UnityWebRequest
-// hands the reply body to ReceiveData and then calls CompleteContent; data and text come from
-// GetData/GetText (text = GetData as UTF-8). A DownloadHandlerScript subclass overrides these to
+// hands the reply body to ReceiveData and then calls CompleteContent; text comes from
+// GetText (GetData as UTF-8). A DownloadHandlerScript subclass overrides these to
 // keep the bytes itself.
-using System;
 using System.Text;
 
 namespace UnityEngine.Networking
 {
-    public class DownloadHandler : IDisposable
+    public class DownloadHandler
     {
         internal DownloadHandler() { }
 
-        public bool isDone { get; private set; }
-        public byte[] data { get { return GetData(); } }
         public string text { get { return GetText(); } }
 
         protected virtual byte[] GetData() { return null; }
@@ -31,11 +28,8 @@ namespace UnityEngine.Networking
 
         internal void Complete()
         {
-            isDone = true;
             CompleteContent();
         }
-
-        public void Dispose() { }
     }
 
     public class DownloadHandlerScript : DownloadHandler

@@ -10,7 +10,7 @@ using System.Threading.Tasks;
 
 namespace UnityEngine.Networking
 {
-    public class UnityWebRequest : IDisposable
+    public class UnityWebRequest
     {
         internal static readonly HttpClient Client = new HttpClient { Timeout = TimeSpan.FromSeconds(30) };
 
@@ -67,8 +67,6 @@ namespace UnityEngine.Networking
                 downloadHandler.Complete();
             }
         }
-
-        public void Dispose() { }
     }
 
     // What SendWebRequest returns: yield it in a coroutine; isDone once the reply is applied.
