@@ -52,18 +52,19 @@ public class JobsAppTests
         Assert.Equal("hidden", Banner(run.Log));
 
         // In a round: Pause shows the feed ad, continuing hides it; so does the restart confirmation.
-        run.Run(Tutorial + "tap OnPauseBtnClick; tap OnContinueClick; tap OnRefreshBtnClick; tap restartVerify/OnContinueClick");
+        run.Run(Tutorial + "tap OnPauseBtnClick; tap OnContinueClick; tap OnRefreshBtnClick; tap restartVerify/OnContinueClick; "
+            + "wait 33; background; foreground; wait 26; background; foreground; wait 2");
         Assert.Equal("hidden", Banner(run.Log));
         var feed = Regex.Matches(run.Log, "android: (showFeedAd|setFeedVisibility|setFeedInvisibility)");
         Assert.Equal("showFeedAd setFeedInvisibility setFeedVisibility setFeedInvisibility",
             string.Join(" ", feed.Select(m => m.Groups[1].Value)));
 
-        // Back from the background: no interstitial before the period (60 s), one after it.
-        run.Run("wait 5; background; foreground; wait 2");
-        Assert.DoesNotContain("android: showInsert", run.Log);
-        run.Run("wait 61; background; foreground; wait 2");
-        Assert.Contains("android: showInsert", run.Log);
-        Assert.Contains("xx-InterAdsPos EnterForeground", run.Log);
+        // Back from the background in play (game speed 1.8): the period (60 s since the feed ad) is
+        // real time, so no interstitial 34 s on, one 62 s on.
+        string[] back = run.Log.Split("--Enter Foreground");
+        Assert.DoesNotContain("android: showInsert", back[^2]);
+        Assert.Contains("android: showInsert", back[^1]);
+        Assert.Contains("xx-InterAdsPos EnterForeground", back[^1]);
     }
 
     [Fact]

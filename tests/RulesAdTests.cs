@@ -19,6 +19,7 @@ public class RulesAdTests
         PlayerPrefs.FilePath = null;
         AndroidSettings.Log.Clear();
         Configuration.InterShowPeriod = 60f;
+        Application.targetFrameRate = 60; // as GameFacade.Awake sets it: the period counts frames at that rate
         new GameObject("InterTiming").AddComponent<InterTiming>();
         AdsManager.instance.PreLoadInter();
         try

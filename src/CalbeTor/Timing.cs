@@ -128,7 +128,7 @@ namespace CalbeTor
         {
             if (_startTiming)
             {
-                _currTime += deltaTime;
+                _currTime += (1.0f / Application.targetFrameRate);
 
 
                 if (SaveTiming != null)
