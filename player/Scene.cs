@@ -95,6 +95,7 @@ static class MainScene
         video.Loading = loading;
         Root("BuyUICallback").AddComponent<BuyUICallback>().Loading = loading;
         Root("ZenConfigRequest").AddComponent<ZenConfigRequest>();
+        Root("ZenAdRequest").AddComponent<ZenAdRequest>();
         Root("AdRequestTimer").AddComponent<AdRequestTimer>();
         Root("Leaderboard").AddComponent<Leaderboard>();
         var reset = Root("ResetAD").AddComponent<ResetAD>();

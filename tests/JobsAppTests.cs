@@ -1,6 +1,6 @@
 // Job tests of the app around the play: Setting and its SDK buttons, ads (banner, feed, foreground
-// interstitial), the remote config's shutdown, the device language, prefs across restarts, the AI
-// player and the debug log button.
+// interstitial), the remote config's shutdown and ad test, the device language, prefs across restarts,
+// the AI player and the debug log button.
 using System.Diagnostics;
 using System.Text.RegularExpressions;
 using Xunit;
@@ -68,10 +68,10 @@ public class JobsAppTests
     }
 
     [Fact]
-    public void RemoteConfig_ShutdownMakesPlayDoNothing()
+    public void RemoteConfig_ShutdownMakesPlayDoNothing_AdTestLogButtonWorks()
     {
         string items = Path.Combine(Path.GetTempPath(), "bb-" + Guid.NewGuid().ToString("N") + ".json");
-        File.WriteAllText(items, "[{\"conKey\":\"shutdown2d_190713\",\"conValue\":\"yes\"}]");
+        File.WriteAllText(items, "[{\"conKey\":\"shutdown2d_190713\",\"conValue\":\"yes\"},{\"conKey\":\"AdTest\",\"conValue\":\"1\"}]");
         var info = new ProcessStartInfo("dotnet") { RedirectStandardOutput = true };
         foreach (var arg in new[] { Path.Combine(AppContext.BaseDirectory, "ConfigServer.dll"), "0", items }) info.ArgumentList.Add(arg);
         using var server = Process.Start(info);
@@ -79,12 +79,16 @@ public class JobsAppTests
         {
             string url = Regex.Match(server.StandardOutput.ReadLine(), @"listening (\S+)").Groups[1].Value;
             using var run = new PlayerRun();
-            string[] s = Screens(run.Run("tap OnCloseBtnClick; tap playBtn; wait 2; screen", "--config-server", url));
+            string[] s = Screens(run.Run("tap OnCloseBtnClick; tap playBtn; wait 2; screen; tap settingBtn; tap LogBtn; screen",
+                "--config-server", url));
 
             Assert.DoesNotContain("zen request error", run.Log);
             Assert.Contains("panel GameStart", s[1]);
             Assert.DoesNotContain("panel Game\n", s[1]);
             Assert.DoesNotContain("TutorialManager/tip", s[1]);
+            // AdTest on: the log button asks ZenAdRequest for the test config and shows the ad log.
+            Assert.Contains("tap LogBtn: ok", s[1]);
+            Assert.Matches(new Regex(@"label Canvas/LogShowText: \d+-60 i:1 v:1 1\n"), s[2]);
         }
         finally
         {
