@@ -1,6 +1,8 @@
 // Interstitial gate: InterTiming.InterShowTiming shows one only once Configuration.InterShowPeriod
-// seconds of play have passed since the last, and never while AdsManager.ad_removed.
+// seconds of play have passed since the last, and never while AdsManager.ad_removed, which a paid
+// remove-ads purchase sets and saves (AdRemoved).
 using System.Linq;
+using System.Reflection;
 using CalbeTor;
 using UnityEngine;
 using Xunit;
@@ -31,6 +33,32 @@ public class RulesAdTests
             Assert.Equal(!removed, InterTiming.Instance.InterShowTiming("due"));
             Assert.Equal(!removed, Shown());
             Assert.False(InterTiming.Instance.InterShowTiming("again")); // the period starts over
+        }
+        finally
+        {
+            AdsManager.instance.ad_removed = false;
+        }
+    }
+
+    // The store pays: the Java side answers the callback proxy the game registered with the paid
+    // method (the billing stand-in itself only answers unpaid).
+    [Fact]
+    public void PaidRemoveAdsIsSavedAndKeptAfterARestart()
+    {
+        RulesGame.Start();
+        RulesGame.ClosePPT().OnSettingClick();
+        Engine.RunFor(0.5f);
+        try
+        {
+            Assert.True(RulesGame.Click("IAP"));
+            Assert.False(AdsManager.instance.ad_removed); // answered unpaid
+            var activity = typeof(AndroidJavaProxy).Assembly.GetType("UnityEngine.JavaUnityPlayer").GetField("currentActivity").GetValue(null);
+            var proxy = (AndroidJavaProxy)activity.GetType().GetField("listener", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(activity);
+            proxy.Invoke("onBuyComplete", new object[] { AndroidSettings.Log.Last(call => call.StartsWith("buyProduct ")).Substring(11) });
+            Assert.True(AdsManager.instance.ad_removed);
+
+            RulesGame.Start(freshPrefs: false);
+            Assert.True(AdsManager.instance.ad_removed);
         }
         finally
         {

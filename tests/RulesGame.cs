@@ -24,7 +24,8 @@ static class RulesGame
         Application.identifier = identifier;
         UnityEngine.Random.InitState(1);
         CalbeTor.ZenConfigRequest.Host = "http://127.0.0.1:9";
-        CalbeTor.AdsManager.instance.ad_removed = false;
+        // AdsManager is a plain singleton reading AdRemoved once; a restart reads it again.
+        typeof(CalbeTor.AdsManager).GetField("adsInstance", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, null);
         // PanelManager is a plain singleton caching the panels of the last scene; no public reset.
         typeof(PanelManager).GetField("m_instance", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, null);
         if (!registered)

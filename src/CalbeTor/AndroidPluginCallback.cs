@@ -1,7 +1,7 @@
 /*
  * Receives calls from the Android plugin and turns video success or failure into VideoAD reward or
- * fail handling, and an unpaid purchase into IAPInternal's failure callback; interstitial failures
- * and test calls are only logged.
+ * fail handling, and a purchase's paid or unpaid answer into IAPInternal's callbacks; interstitial
+ * failures and test calls are only logged.
  */
 using UnityEngine;
 
@@ -30,6 +30,11 @@ public class AndroidPluginCallback : AndroidJavaProxy
 	public void onInterFail(string msg)
 	{
 		Debug.Log("--inter fail "+msg);
+	}
+
+	public void onBuyComplete(string productId)
+	{
+		IAPInternal.instance.BuyCompleteAnswer();
 	}
 
 	public void onBuyFailed(string productId)

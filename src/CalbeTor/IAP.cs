@@ -274,6 +274,23 @@ namespace CalbeTor
             }
 
             /// <summary>
+            /// The billing side's paid answer, through AndroidPluginCallback.
+            /// </summary>
+            public void BuyCompleteAnswer()
+            {
+                purchaseCompleted = true;
+                if (removeSuccess != null)
+                {
+                    removeSuccess();
+                }
+
+                if (buyCompleteCallBack != null)
+                {
+                    buyCompleteCallBack();
+                }
+            }
+
+            /// <summary>
             /// The billing side's unpaid answer, through AndroidPluginCallback.
             /// </summary>
             public void BuyFailedAnswer()
