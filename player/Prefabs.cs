@@ -76,7 +76,7 @@ static class Prefabs
         Make.Click(p.playBtn, p.OnPlayClick);
         Make.Click(p.leftBtn, p.OnLeftBtnClick);
         Make.Click(p.rightBtn, p.OnRightClick);
-        Make.Click(t, "OnRankClick", p.OnRankClick);
+        Make.Click(Make.Click(t, "OnRankClick", p.OnRankClick), () => Leaderboard.instance.ShowLeaderboard());
         Make.Click(t, "OnBtnvidio", p.OnBtnvidio);
         Make.Click(t, "OnBuyClick", p.OnBuyClick);
     }
@@ -92,7 +92,7 @@ static class Prefabs
         Make.Click(p.settingBtn, p.OnSettingClick);
         Make.Click(p.storeBtn, p.OnStoreClick);
         Make.Click(p.playBtn, p.OnPlayClick);
-        Make.Click(t, "OnRankClick", p.OnRankClick);
+        Make.Click(Make.Click(t, "OnRankClick", p.OnRankClick), () => Leaderboard.instance.ShowLeaderboard());
         Make.Click(t, "OnBtnvidio", p.OnBtnvidio);
         Make.Click(t, "OnBuyClick", p.OnBuyClick);
     }

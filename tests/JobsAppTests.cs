@@ -1,6 +1,6 @@
 // Job tests of the app around the play: Setting and its SDK buttons, ads (banner, feed, foreground
 // interstitial), the remote config's shutdown and ad test, the device language, prefs across restarts,
-// the AI player and the debug log button.
+// the AI player, the debug log button and the rank button.
 using System.Diagnostics;
 using System.Text.RegularExpressions;
 using Xunit;
@@ -147,5 +147,14 @@ public class JobsAppTests
         Assert.Matches(new Regex(@"label Canvas/LogShowText: \d+-60 i:1 v:1 0\n"), s[1]);
         Assert.DoesNotContain("Canvas/BuildDate", s[2]);
         Assert.EndsWith("tap LogBtn: not found\nquit: ok\n", s[2]);
+    }
+
+    [Fact]
+    public void Rank_ShowsTheLeaderboard()
+    {
+        using var run = new PlayerRun();
+        run.Run("tap OnCloseBtnClick; tap OnRankClick");
+
+        Assert.Contains("--show leaderboard", run.Log);
     }
 }
