@@ -1,6 +1,6 @@
 // Job tests of the app around the play: Setting and its SDK buttons, ads (banner, feed, foreground
-// interstitial), the remote config's shutdown, the device language, prefs across restarts, the AI
-// player and the debug log button.
+// interstitial), the remote config's shutdown and ad test, the device language, prefs across restarts,
+// the AI player, the debug log button and the rank button.
 using System.Diagnostics;
 using System.Text.RegularExpressions;
 using Xunit;
@@ -50,25 +50,26 @@ public class JobsAppTests
         Assert.Equal("hidden", Banner(run.Log));
 
         // In a round: Pause shows the feed ad, continuing hides it; so does the restart confirmation.
-        run.Run(Tutorial + "tap OnPauseBtnClick; tap OnContinueClick; tap OnRefreshBtnClick; tap restartVerify/OnContinueClick");
+        run.Run(Tutorial + "tap OnPauseBtnClick; tap OnContinueClick; tap OnRefreshBtnClick; tap restartVerify/OnContinueClick; "
+            + "wait 33; background; foreground; wait 26; background; foreground; wait 2");
         Assert.Equal("hidden", Banner(run.Log));
         var feed = Regex.Matches(run.Log, "android: (showFeedAd|setFeedVisibility|setFeedInvisibility)");
         Assert.Equal("showFeedAd setFeedInvisibility setFeedVisibility setFeedInvisibility",
             string.Join(" ", feed.Select(m => m.Groups[1].Value)));
 
-        // Back from the background: no interstitial before the period (60 s), one after it.
-        run.Run("wait 5; background; foreground; wait 2");
-        Assert.DoesNotContain("android: showInsert", run.Log);
-        run.Run("wait 61; background; foreground; wait 2");
-        Assert.Contains("android: showInsert", run.Log);
-        Assert.Contains("xx-InterAdsPos EnterForeground", run.Log);
+        // Back from the background in play (game speed 1.8): the period (60 s since the feed ad) is
+        // real time, so no interstitial 34 s on, one 62 s on.
+        string[] back = run.Log.Split("--Enter Foreground");
+        Assert.DoesNotContain("android: showInsert", back[^2]);
+        Assert.Contains("android: showInsert", back[^1]);
+        Assert.Contains("xx-InterAdsPos EnterForeground", back[^1]);
     }
 
     [Fact]
-    public void RemoteConfig_ShutdownMakesPlayDoNothing()
+    public void RemoteConfig_ShutdownMakesPlayDoNothing_AdTestLogButtonWorks()
     {
         string items = Path.Combine(Path.GetTempPath(), "bb-" + Guid.NewGuid().ToString("N") + ".json");
-        File.WriteAllText(items, "[{\"conKey\":\"shutdown2d_190713\",\"conValue\":\"yes\"}]");
+        File.WriteAllText(items, "[{\"conKey\":\"shutdown2d_190713\",\"conValue\":\"yes\"},{\"conKey\":\"AdTest\",\"conValue\":\"1\"}]");
         var info = new ProcessStartInfo("dotnet") { RedirectStandardOutput = true };
         foreach (var arg in new[] { Path.Combine(AppContext.BaseDirectory, "ConfigServer.dll"), "0", items }) info.ArgumentList.Add(arg);
         using var server = Process.Start(info);
@@ -76,12 +77,16 @@ public class JobsAppTests
         {
             string url = Regex.Match(server.StandardOutput.ReadLine(), @"listening (\S+)").Groups[1].Value;
             using var run = new PlayerRun();
-            string[] s = Screens(run.Run("tap OnCloseBtnClick; tap playBtn; wait 2; screen", "--config-server", url));
+            string[] s = Screens(run.Run("tap OnCloseBtnClick; tap playBtn; wait 2; screen; tap settingBtn; tap LogBtn; screen",
+                "--config-server", url));
 
             Assert.DoesNotContain("zen request error", run.Log);
             Assert.Contains("panel GameStart", s[1]);
             Assert.DoesNotContain("panel Game\n", s[1]);
             Assert.DoesNotContain("TutorialManager/tip", s[1]);
+            // AdTest on: the log button asks ZenAdRequest for the test config and shows the ad log.
+            Assert.Contains("tap LogBtn: ok", s[1]);
+            Assert.Matches(new Regex(@"label Canvas/LogShowText: \d+-60 i:1 v:1 1\n"), s[2]);
         }
         finally
         {
@@ -142,5 +147,14 @@ public class JobsAppTests
         Assert.Matches(new Regex(@"label Canvas/LogShowText: \d+-60 i:1 v:1 0\n"), s[1]);
         Assert.DoesNotContain("Canvas/BuildDate", s[2]);
         Assert.EndsWith("tap LogBtn: not found\nquit: ok\n", s[2]);
+    }
+
+    [Fact]
+    public void Rank_ShowsTheLeaderboard()
+    {
+        using var run = new PlayerRun();
+        run.Run("tap OnCloseBtnClick; tap OnRankClick");
+
+        Assert.Contains("--show leaderboard", run.Log);
     }
 }
