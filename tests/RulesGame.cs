@@ -14,12 +14,12 @@ static class RulesGame
     static readonly Assembly Player = Assembly.Load("Player");
     static bool registered;
 
-    /// A fresh main scene run for 1 s over fresh memory prefs: on a first
+    /// A fresh main scene run for 1 s over fresh memory prefs (or the current ones): on a first
     /// launch GameStart with the PPT pop-up on top.
-    public static void Start(string identifier = "com.example.test")
+    public static void Start(string identifier = "com.example.test", bool freshPrefs = true)
     {
         Engine.Reset();
-        PlayerPrefs.FilePath = null; // also empties them
+        if (freshPrefs) PlayerPrefs.FilePath = null; // also empties them
         AndroidSettings.Log.Clear();
         Application.identifier = identifier;
         UnityEngine.Random.InitState(1);
