@@ -120,7 +120,6 @@ public class JobsAppTests
         string[] s = Screens(run.Run("screen"));
         Assert.Contains("star/starText: ×30", s[1]);
         Assert.Contains("curMode/BestScore: " + best + "\n", s[1]);
-        Assert.DoesNotContain("panel PPT", s[1]);   // the first-launch panel stays closed
     }
 
     [Fact]

@@ -1,5 +1,5 @@
 // Remote config: ZenConfigRequest reads the server's item list (JsonArrayUtility.FromJsonArray) into
-// ZenConfigRequest / Configuration / Common fields; served by the ConfigServer stand-in.
+// ZenConfigRequest / Configuration fields (AdTest: the job test); served by the ConfigServer stand-in.
 using System.Diagnostics;
 using CalbeTor;
 using UnityEngine;
@@ -13,7 +13,7 @@ public class RulesConfigTests
     {
         string items = Path.GetTempFileName();
         File.WriteAllText(items, "[{\"conKey\":\"shutdown2d_190713\",\"conValue\":\"yes\"},{\"conKey\":\"marketid\",\"conValue\":\"m7\"}," +
-            "{\"conKey\":\"InterPeriod\",\"conValue\":\"42.5\"},{\"conKey\":\"AdTest\",\"conValue\":\"1\"}," +
+            "{\"conKey\":\"InterPeriod\",\"conValue\":\"42.5\"}," +
             "{\"conKey\":\"CrazyAdWaitTimes\",\"conValue\":\"0.5\"},{\"conKey\":\"CrazyTimeScore_Mode_7\",\"conValue\":\"1.5\"}]");
         var info = new ProcessStartInfo("dotnet") { RedirectStandardOutput = true, RedirectStandardError = true };
         info.ArgumentList.Add(Path.Combine(AppContext.BaseDirectory, "ConfigServer.dll"));
@@ -33,7 +33,6 @@ public class RulesConfigTests
             Assert.Equal("yes", ZenConfigRequest.Shutdown);
             Assert.Equal("m7", ZenConfigRequest.MarketId);
             Assert.Equal(42.5f, Configuration.InterShowPeriod);
-            Assert.True(Common.instance.adTestOpen);
             Assert.Equal(3f, Configuration.CrazyAdWaitTimes); // values of 1 or less are ignored
             Assert.Equal(new[] { 1f, 1f, 1f, 1.5f, 1f, 1f }, Configuration.CrazyTimeScoreRate);
         }
@@ -45,7 +44,6 @@ public class RulesConfigTests
             ZenConfigRequest.Host = "http://127.0.0.1:9";
             Configuration.InterShowPeriod = 60f;
             Configuration.CrazyTimeScoreRate[3] = 1f;
-            Common.instance.adTestOpen = false;
         }
     }
 }

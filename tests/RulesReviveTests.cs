@@ -13,14 +13,13 @@ public class RulesReviveTests
         return (Continue)PanelManager.Instance.CurrentPanel(UIPanelType.Continue);
     }
 
-    [Theory]
-    [InlineData("com.example.huawei", true)]
-    [InlineData("com.example.test", false)]
-    public void ChannelPicksStarOrVideoRevive(string identifier, bool stars)
+    // Elsewhere the video revive: the Continue job test taps it.
+    [Fact]
+    public void ChannelPicksStarOrVideoRevive()
     {
-        var panel = Offer(identifier);
-        Assert.Equal(stars, panel.starCrazy.gameObject.activeInHierarchy);
-        Assert.Equal(!stars, panel.ADCrazy.gameObject.activeInHierarchy);
+        var panel = Offer("com.example.huawei");
+        Assert.True(panel.starCrazy.gameObject.activeInHierarchy);
+        Assert.False(panel.ADCrazy.gameObject.activeInHierarchy);
     }
 
     [Fact]

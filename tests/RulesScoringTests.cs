@@ -1,4 +1,4 @@
-// Scoring and stars: GameManager.Goal during a running round.
+// Scoring and stars: GameManager.Goal during a running round (clean goals' combo and cap: the Frenzy job test).
 using UnityEngine;
 using Xunit;
 
@@ -13,17 +13,6 @@ public class RulesScoringTests
     }
 
     [Fact]
-    public void CleanShotsScoreTwoToTheComboCappedAtFiveAndKeepTheBest()
-    {
-        RulesGame.Round();
-        var board = RulesGame.Board();
-        var points = new int[6];
-        for (int i = 0; i < 6; i++) points[i] = Goal(false, board);
-        Assert.Equal(new[] { 2, 4, 8, 16, 32, 32 }, points);
-        Assert.Equal(94, PlayerPrefs.GetInt("BestScore" + (int)GameMode.EndlessMode));
-    }
-
-    [Fact]
     public void RimShotScoresOneAndBreaksTheCombo()
     {
         RulesGame.Round();
@@ -31,14 +20,13 @@ public class RulesScoringTests
         Assert.Equal(new[] { 2, 4, 1, 2 }, new[] { Goal(false, board), Goal(false, board), Goal(true, board), Goal(false, board) });
     }
 
-    [Theory]
-    [InlineData(false, 4)]
-    [InlineData(true, 2)]
-    public void FrenzyDoublesThePoints(bool bounced, int expected)
+    // A clean goal in a frenzy is the Frenzy job test's; here the rim shot's 1, doubled.
+    [Fact]
+    public void FrenzyDoublesThePoints()
     {
         RulesGame.Round();
         GameManager.Instance.EnterCrazy();
-        Assert.Equal(expected, Goal(bounced, RulesGame.Board()));
+        Assert.Equal(2, Goal(true, RulesGame.Board()));
     }
 
     [Fact]
