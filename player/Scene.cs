@@ -93,7 +93,9 @@ static class MainScene
         Root("InterTiming").AddComponent<InterTiming>();
         var video = Root("VideoAD").AddComponent<VideoAD>();
         video.Loading = loading;
-        Root("BuyUICallback").AddComponent<BuyUICallback>().Loading = loading;
+        var buyUI = Root("BuyUICallback").AddComponent<BuyUICallback>();
+        buyUI.Loading = loading;
+        buyUI.popUp = Make.Add<Text>("Text", Make.Go("TipPopUp", canvas.transform, false).transform);
         Root("ZenConfigRequest").AddComponent<ZenConfigRequest>();
         Root("ZenAdRequest").AddComponent<ZenAdRequest>();
         Root("AdRequestTimer").AddComponent<AdRequestTimer>();

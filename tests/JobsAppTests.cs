@@ -70,8 +70,10 @@ public class JobsAppTests
     {
         string items = Path.Combine(Path.GetTempPath(), "bb-" + Guid.NewGuid().ToString("N") + ".json");
         File.WriteAllText(items, "[{\"conKey\":\"shutdown2d_190713\",\"conValue\":\"yes\"},{\"conKey\":\"AdTest\",\"conValue\":\"1\"}]");
+        string ads = items + ".ads";
+        File.WriteAllText(ads, "{\"Version\":1,\"Group\":\"g\",\"Channel\":\"lantara\",\"banners\":[{\"Label\":\"admob\",\"MinVersion\":50}],\"inters\":[],\"videos\":[]}");
         var info = new ProcessStartInfo("dotnet") { RedirectStandardOutput = true };
-        foreach (var arg in new[] { Path.Combine(AppContext.BaseDirectory, "ConfigServer.dll"), "0", items }) info.ArgumentList.Add(arg);
+        foreach (var arg in new[] { Path.Combine(AppContext.BaseDirectory, "ConfigServer.dll"), "0", items, ads }) info.ArgumentList.Add(arg);
         using var server = Process.Start(info);
         try
         {
@@ -81,17 +83,21 @@ public class JobsAppTests
                 "--config-server", url));
 
             Assert.DoesNotContain("zen request error", run.Log);
+            // The ad versions set the banner weights: fetched at the start, and again by the log button.
+            Assert.Equal(2, Regex.Matches(run.Log, "banner:{gdt:0,admob:50,").Count);
             Assert.Contains("panel GameStart", s[1]);
             Assert.DoesNotContain("panel Game\n", s[1]);
             Assert.DoesNotContain("TutorialManager/tip", s[1]);
             // AdTest on: the log button asks ZenAdRequest for the test config and shows the ad log.
             Assert.Contains("tap LogBtn: ok", s[1]);
             Assert.Matches(new Regex(@"label Canvas/LogShowText: \d+-60 i:1 v:1 1\n"), s[2]);
+            Assert.Contains("label Canvas/TipPopUp/Text: success", s[2]);
         }
         finally
         {
             server.Kill();
             File.Delete(items);
+            File.Delete(ads);
         }
     }
 

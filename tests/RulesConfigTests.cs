@@ -1,6 +1,7 @@
 // Remote config: ZenConfigRequest reads the server's item list (JsonArrayUtility.FromJsonArray) into
 // ZenConfigRequest / Configuration fields (AdTest: the job test); served by the ConfigServer stand-in.
 using System.Diagnostics;
+using System.Globalization;
 using CalbeTor;
 using UnityEngine;
 using Xunit;
@@ -20,12 +21,15 @@ public class RulesConfigTests
         info.ArgumentList.Add("0");
         info.ArgumentList.Add(items);
         using var server = Process.Start(info);
+        var culture = CultureInfo.CurrentCulture;
         server.ErrorDataReceived += (s, e) => { };
         server.BeginErrorReadLine();
         try
         {
             ZenConfigRequest.Host = server.StandardOutput.ReadLine().Substring("listening ".Length).TrimEnd('/');
             Engine.Reset();
+            // The server's numbers are dotted whatever the device's locale.
+            CultureInfo.CurrentCulture = new CultureInfo("de-DE");
             new GameObject("ZenConfigRequest").AddComponent<ZenConfigRequest>();
             var clock = Stopwatch.StartNew();
             while (ZenConfigRequest.Shutdown != "yes" && clock.Elapsed.TotalSeconds < 10) Engine.Frame();
@@ -38,6 +42,7 @@ public class RulesConfigTests
         }
         finally
         {
+            CultureInfo.CurrentCulture = culture;
             server.Kill();
             File.Delete(items);
             ZenConfigRequest.Shutdown = ZenConfigRequest.MarketId = string.Empty;

@@ -23,7 +23,7 @@ public class ApplicationMonitor : MonoBehaviour
 
     private static bool bannerCheckFirst = false;
 
-    private EnableFGInter forgroundInter;
+    private static EnableFGInter forgroundInter;
     public static ApplicationMonitor instance
     {
         get { return _instance; }
@@ -37,7 +37,7 @@ public class ApplicationMonitor : MonoBehaviour
         // ApplicationMonitor.instance to register its check.
         _instance = this;
         // initApp is static, so an ApplicationMonitor created in a later scene skips this block
-        // while still becoming the instance.
+        // while still becoming the instance; the foreground check is static too, so it keeps it.
         if(!initApp)
         {
             Common.instance.Init();
@@ -63,7 +63,7 @@ public class ApplicationMonitor : MonoBehaviour
 
     public void SetForegroundInter(EnableFGInter fun)
     {
-        this.forgroundInter = fun;
+        forgroundInter = fun;
     }
 
     void OnApplicationPause(bool pause)

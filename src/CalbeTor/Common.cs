@@ -70,9 +70,9 @@ public class Common
     public int isChineseLanguge()
     {
 				string language; 
-				AndroidJavaClass localeClass = new AndroidJavaClass("java/util/Locale");
-				AndroidJavaObject localeInstance = localeClass.CallStatic<AndroidJavaObject>("getDefault");
-				AndroidJavaObject USLocale = localeClass.GetStatic<AndroidJavaObject>("US");
+				using AndroidJavaClass localeClass = new AndroidJavaClass("java/util/Locale");
+				using AndroidJavaObject localeInstance = localeClass.CallStatic<AndroidJavaObject>("getDefault");
+				using AndroidJavaObject USLocale = localeClass.GetStatic<AndroidJavaObject>("US");
 				// Asking for the display language in the US locale yields its English name, so a
 				// Chinese locale gives Chinese whatever the device's own language. The result is 1
 				// or 0, not a bool.

@@ -96,8 +96,8 @@ public class LantaraSetup
 
     public bool IsInterReady()
     {
-        AndroidJavaClass jc = new AndroidJavaClass("com.unity3d.player.UnityPlayer");
-        AndroidJavaObject currentActivity = jc.GetStatic<AndroidJavaObject>("currentActivity");
+        using AndroidJavaClass jc = new AndroidJavaClass("com.unity3d.player.UnityPlayer");
+        using AndroidJavaObject currentActivity = jc.GetStatic<AndroidJavaObject>("currentActivity");
         // The Java method must return a boolean for Call<bool> to succeed.
         bool ready = currentActivity.Call<bool>("isInsertReady");
         return ready;
@@ -120,8 +120,8 @@ public class LantaraSetup
 
     public bool IsVideoReady()
     {
-        AndroidJavaClass jc = new AndroidJavaClass("com.unity3d.player.UnityPlayer");
-        AndroidJavaObject currentActivity = jc.GetStatic<AndroidJavaObject>("currentActivity");
+        using AndroidJavaClass jc = new AndroidJavaClass("com.unity3d.player.UnityPlayer");
+        using AndroidJavaObject currentActivity = jc.GetStatic<AndroidJavaObject>("currentActivity");
         bool ready = currentActivity.Call<bool>("isVideoReady");
         return ready;
     }

@@ -25,6 +25,7 @@ namespace CalbeTor
         void OnDestroy()
         {
             TalkingDataPlugin.SessionStopped();
+            started = false;
             Debug.Log("onDestroy");
         }
 

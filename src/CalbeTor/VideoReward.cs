@@ -45,6 +45,7 @@ namespace CalbeTor
         {
             VideoAD.instance.SetRewardCallback(RewardStart);
             rewardNum = 30;
+            rewardObjects = new GameObject[rewardNum];
         }
 
         private void RewardStart()
@@ -52,8 +53,6 @@ namespace CalbeTor
             //存储数量
             int flashOwned = PlayerPrefs.GetInt("FlashNum") + rewardNum;
             PlayerPrefs.SetInt("FlashNum", flashOwned);
-
-            rewardNum = 0;
 
             for (int i = 0; i < rewardNum; i++)
             {
@@ -71,6 +70,8 @@ namespace CalbeTor
                     rewardObjects[i].GetComponent<RewardProgress>().targetPosition = new Vector3(ItemTarget.x, ItemTarget.y, 0);
                 }
             }
+
+            rewardNum = 0;
 
             Timer rewardFinished = Timer.createTimer("RewardFinisheddTimer");
             rewardFinished.startTiming(1, RewardFinished, null, true, false, true);

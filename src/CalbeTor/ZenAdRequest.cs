@@ -18,9 +18,9 @@ namespace CalbeTor
         IEnumerator GetRequest()
         {
             //点击发送请求
-            string url = string.Format("https://config.example/client/versionitem/v2/{0}/{1}/{2}-{3}-{4}", "speedbasketball", "lantara", 1, 1, 1);
+            string url = string.Format("{0}/client/versionitem/v2/{1}/{2}/{3}-{4}-{5}", ZenConfigRequest.Host, "speedbasketball", "lantara", 1, 1, 1);
             DownloadHandlerJson downloader = new DownloadHandlerJson();
-            UnityWebRequest request = new UnityWebRequest(url, "GET");
+            using UnityWebRequest request = new UnityWebRequest(url, "GET");
             request.downloadHandler = downloader;
             yield return request.SendWebRequest();
 
@@ -44,9 +44,9 @@ namespace CalbeTor
         IEnumerator GetTestRequest()
         {
             //点击发送请求
-            string url = string.Format("https://config.example/client/versionitemTest/{0}/{1}", "speedbasketball", "lantara");
+            string url = string.Format("{0}/client/versionitemTest/{1}/{2}", ZenConfigRequest.Host, "speedbasketball", "lantara");
             DownloadHandlerJson downloader = new DownloadHandlerJson();
-            UnityWebRequest request = new UnityWebRequest(url, "GET");
+            using UnityWebRequest request = new UnityWebRequest(url, "GET");
             request.downloadHandler = downloader;
             yield return request.SendWebRequest();
 
@@ -79,12 +79,14 @@ namespace CalbeTor
         void Start()
         {
             _instance = this;
+            StartCoroutine(GetRequest());
         }
 
 
         public void GetAdConfigTest()
         {
             adTestGet = true;
+            StartCoroutine(GetTestRequest());
         }
     }
 }

@@ -1,4 +1,5 @@
 using System.Collections;
+using System.Globalization;
 using UnityEngine;
 using UnityEngine.Networking;
 
@@ -21,7 +22,7 @@ namespace CalbeTor
             //点击发送请求
             string url = string.Format("{0}/client/configitem/{1}/{2}", Host, "speedbasketball", "lantara");
             DownloadHandlerJson downloader = new DownloadHandlerJson();
-            UnityWebRequest request = new UnityWebRequest(url, "GET");
+            using UnityWebRequest request = new UnityWebRequest(url, "GET");
             request.downloadHandler = downloader;
             yield return request.SendWebRequest();
 
@@ -49,7 +50,7 @@ namespace CalbeTor
                     }
                    else if (contents[i].conKey.Equals("InterPeriod"))
                     {
-                        Configuration.InterShowPeriod = float.Parse(contents[i].conValue);
+                        Configuration.InterShowPeriod = float.Parse(contents[i].conValue, CultureInfo.InvariantCulture);
                         Debug.Log(Configuration.InterShowPeriod);
                     }
                     else if(contents[i].conKey.Equals("AdTest")){
@@ -66,7 +67,7 @@ namespace CalbeTor
                    else if (contents[i].conKey.Equals("CrazyAdWaitTimes"))
                     {
                         float result = 3.0f;
-                        if (float.TryParse(contents[i].conValue, out result))
+                        if (float.TryParse(contents[i].conValue, NumberStyles.Float, CultureInfo.InvariantCulture, out result))
                         {
                             if (result > 1.0f) {
                                 Configuration.CrazyAdWaitTimes = result;
@@ -81,7 +82,7 @@ namespace CalbeTor
                             if (contents[i].conKey.Equals(crazyTimeScoreRate[j]))
                             {
                                 
-                                if(float.TryParse(contents[i].conValue, out result))
+                                if(float.TryParse(contents[i].conValue, NumberStyles.Float, CultureInfo.InvariantCulture, out result))
                                 {
                                     Configuration.CrazyTimeScoreRate[j] = result;
                                 }

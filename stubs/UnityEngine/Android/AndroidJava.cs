@@ -13,7 +13,7 @@ namespace UnityEngine
 {
     public delegate void AndroidJavaRunnable();
 
-    public class AndroidJavaObject
+    public class AndroidJavaObject : IDisposable
     {
         internal static readonly Dictionary<string, Type> Classes = new Dictionary<string, Type>
         {
@@ -42,6 +42,9 @@ namespace UnityEngine
             type = Find(className);
             instance = Activator.CreateInstance(type, Unwrap(args));
         }
+
+        // Releases the JNI reference on a device; no Java VM here, so nothing to free.
+        public void Dispose() { }
 
         static Type Find(string className)
         {

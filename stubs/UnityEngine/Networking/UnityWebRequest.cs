@@ -1,6 +1,6 @@
 // Stand-in for UnityEngine.Networking.UnityWebRequest over HttpClient: new UnityWebRequest(url,
 // method), downloadHandler, SendWebRequest (yieldable), isNetworkError, isHttpError, error,
-// responseCode. SendWebRequest starts the request; the yielded operation is done once the reply is
+// responseCode, Dispose. SendWebRequest starts the request; the yielded operation is done once the reply is
 // in. So that scripted runs repeat exactly, a coroutine yielding it resumes on the next frame
 // with the reply in hand: that frame waits for it (at most 30 s, then "Request timeout").
 using System;
@@ -10,7 +10,7 @@ using System.Threading.Tasks;
 
 namespace UnityEngine.Networking
 {
-    public class UnityWebRequest
+    public class UnityWebRequest : IDisposable
     {
         internal static readonly HttpClient Client = new HttpClient { Timeout = TimeSpan.FromSeconds(30) };
 
@@ -28,6 +28,9 @@ namespace UnityEngine.Networking
             this.url = url;
             this.method = method;
         }
+
+        // Frees Unity's native buffers; the reply here lives in managed memory only.
+        public void Dispose() { }
 
         public UnityWebRequestAsyncOperation SendWebRequest()
         {
