@@ -13,7 +13,7 @@ public class AIBounceGamePlay : AIGamePlay
     // Use this for initialization
     void Start()
     {
-        boardOriginalPos = board.transform.localPosition;
+        boardOriginalPos = board.transform.position;
     }
 
     // Update is called once per frame

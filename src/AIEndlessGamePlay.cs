@@ -14,7 +14,7 @@ public class AIEndlessGamePlay : AIGamePlay
 
     void Start()
     {
-        boardOriginalPos = board.transform.localPosition;
+        boardOriginalPos = board.transform.position;
     }
 
     void Update()

@@ -158,13 +158,13 @@ public class AIGamePlay : GamePlay
                     Physics2D.IgnoreLayerCollision(8, 9);
                 }
                 
-                // Flips the stored torque sign on every rightward throw, so the spin alternates
-                // between throws rather than following the direction.
+                // A rightward throw spins the other way from a leftward one.
+                float torque = m_forceTorqueBall;
                 if (m_currentSwipe.x >= 0)
                 {
-                    m_forceTorqueBall *= -1;
+                    torque *= -1;
                 }
-                currentBallRigid2D.AddTorque(m_forceTorqueBall, ForceMode2D.Impulse);
+                currentBallRigid2D.AddTorque(torque, ForceMode2D.Impulse);
                 currentBall.GetComponent<BallScript>().SetThrow(true);
                 currentBallAnimation.Play("ball_away");
                 m_ballWasThrown = true;

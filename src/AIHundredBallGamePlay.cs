@@ -19,7 +19,7 @@ public class AIHundredBallGamePlay : AIGamePlay
     // Use this for initialization
     void Start()
     {
-        boardOriginalPos = board.transform.localPosition;
+        boardOriginalPos = board.transform.position;
     }
 
     void Update()

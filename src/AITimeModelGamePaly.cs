@@ -26,7 +26,7 @@ public class AITimeModelGamePaly : AIGamePlay
 
     void Start()
     {
-        boardOriginalPos = board.transform.localPosition;
+        boardOriginalPos = board.transform.position;
     }
 
     // Update is called once per frame

@@ -19,7 +19,7 @@ public class BounceGamePlay : GamePlay
 	void Start ()
 	{
 		// Cached once so Retry and the lerp can return the board to where the scene placed it.
-		boardOriginalPos = board.transform.localPosition;
+		boardOriginalPos = board.transform.position;
 	}
 
 	private void Update()

@@ -9,7 +9,7 @@ public class EndlessGamePlay : GamePlay
 {
 	private void Start()
 	{
-		boardOriginalPos = board.transform.localPosition;
+		boardOriginalPos = board.transform.position;
 	}
 
 	private void Update()

@@ -489,7 +489,7 @@ public class Game : BasePanel {
             OnPause(true);
             VideoAD.instance.ShowADVideo("Game Panel");
             // This is set after ShowADVideo to freeze the frenzy countdown until the reward
-            // callback clears it. If no reward arrives, it stays set.
+            // callback clears it. If no reward arrives, the offer's end clears it.
             allowRetry = true;
         }
     }
@@ -564,6 +564,7 @@ public class Game : BasePanel {
 
         OnResume(false);
         rewradPanel.gameObject.SetActive(false);
+        allowRetry = false;
     }
 
     private void UpdateTime() {

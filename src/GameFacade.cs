@@ -182,7 +182,7 @@ public class GameFacade : MonoBehaviour
     /// </summary>
     private void ReleaseManagers()
     {
-        _gameController.OnDestroy();
+        _gameController?.OnDestroy();
     }
 
     /// <summary>

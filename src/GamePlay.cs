@@ -59,7 +59,7 @@ public class GamePlay : InputHandler
         GameManager.Instance.lastMode = GameManager.Instance.model;
         GameManager.Instance.ResetGame();
         ballsArray = GameFacade.Instance.balls;
-        // A root object: the modes keep its localPosition and write it back to position.
+        // A root object: the modes keep its position and write it back.
         if (board == null)
             board = Instantiate(boardPrefabs);
         board.SetActive(true);
@@ -310,10 +310,11 @@ public class GamePlay : InputHandler
             currentBallRigid2D.AddForceAtPosition(direction * (m_forceThrowBall + bonus), currentBall.transform.position, ForceMode2D.Impulse);
             Physics2D.IgnoreLayerCollision(8, 9);
         }
-        // The spin changes sign on every rightward throw.
+        // A rightward throw spins the other way from a leftward one.
+        float torque = m_forceTorqueBall;
         if (swipe.x >= 0)
-            m_forceTorqueBall *= -1;
-        currentBallRigid2D.AddTorque(m_forceTorqueBall, ForceMode2D.Impulse);
+            torque *= -1;
+        currentBallRigid2D.AddTorque(torque, ForceMode2D.Impulse);
         currentBall.GetComponent<BallScript>().SetThrow(true);
         currentBallAnimation.Play("ball_away");
         m_ballWasThrown = true;

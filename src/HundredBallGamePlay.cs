@@ -28,7 +28,7 @@ public class HundredBallGamePlay : GamePlay
     {
         // Captured once, so `Retry` and `BoardAnimation` always start from where the board sat at
         // startup.
-        this.boardOriginalPos = this.board.transform.localPosition;
+        this.boardOriginalPos = this.board.transform.position;
     }
 
     // Update is called once per frame

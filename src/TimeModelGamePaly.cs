@@ -34,7 +34,7 @@ public class TimeModelGamePaly : GamePlay
 
     void Start()
     {
-        boardOriginalPos = board.transform.localPosition;
+        boardOriginalPos = board.transform.position;
     }
 
     void Update()

@@ -213,10 +213,11 @@ public class TutorialGamePlay : MonoBehaviour {
                 }
 
                 //Spin the ball
+                float torque = m_forceTorqueBall;
                 if (m_currentSwipe.x >= 0f) {
-                    m_forceTorqueBall *= -1f;
+                    torque *= -1f;
                 }
-                currentBallRigid2D.AddTorque(m_forceTorqueBall, ForceMode2D.Impulse);
+                currentBallRigid2D.AddTorque(torque, ForceMode2D.Impulse);
 
                 currentBall.GetComponent<TutorialBall>().SetThrow(true);
                 TutorialManager.Instance.HideLine();

@@ -357,11 +357,10 @@ public class VoiceManager : MonoBehaviour
                 Sound_ClipIndex = 0;
             }
             PlayAudio(clipAS, GetAudioClipByName(Sound_Clip[Sound_ClipIndex]));
-            // Stopping all coroutines ends the pending reset timer and also any background fade in
-            // progress; ieCountShot stays non-null, so later claps keep stepping through the
-            // sequence until Reset runs.
+            // The pending reset timer is stopped and a new watcher started for this clap, so the
+            // sequence goes back to the first clip one second after the last clap ends.
             StopCoroutine(ieCountShot);
-            StopAllCoroutines();
+            ieCountShot = StartCoroutine(IEPlaySerilizeAudio(clipAS));
         }
     }
 

@@ -31,7 +31,8 @@ static class RulesGame
         if (!registered)
         {
             Player.GetType("Prefabs").GetMethod("Register").Invoke(null, new object[] { false });
-            SceneManager.Register(1, "Tutorial", () => { });
+            var tutorial = Player.GetType("Tutorial").GetMethod("Build");
+            SceneManager.Register(1, "Tutorial", () => tutorial.Invoke(null, null));
             registered = true;
         }
         Player.GetType("MainScene").GetMethod("Build").Invoke(null, null);
@@ -61,6 +62,12 @@ static class RulesGame
         foreach (var t in PanelManager.Instance.CurrentPanel().GetComponentsInChildren<Transform>())
             if (t.name == name) return EventSystem.Click(t.gameObject);
         return false;
+    }
+
+    /// The player's swipe: screen pixels (750x1334), pressed at the first point and released at the second.
+    public static void Swipe(float x1, float y1, float x2, float y2)
+    {
+        Player.GetType("Commands").GetMethod("Swipe", BindingFlags.NonPublic | BindingFlags.Static).Invoke(null, new object[] { x1, y1, x2, y2 });
     }
 
     /// A board as GameManager.Goal reads it: something with a "hoop" child.

@@ -1,4 +1,6 @@
-// Scoring and stars: GameManager.Goal during a running round (clean goals' combo and cap: the Frenzy job test).
+// Scoring, stars and the frenzy: GameManager.Goal during a running round (clean goals' combo and cap:
+// the Frenzy job test), and the frenzy's countdown after the reward offer.
+using System.Reflection;
 using UnityEngine;
 using Xunit;
 
@@ -40,5 +42,31 @@ public class RulesScoringTests
         Goal(false, board); // 4+16 = 20: two stars
         Engine.RunFor(3f);
         Assert.Equal(3, GameManager.Instance.starCount);
+    }
+
+    // The offer's video is closed without its reward (the Java side never answers); a frenzy the
+    // meter starts later still runs out.
+    [Fact]
+    public void AfterASkippedRewardVideoTheNextFrenzyStillRunsOut()
+    {
+        var game = RulesGame.Round(GameMode.MultiMode);
+        typeof(Game).GetMethod("OnTriggerReward", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(game, null);
+        var activity = typeof(AndroidJavaProxy).Assembly.GetType("UnityEngine.JavaUnityPlayer").GetField("currentActivity").GetValue(null);
+        var listener = activity.GetType().GetField("listener", BindingFlags.NonPublic | BindingFlags.Instance);
+        var proxy = listener.GetValue(activity);
+        listener.SetValue(activity, null);
+        try
+        {
+            Assert.True(RulesGame.Click("ADCrazy"));
+        }
+        finally
+        {
+            listener.SetValue(activity, proxy);
+        }
+        Engine.RunFor(4f);
+        game.OnUpdateUI(0, 15);
+        Assert.True(GameManager.Instance.IsCrazy());
+        Engine.RunFor(12f);
+        Assert.False(GameManager.Instance.IsCrazy());
     }
 }

@@ -100,8 +100,8 @@ namespace Basketball
 
 		private void Reset()
 		{
-			base.transform.position = this.m_ballOriginalPos;
-			base.transform.rotation = this.m_ballOriginalRotation;
+			base.transform.localPosition = this.m_ballOriginalPos;
+			base.transform.localRotation = this.m_ballOriginalRotation;
 			this.m_spriteRenderer.sortingOrder = 2;
 			this.m_ballCircleColliders.enabled = true;
 			this.m_typeBoard = string.Empty;
