@@ -101,6 +101,7 @@ public class EnergyUp : BasePanel
             }
         }
 
+        pageCount = -1;
         // The intro loop walks lvUpBtns.Count entries but indexes btnSequence, which has six; a
         // seventh button in the list would throw here. Index i sets stagger depth: entry 0 (the
         // crazy row, index 5) starts at -700 and ends at 400, each later row starts and ends 160
@@ -282,6 +283,7 @@ public class EnergyUp : BasePanel
         {
             //已经到顶级，显示当前等级，不显示升级效果
             lvUpBtns[5].Find("Lv right/Lv_text").gameObject.SetActive(false);
+            lvUpBtns[5].Find("Lv right/levelButton").gameObject.SetActive(false);
             lvUpBtns[5].Find("Lv right/up_text_CN").GetComponent<Text>().text = SettingText.Instance.levelMax;
             lvUpBtns[5].Find("Lv right/up_text_EN").GetComponent<Text>().text = SettingText.Instance.levelMax;
         }
@@ -317,7 +319,7 @@ public class EnergyUp : BasePanel
         VoiceManager.Instance.PlaySound(VoiceManager.Instance.Sound_Button);
 
         // pageCount runs from -1 to 1, allowing at most two 160-unit scrolls up from the start
-        // position; OnEnter does not reset it while the rows are reset.
+        // position; OnEnter resets it with the rows.
         if (pageCount >= 1)
         {
             return;

@@ -131,9 +131,8 @@ public class ModeUpgrade : MonoBehaviour
                 break;
         }
 
-        // Language is picked by ReplayCount: English text once it is above zero, Chinese
-        // otherwise.
-        if (PlayerData.instance.ReplayCount > 0)
+        // English text unless the device language is Chinese.
+        if (CalbeTor.Common.instance.isChineseLanguge() == 0)
         {
             //语言
             currentStrengthTxt.text = "The crazy state quration " + str;

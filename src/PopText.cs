@@ -20,6 +20,9 @@ public class PopText : MonoBehaviour
 
 	public void Show(string c)
 	{
+		// A popup still fading is cut off, so its end cannot hide this one.
+		this.moveTween.Kill(false);
+		this.fadeTween.Kill(false);
 		base.gameObject.SetActive(true);
 		// Reset position and colour first so a reused popup starts from the Awake values, not from
 		// where the last fade left it.

@@ -16,7 +16,7 @@ public class Store : BasePanel
     public GridLayoutGroup boardGroup;
     private CanvasGroup canvasGroup;
 
-    public Color selectColor = new Color(51f, 255f, 1f);
+    public Color selectColor = new Color(51f / 255f, 255f / 255f, 1f / 255f);
     public Transform title_CN;
     public Transform title_EN;
     Transform title;

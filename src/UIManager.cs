@@ -35,7 +35,7 @@ public class PanelManager
     private Dictionary<UIPanelType, BasePanel> m_panels;
 
     //页面栈，存储已经显示了的UIPanel
-    private Stack<BasePanel> m_currentPanelStack;
+    private Stack<BasePanel> m_currentPanelStack = new Stack<BasePanel>();
 
     //对外提供的单例对象
     public static PanelManager Instance {
@@ -173,18 +173,18 @@ public class PanelManager
         }
 
         BasePanel panelToEnter = GetPanel(panelType);
-        m_currentPanelStack.Push(panelToEnter);
 
         if (m_currentPanelStack == null) {
             m_currentPanelStack = new Stack<BasePanel>();
         }
 
-        if (m_currentPanelStack.Count <= 0) {
-            return;
+        if (m_currentPanelStack.Count > 0) {
+            topPanel = m_currentPanelStack.Pop();
+            topPanel.OnExit();
         }
 
-        topPanel = m_currentPanelStack.Pop();
-        topPanel.OnExit();
+        m_currentPanelStack.Push(panelToEnter);
+        panelToEnter.OnEnter();
     }
 
     public bool IsPanelExist(UIPanelType type) {

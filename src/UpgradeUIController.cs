@@ -30,8 +30,8 @@ public class UpgradeUIController : MonoBehaviour
         starNumText.text = "×" + PlayerPrefs.GetInt("FlashNum").ToString();
     }
     public void ShowNotEnoughPopUp() {
-        // The message text depends on whether ReplayCount is above zero.
-        if (PlayerData.instance.ReplayCount > 0)
+        // English text unless the device language is Chinese.
+        if (CalbeTor.Common.instance.isChineseLanguge() == 0)
         {
             popUp.text = "Not enough!";
         }

@@ -121,6 +121,7 @@ namespace OneUI
                 exceedValue = 0;
                 addictionValue = addValue;
             }
+            currentScore += addictionValue;
             if (UpgradeImmediately)
             {
                 DoAddictionProgress();
@@ -183,12 +184,13 @@ namespace OneUI
                         currentScore = 0;
                     }
 
-                    // Animates the excess from the reset bar, then calls this method again, which
-                    // stops unless the bar fills once more.
+                    // Animates the excess from the reset bar once, then calls this method again,
+                    // which only resets the bar if the excess filled it.
                     if (exceedValue > 0)
                     {
                         int Origin = Value;
                         int AfterValue = Value + exceedValue;
+                        exceedValue = 0;
                         DOTween.To(() => Value, x => SetDisplayedValue(x), AfterValue, 0.5f).onComplete = () =>
                         {
                             FinishUpgradeStep();
