@@ -30,7 +30,7 @@ public class RulesEnergyUpTests
         for (int i = 0; i < 2; i++) { Assert.True(RulesGame.Click("OnUpClick")); Engine.RunFor(0.3f); }
         Assert.True(RulesGame.Click("backBtn"));
         Engine.RunFor(0.5f);
-        RulesGame.Click("propBtn");
+        Assert.True(RulesGame.Click("propBtn"));
         Engine.RunFor(0.5f);
         var row = ((EnergyUp)PanelManager.Instance.CurrentPanel()).lvUpBtns[0];
         float y = row.localPosition.y;
