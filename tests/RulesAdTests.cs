@@ -2,7 +2,6 @@
 // seconds of play have passed since the last, and never while AdsManager.ad_removed, which a paid
 // remove-ads purchase sets and saves (AdRemoved).
 using System.Linq;
-using System.Reflection;
 using CalbeTor;
 using UnityEngine;
 using Xunit;
@@ -52,8 +51,8 @@ public class RulesAdTests
         {
             Assert.True(RulesGame.Click("IAP"));
             Assert.False(AdsManager.instance.ad_removed); // answered unpaid
-            var activity = typeof(AndroidJavaProxy).Assembly.GetType("UnityEngine.JavaUnityPlayer").GetField("currentActivity").GetValue(null);
-            var proxy = (AndroidJavaProxy)activity.GetType().GetField("listener", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(activity);
+            var (activity, listener) = RulesGame.ActivityListener();
+            var proxy = (AndroidJavaProxy)listener.GetValue(activity);
             proxy.Invoke("onBuyComplete", new object[] { AndroidSettings.Log.Last(call => call.StartsWith("buyProduct ")).Substring(11) });
             Assert.True(AdsManager.instance.ad_removed);
 

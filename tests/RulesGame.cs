@@ -70,6 +70,13 @@ static class RulesGame
         Player.GetType("Commands").GetMethod("Swipe", BindingFlags.NonPublic | BindingFlags.Static).Invoke(null, new object[] { x1, y1, x2, y2 });
     }
 
+    /// The Java side's activity stand-in and its listener field (the callback proxy VideoAD registered).
+    public static (object activity, FieldInfo listener) ActivityListener()
+    {
+        var activity = typeof(AndroidJavaProxy).Assembly.GetType("UnityEngine.JavaUnityPlayer").GetField("currentActivity").GetValue(null);
+        return (activity, activity.GetType().GetField("listener", BindingFlags.NonPublic | BindingFlags.Instance));
+    }
+
     /// A board as GameManager.Goal reads it: something with a "hoop" child.
     public static GameObject Board()
     {

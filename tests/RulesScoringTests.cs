@@ -51,8 +51,7 @@ public class RulesScoringTests
     {
         var game = RulesGame.Round(GameMode.MultiMode);
         typeof(Game).GetMethod("OnTriggerReward", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(game, null);
-        var activity = typeof(AndroidJavaProxy).Assembly.GetType("UnityEngine.JavaUnityPlayer").GetField("currentActivity").GetValue(null);
-        var listener = activity.GetType().GetField("listener", BindingFlags.NonPublic | BindingFlags.Instance);
+        var (activity, listener) = RulesGame.ActivityListener();
         var proxy = listener.GetValue(activity);
         listener.SetValue(activity, null);
         try
