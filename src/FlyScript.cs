@@ -36,12 +36,12 @@ public class FlyScript : MonoBehaviour
 
 	private void RotateTowards(Vector3 targetPosition)
 	{
-		float num = targetPosition.x - transform.position.x;
-		float num2 = targetPosition.y - transform.position.y;
+		float dx = targetPosition.x - transform.position.x;
+		float dy = targetPosition.y - transform.position.y;
 		// Atan2 of dx over dy gives the angle from the up axis in radians, turned into degrees;
 		// rotating about Vector3.back points the sprite's up side at the target.
-		float num3 = Mathf.Atan2(num, num2) * 57.29578f;
-		Quaternion b = Quaternion.AngleAxis(num3, Vector3.back);
-		transform.rotation = Quaternion.Slerp(transform.rotation, b, Time.deltaTime * rotateSpeed);
+		float angle = Mathf.Atan2(dx, dy) * Mathf.Rad2Deg;
+		Quaternion targetRotation = Quaternion.AngleAxis(angle, Vector3.back);
+		transform.rotation = Quaternion.Slerp(transform.rotation, targetRotation, Time.deltaTime * rotateSpeed);
 	}
 }

@@ -14,51 +14,51 @@ public class GuideLine : MonoBehaviour
 
 	private void CreateLine()
 	{
-		int num = 0;
+		int prevIndex = 0;
 		for (int i = 1; i < this.linePoints.Count; i++)
 		{
-			Vector2 vector = this.linePoints[num].position;
-			Vector2 vector2 = this.linePoints[i].position;
+			Vector2 from = this.linePoints[prevIndex].position;
+			Vector2 to = this.linePoints[i].position;
 			// Number of space-length steps in this segment, rounded down.
-			int num2 = (int)(Vector2.Distance(vector, vector2) / this.space);
-			int num3 = (int)(this.ballR / this.space);
-			List<Vector2> list = Tools.GetLinePoints(vector, vector2, num2);
-			list.Add(vector2);
-			int num4;
+			int stepCount = (int)(Vector2.Distance(from, to) / this.space);
+			int ballSteps = (int)(this.ballR / this.space);
+			List<Vector2> positions = Tools.GetLinePoints(from, to, stepCount);
+			positions.Add(to);
+			int firstDot;
 			// On the first segment, dots within the ball radius of the start are skipped so they
 			// are not drawn under the ball.
-			if (num == 0)
+			if (prevIndex == 0)
 			{
-				num4 = num3;
+				firstDot = ballSteps;
 			}
 			else
 			{
-				num4 = 0;
+				firstDot = 0;
 			}
-			int num5;
+			int dotEnd;
 			// The last point of the final segment is left to the arrow instead of a dot.
 			if (i == this.linePoints.Count - 1)
 			{
-				num5 = list.Count - 1;
+				dotEnd = positions.Count - 1;
 			}
 			else
 			{
-				num5 = list.Count;
+				dotEnd = positions.Count;
 			}
-			for (int j = num4; j < num5; j++)
+			for (int j = firstDot; j < dotEnd; j++)
 			{
-				this.points.Add(UnityEngine.Object.Instantiate<GameObject>(this.pointPrefab, list[j], Quaternion.identity).transform);
+				this.points.Add(UnityEngine.Object.Instantiate<GameObject>(this.pointPrefab, positions[j], Quaternion.identity).transform);
 			}
 			if (i == this.linePoints.Count - 1)
 			{
 				// The arrow points along the final segment; the -90 degree rotation turns the
 				// sprite so it faces that way.
-				this.arrow = UnityEngine.Object.Instantiate<GameObject>(this.arrowPrefab, list[list.Count - 1], Quaternion.identity).transform;
-				float z = (float)Tools.GetAngle(vector, vector2);
-				this.arrow.Rotate(new Vector3(0f, 0f, z - 90f));
+				this.arrow = UnityEngine.Object.Instantiate<GameObject>(this.arrowPrefab, positions[positions.Count - 1], Quaternion.identity).transform;
+				float angle = (float)Tools.GetAngle(from, to);
+				this.arrow.Rotate(new Vector3(0f, 0f, angle - 90f));
 				this.points.Add(this.arrow);
 			}
-			num = i;
+			prevIndex = i;
 		}
 	}
 
@@ -84,13 +84,11 @@ public class GuideLine : MonoBehaviour
 	{
 		for (;;)
 		{
-			int num;
-			for (int i = 0; i < this.points.Count; i = num)
+			for (int i = 0; i < this.points.Count; i++)
 			{
 				// Each dot's pulse is delayed 0.15 s more than the one before, so the pulse
 				// travels along the line; the loop repeats every freq seconds.
-				this.points[i].DOScale(new Vector3(0.7f, 0.7f, 1f), this.scaleAnimSpeed).SetLoops(2, LoopType.Yoyo).SetDelay(0.15f * (float)i);
-				num = i + 1;
+				this.points[i].DOScale(new Vector3(0.7f, 0.7f, 1f), this.scaleAnimSpeed).SetLoops(2, LoopType.Yoyo).SetDelay(0.15f * i);
 			}
 			yield return new WaitForSeconds(this.freq);
 		}

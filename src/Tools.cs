@@ -21,10 +21,10 @@ public class Tools : MonoBehaviour
 			return 0;
 		}
 		// Percent of the level target reached, e.g. level 2 (target 1000) with value 250 gives 25.
-		float num = value / (float)Tools.GetLevelTarget(level) * 100f;
+		float percent = value / Tools.GetLevelTarget(level) * 100f;
 		// Continuing the example: (100 - 25) * 5 * 2 = 750. Values above the target give a
 		// negative score.
-		return Mathf.RoundToInt((100f - num) * 5f * (float)level);
+		return Mathf.RoundToInt((100f - percent) * 5f * level);
 	}
 
 	public static int GetTimedScore(int index, float time)
@@ -34,9 +34,9 @@ public class Tools : MonoBehaviour
 			return 0;
 		}
 		// Index is 1-based into the time table, so index must not exceed its length.
-		float num = time / RecordData.LevelExp[index - 1] * 100f;
+		float percent = time / RecordData.LevelExp[index - 1] * 100f;
 		// E.g. time at 40% of the limit for index 3 gives (100 - 40) * 20 * 3 = 3600.
-		return Mathf.RoundToInt((100f - num) * 20f * (float)index);
+		return Mathf.RoundToInt((100f - percent) * 20f * index);
 	}
 
 	public static int[] ParseDate(string date)
@@ -51,71 +51,66 @@ public class Tools : MonoBehaviour
 
 	private static int[] SplitDate(string date)
 	{
-		int[] array = new int[6];
+		int[] fields = new int[6];
 		// Expects at least six dash-separated integer fields; fewer fields or non-numeric text
 		// throws.
-		string[] array2 = date.Split(new char[]
+		string[] parts = date.Split('-');
+		for (int i = 0; i < fields.Length; i++)
 		{
-			'-'
-		});
-		for (int i = 0; i < array.Length; i++)
-		{
-			array[i] = int.Parse(array2[i]);
+			fields[i] = int.Parse(parts[i]);
 		}
-		return array;
+		return fields;
 	}
 
 	public static List<Vector2> GetLinePoints(Vector2 start, Vector2 end, int count)
 	{
-		List<Vector2> list = new List<Vector2>();
-		double num = (double)Vector2.Distance(start, end);
-		float num2 = (end.y - start.y) / (end.x - start.x);
-		double num3 = Tools.GetAngle(start, end);
+		List<Vector2> points = new List<Vector2>();
+		double distance = Vector2.Distance(start, end);
+		double angle = Tools.GetAngle(start, end);
 		// Step length; points are placed at multiples of it, from one step up to count - 1 steps,
 		// so neither endpoint is included.
-		double num4 = num / (double)count;
+		double step = distance / count;
 		for (int i = 1; i < count; i++)
 		{
-			double num5 = num4 * (double)i;
-			if (num5 > num)
+			double offset = step * i;
+			if (offset > distance)
 			{
 				break;
 			}
-			Vector2 item = Tools.GetPointAt(start, num5, num3);
-			list.Add(item);
+			points.Add(Tools.GetPointAt(start, offset, angle));
 		}
-		return list;
+		return points;
 	}
 
 	public static double GetAngle(Vector2 start, Vector2 end)
 	{
-		double num = (double)end.x - (double)start.x;
-		double num2 = (double)end.y - (double)start.y;
-		double num3 = Math.Sqrt(Math.Pow(num, 2.0) + Math.Pow(num2, 2.0));
-		double num4 = num / num3;
-		double num5 = Math.Acos(num4);
+		double dx = (double)end.x - (double)start.x;
+		double dy = (double)end.y - (double)start.y;
+		double length = Math.Sqrt(Math.Pow(dx, 2.0) + Math.Pow(dy, 2.0));
+		double cos = dx / length;
+		double radians = Math.Acos(cos);
 		// Converts radians to degrees; Acos alone only gives 0 to 180.
-		double num6 = 180.0 / (3.1415926535897931 / num5);
-		if (num2 < 0.0)
+		double degrees = 180.0 / (Math.PI / radians);
+		if (dy < 0.0)
 		{
-			num6 = -num6;
+			degrees = -degrees;
 		}
-		else if (num2 == 0.0 && num < 0.0)
+		else if (dy == 0.0 && dx < 0.0)
 		{
-			num6 = 180.0;
+			degrees = 180.0;
 		}
 		// Result is normalised to [0, 360), e.g. straight down gives 270.
-		if (num6 < 0.0)
+		if (degrees < 0.0)
 		{
-			num6 = 360.0 + num6;
+			degrees = 360.0 + degrees;
 		}
-		return num6;
+		return degrees;
 	}
 
 	public static Vector2 GetPointAt(Vector2 origin, double distance, double angle)
 	{
-		double num = (double)origin.x + distance * Math.Cos(angle * 3.1415926535897931 / 180.0);
-		double num2 = (double)origin.y + distance * Math.Sin(angle * 3.1415926535897931 / 180.0);
-		return new Vector2((float)num, (float)num2);
+		double x = origin.x + distance * Math.Cos(angle * Math.PI / 180.0);
+		double y = origin.y + distance * Math.Sin(angle * Math.PI / 180.0);
+		return new Vector2((float)x, (float)y);
 	}
 }
