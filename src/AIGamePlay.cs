@@ -39,20 +39,20 @@ public class AIGamePlay : GamePlay
     /// near-vertical shots get the full TargetScore lift. Example: angle 30 gives rate 0.667 and
     /// offset 0.667 * TargetScore.
     /// </summary>
-    Vector2 Bounce(Vector2 tempVec2)
+    Vector2 GetNormalMode(Vector2 currentSwipe)
     {
 
         #region 10.0
-        float angle = Vector2.Angle(tempVec2, transform.up);
+        float angle = Vector2.Angle(currentSwipe, transform.up);
         float rate = 1 - angle / 90;
         float offset = PlayerData.instance.TargetScore * rate;
 
         Vector2 extraPos = m_secondTouchPos;
         extraPos.y += offset;
         Debug.LogFormat("--angle2 {0} rate {1} offset {2}", angle, rate, offset);
-        Vector2 p3 = new Vector2(extraPos.x - m_firstTouchPos.x, extraPos.y - m_firstTouchPos.y);
-        p3.Normalize();
-        return p3;
+        Vector2 direction = new Vector2(extraPos.x - m_firstTouchPos.x, extraPos.y - m_firstTouchPos.y);
+        direction.Normalize();
+        return direction;
         #endregion
     }
 
@@ -61,52 +61,51 @@ public class AIGamePlay : GamePlay
     /// is clamped to that angle, and a result between BoardSpeed and MaxLaunchSpeed sets
     /// bonusForce.
     /// </summary>
-    Vector2 Bounce2(Vector2 tempVec2, ref int bonusForce)
+    Vector2 GetBounceMode(Vector2 currentSwipe, ref int bonusForce)
     {
         #region 获取与forward的角度然后根据这个角度算出多出来的分力
-        float angle = Vector2.Angle(tempVec2, transform.up);
+        float angle = Vector2.Angle(currentSwipe, transform.up);
 
         //假设关系与角度成正比
         float rate = angle / 90;
         float offset = PlayerData.instance.TargetScore * rate;
         Vector2 extraPos = m_secondTouchPos;
         extraPos.y += offset;
-        Vector2 p3 = new Vector2(extraPos.x - m_firstTouchPos.x, extraPos.y - m_firstTouchPos.y);
+        Vector2 direction = new Vector2(extraPos.x - m_firstTouchPos.x, extraPos.y - m_firstTouchPos.y);
 
-        if (p3.x > 0)
+        if (direction.x > 0)
         {
-            // 0.017453292 is pi/180, converting degrees to radians. lower and upper are slopes
-            // (y/x) for shots to the right.
-            float lower = Mathf.Tan(PlayerData.instance.BoardSpeed * 0.017453292f);
-            float upper = Mathf.Tan(PlayerData.instance.MaxLaunchSpeed * 0.017453292f);
+            // lower and upper are slopes (y/x) for shots to the right.
+            float lower = Mathf.Tan(PlayerData.instance.BoardSpeed * Mathf.Deg2Rad);
+            float upper = Mathf.Tan(PlayerData.instance.MaxLaunchSpeed * Mathf.Deg2Rad);
 
             // Clamps to exactly the BoardSpeed slope. The next check then passes because lower >=
             // lower, so a clamped shot also gets the bonus when upper > lower.
-            if (p3.y / p3.x < lower)
-                p3 = new Vector2(1, lower);
-            if (p3.y / p3.x >= lower && p3.y / p3.x < upper)
+            if (direction.y / direction.x < lower)
+                direction = new Vector2(1, lower);
+            if (direction.y / direction.x >= lower && direction.y / direction.x < upper)
                 bonusForce = Config.BonusForce;
         }
-        else if (p3.x < 0)
+        else if (direction.x < 0)
         {
             // For leftward shots the angles are mirrored to 180 - a. Their tangents are negative,
             // so the comparisons are reversed.
-            float lower = Mathf.Tan((180 - PlayerData.instance.BoardSpeed) * 0.017453292f);
-            float upper = Mathf.Tan((180 - PlayerData.instance.MaxLaunchSpeed) * 0.017453292f);
+            float lower = Mathf.Tan((180 - PlayerData.instance.BoardSpeed) * Mathf.Deg2Rad);
+            float upper = Mathf.Tan((180 - PlayerData.instance.MaxLaunchSpeed) * Mathf.Deg2Rad);
 
-            if (p3.y / p3.x > lower)
-                p3 = new Vector2(-1, Mathf.Abs(lower));
-            if (p3.y / p3.x > upper &&  p3.y / p3.x <= lower)
+            if (direction.y / direction.x > lower)
+                direction = new Vector2(-1, Mathf.Abs(lower));
+            if (direction.y / direction.x > upper &&  direction.y / direction.x <= lower)
                 bonusForce = Config.BonusForce;
-            Debug.LogFormat("--lower {0} upper {1} y/x {2}, bonusForce {3}", lower, upper,  p3.y / p3.x, bonusForce);
+            Debug.LogFormat("--lower {0} upper {1} y/x {2}, bonusForce {3}", lower, upper,  direction.y / direction.x, bonusForce);
         }
 
-        // A zero vector (p3.x == 0) skips both branches and Normalize leaves it zero.
-        p3.Normalize();
+        // A zero vector (direction.x == 0) skips both branches and Normalize leaves it zero.
+        direction.Normalize();
 
-        float angle2 = Vector2.Angle(p3, transform.right);
-        Debug.LogFormat("--angle {0} angle2 {1} offset2 y {2} y/x {3}", angle, angle2, offset, p3.y / p3.x);
-        return p3;
+        float angle2 = Vector2.Angle(direction, transform.right);
+        Debug.LogFormat("--angle {0} angle2 {1} offset2 y {2} y/x {3}", angle, angle2, offset, direction.y / direction.x);
+        return direction;
         #endregion
     }
 
@@ -127,34 +126,33 @@ public class AIGamePlay : GamePlay
         // up. Otherwise nothing is thrown and nothing is rescheduled.
         if (m_currentSwipe.y > 0)
         {
-            float ani = Vector2.Angle(m_currentSwipe, transform.right * -1f);
-            if (45f <= ani && ani <= 135f)
+            float angle = Vector2.Angle(m_currentSwipe, transform.right * -1f);
+            if (45f <= angle && angle <= 135f)
             {
                 if (GameManager.Instance.model != GameMode.BounceMode)
                 {
-                    Vector2 sumforce3 = Bounce(m_currentSwipe);
-                    currentBallRigid2D.AddForceAtPosition(sumforce3 * m_forceThrowBall, currentBall.transform.position, ForceMode2D.Impulse);
+                    Vector2 direction = GetNormalMode(m_currentSwipe);
+                    currentBallRigid2D.AddForceAtPosition(direction * m_forceThrowBall, currentBall.transform.position, ForceMode2D.Impulse);
 
                     // In normal modes the collider is turned off during the flight. Bounce mode
                     // leaves it on and uses a layer-collision ignore instead.
                     currentBallCollider.enabled = false;
 
-                    Debug.LogFormat("!bounce swipe.x={0},swipe.y={1},force={2}", sumforce3.x, sumforce3.y, m_forceThrowBall);
+                    Debug.LogFormat("!bounce swipe.x={0},swipe.y={1},force={2}", direction.x, direction.y, m_forceThrowBall);
                 }
                 else
                 {
-                    Vector2 direction3 = Vector2.zero;
                     int bonusForce = 0;
-                    direction3 = Bounce2(m_currentSwipe, ref bonusForce);
+                    Vector2 direction = GetBounceMode(m_currentSwipe, ref bonusForce);
 
-                    float cz = PlayerData.instance.LevelCount;
-                    // LevelCount is added only when Bounce2 flagged the shot as low enough for the
+                    float bonus = PlayerData.instance.LevelCount;
+                    // LevelCount is added only when GetBounceMode flagged the shot as low enough for the
                     // bonus.
                     if (bonusForce == 0)
-                        cz = 0;
+                        bonus = 0;
 
-                    currentBallRigid2D.AddForceAtPosition(direction3 * (m_forceThrowBall + cz), currentBall.transform.position, ForceMode2D.Impulse);
-                    Debug.LogFormat("bounce !Vector2.zero direction.x={0},direction.y={1},force={2} ", direction3.x, direction3.y, (m_forceThrowBall + cz));
+                    currentBallRigid2D.AddForceAtPosition(direction * (m_forceThrowBall + bonus), currentBall.transform.position, ForceMode2D.Impulse);
+                    Debug.LogFormat("bounce !Vector2.zero direction.x={0},direction.y={1},force={2} ", direction.x, direction.y, (m_forceThrowBall + bonus));
                     Physics2D.IgnoreLayerCollision(8, 9);
                 }
                 
@@ -245,7 +243,7 @@ public class AIGamePlay : GamePlay
                 currentBall.SendMessage("BallAppear");
           
                 //show random offset
-                if ((int)GameManager.Instance.model == 0 && GameManager.Instance.throwBallNum >= 5)
+                if (GameManager.Instance.model == GameMode.EndlessMode && GameManager.Instance.throwBallNum >= 5)
                 {
                     currentBall.SendMessage("RandomOffset");
                 }

@@ -40,7 +40,7 @@ public class Config
     public const float BoardSpeed = 1.5f;
     public const int SpecialMoveScore = 20;
     /// <summary>
-    /// Extra force flag value set by AIGamePlay.Bounce2. Only whether it is nonzero is checked, and
+    /// Extra force flag value set by GetBounceMode. Only whether it is nonzero is checked, and
     /// the added force comes from PlayerData.LevelCount.
     /// </summary>
     public const int BonusForce = 20;
