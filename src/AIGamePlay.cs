@@ -36,8 +36,8 @@ public class AIGamePlay : GamePlay
 
     /// <summary>
     /// Tilts the aim upward. rate is 1 when the shot points straight up and 0 at 90 degrees, so
-    /// near-vertical shots get the full TargetScore lift. Example: angle 30 gives rate 0.667 and
-    /// offset 0.667 * TargetScore.
+    /// near-vertical shots get the full ThrowPoint lift. Example: angle 30 gives rate 0.667 and
+    /// offset 0.667 * ThrowPoint.
     /// </summary>
     Vector2 GetNormalMode(Vector2 currentSwipe)
     {
@@ -45,7 +45,7 @@ public class AIGamePlay : GamePlay
         #region 10.0
         float angle = Vector2.Angle(currentSwipe, transform.up);
         float rate = 1 - angle / 90;
-        float offset = PlayerData.instance.TargetScore * rate;
+        float offset = PlayerData.instance.ThrowPoint * rate;
 
         Vector2 extraPos = m_secondTouchPos;
         extraPos.y += offset;
@@ -57,8 +57,8 @@ public class AIGamePlay : GamePlay
     }
 
     /// <summary>
-    /// Bounce mode aim. Here the lift grows with the angle instead. A result flatter than BoardSpeed
-    /// is clamped to that angle, and a result between BoardSpeed and MaxLaunchSpeed sets
+    /// Bounce mode aim. Here the lift grows with the angle instead. A result flatter than MinThrowAngle
+    /// is clamped to that angle, and a result between MinThrowAngle and BonusMaxAngle sets
     /// bonusForce.
     /// </summary>
     Vector2 GetBounceMode(Vector2 currentSwipe, ref int bonusForce)
@@ -68,7 +68,7 @@ public class AIGamePlay : GamePlay
 
         //假设关系与角度成正比
         float rate = angle / 90;
-        float offset = PlayerData.instance.TargetScore * rate;
+        float offset = PlayerData.instance.ThrowPoint * rate;
         Vector2 extraPos = m_secondTouchPos;
         extraPos.y += offset;
         Vector2 direction = new Vector2(extraPos.x - m_firstTouchPos.x, extraPos.y - m_firstTouchPos.y);
@@ -76,10 +76,10 @@ public class AIGamePlay : GamePlay
         if (direction.x > 0)
         {
             // lower and upper are slopes (y/x) for shots to the right.
-            float lower = Mathf.Tan(PlayerData.instance.BoardSpeed * Mathf.Deg2Rad);
-            float upper = Mathf.Tan(PlayerData.instance.MaxLaunchSpeed * Mathf.Deg2Rad);
+            float lower = Mathf.Tan(PlayerData.instance.MinThrowAngle * Mathf.Deg2Rad);
+            float upper = Mathf.Tan(PlayerData.instance.BonusMaxAngle * Mathf.Deg2Rad);
 
-            // Clamps to exactly the BoardSpeed slope. The next check then passes because lower >=
+            // Clamps to exactly the MinThrowAngle slope. The next check then passes because lower >=
             // lower, so a clamped shot also gets the bonus when upper > lower.
             if (direction.y / direction.x < lower)
                 direction = new Vector2(1, lower);
@@ -90,8 +90,8 @@ public class AIGamePlay : GamePlay
         {
             // For leftward shots the angles are mirrored to 180 - a. Their tangents are negative,
             // so the comparisons are reversed.
-            float lower = Mathf.Tan((180 - PlayerData.instance.BoardSpeed) * Mathf.Deg2Rad);
-            float upper = Mathf.Tan((180 - PlayerData.instance.MaxLaunchSpeed) * Mathf.Deg2Rad);
+            float lower = Mathf.Tan((180 - PlayerData.instance.MinThrowAngle) * Mathf.Deg2Rad);
+            float upper = Mathf.Tan((180 - PlayerData.instance.BonusMaxAngle) * Mathf.Deg2Rad);
 
             if (direction.y / direction.x > lower)
                 direction = new Vector2(-1, Mathf.Abs(lower));
@@ -145,8 +145,8 @@ public class AIGamePlay : GamePlay
                     int bonusForce = 0;
                     Vector2 direction = GetBounceMode(m_currentSwipe, ref bonusForce);
 
-                    float bonus = PlayerData.instance.LevelCount;
-                    // LevelCount is added only when GetBounceMode flagged the shot as low enough for the
+                    float bonus = PlayerData.instance.BonusThrowForce;
+                    // BonusThrowForce is added only when GetBounceMode flagged the shot as low enough for the
                     // bonus.
                     if (bonusForce == 0)
                         bonus = 0;

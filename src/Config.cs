@@ -41,7 +41,7 @@ public class Config
     public const int SpecialMoveScore = 20;
     /// <summary>
     /// Extra force flag value set by GetBounceMode. Only whether it is nonzero is checked, and
-    /// the added force comes from PlayerData.LevelCount.
+    /// the added force comes from PlayerData.BonusThrowForce.
     /// </summary>
     public const int BonusForce = 20;
     #endregion

@@ -306,7 +306,7 @@ public class GamePlay : InputHandler
         {
             int bonusForce = 0;
             Vector2 direction = GetBounceMode(swipe, ref bonusForce);
-            float bonus = bonusForce == 0 ? 0 : PlayerData.instance.LevelCount;
+            float bonus = bonusForce == 0 ? 0 : PlayerData.instance.BonusThrowForce;
             currentBallRigid2D.AddForceAtPosition(direction * (m_forceThrowBall + bonus), currentBall.transform.position, ForceMode2D.Impulse);
             Physics2D.IgnoreLayerCollision(8, 9);
         }
@@ -325,31 +325,31 @@ public class GamePlay : InputHandler
     }
 
     /// <summary>
-    /// Lifts the release point by TargetScore pixels times 1 - angle/90, so the steeper the swipe
+    /// Lifts the release point by ThrowPoint pixels times 1 - angle/90, so the steeper the swipe
     /// the more lift.
     /// </summary>
     Vector2 GetNormalMode(Vector2 swipe)
     {
         Vector2 end = m_secondTouchPos;
-        end.y += PlayerData.instance.TargetScore * (1 - Vector2.Angle(swipe, transform.up) / 90);
+        end.y += PlayerData.instance.ThrowPoint * (1 - Vector2.Angle(swipe, transform.up) / 90);
         Vector2 direction = end - m_firstTouchPos;
         direction.Normalize();
         return direction;
     }
 
     /// <summary>
-    /// Here the lift grows with the angle; the direction is held to at least BoardSpeed degrees
-    /// from the horizontal and earns the bonus below MaxLaunchSpeed degrees.
+    /// Here the lift grows with the angle; the direction is held to at least MinThrowAngle degrees
+    /// from the horizontal and earns the bonus below BonusMaxAngle degrees.
     /// </summary>
     Vector2 GetBounceMode(Vector2 swipe, ref int bonusForce)
     {
         Vector2 end = m_secondTouchPos;
-        end.y += PlayerData.instance.TargetScore * Vector2.Angle(swipe, transform.up) / 90;
+        end.y += PlayerData.instance.ThrowPoint * Vector2.Angle(swipe, transform.up) / 90;
         Vector2 direction = end - m_firstTouchPos;
         if (direction.x > 0)
         {
-            float lower = Mathf.Tan(PlayerData.instance.BoardSpeed * Mathf.Deg2Rad);
-            float upper = Mathf.Tan(PlayerData.instance.MaxLaunchSpeed * Mathf.Deg2Rad);
+            float lower = Mathf.Tan(PlayerData.instance.MinThrowAngle * Mathf.Deg2Rad);
+            float upper = Mathf.Tan(PlayerData.instance.BonusMaxAngle * Mathf.Deg2Rad);
             if (direction.y / direction.x < lower)
                 direction = new Vector2(1, lower);
             if (direction.y / direction.x >= lower && direction.y / direction.x < upper)
@@ -357,8 +357,8 @@ public class GamePlay : InputHandler
         }
         else if (direction.x < 0)
         {
-            float lower = Mathf.Tan((180 - PlayerData.instance.BoardSpeed) * Mathf.Deg2Rad);
-            float upper = Mathf.Tan((180 - PlayerData.instance.MaxLaunchSpeed) * Mathf.Deg2Rad);
+            float lower = Mathf.Tan((180 - PlayerData.instance.MinThrowAngle) * Mathf.Deg2Rad);
+            float upper = Mathf.Tan((180 - PlayerData.instance.BonusMaxAngle) * Mathf.Deg2Rad);
             if (direction.y / direction.x > lower)
                 direction = new Vector2(-1, Mathf.Abs(lower));
             if (direction.y / direction.x > upper && direction.y / direction.x <= lower)

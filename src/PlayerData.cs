@@ -1,7 +1,7 @@
 /*
  * Holds one shared, lazily created set of player settings and tuning values, loading the sound
  * setting from PlayerPrefs on first access. Callers reach it through instance, register a label
- * with SetFlashText so SetFlashNum can show a count, and call Instance() to ask whether the saved
+ * with SetFlashText so SetFlashNum can show a count, and call CanAffordAnyUnlock() to ask whether the saved
  * FlashNum balance can pay for something still locked.
  */
 using UnityEngine;
@@ -17,15 +17,15 @@ public class PlayerData
 
 	public int BestScore;
 
-	public int TargetScore = 130;
+	public int ThrowPoint = 130;
 
 	public int Attempts;
 
-	public int LevelCount = 14;
+	public int BonusThrowForce = 14;
 
-	public float BoardSpeed = 70;
+	public float MinThrowAngle = 70;
 
-	public float MaxLaunchSpeed = 85;
+	public float BonusMaxAngle = 85;
 
 	public float SpinRate = 4.8f;
 
@@ -80,7 +80,7 @@ public class PlayerData
 	{
 		// The Unity object check skips the update when no label was registered or the label has
 		// been destroyed.
-		if ((bool)flashNumText)
+		if (flashNumText)
 		{
 			flashNumText.text = num.ToString();
 		}
@@ -91,21 +91,21 @@ public class PlayerData
 		return "ball" + index;
 	}
 
-	public bool Instance()
+	public bool CanAffordAnyUnlock()
 	{
-		int num = 0;
-		int @int = PlayerPrefs.GetInt("FlashNum");
+		int ownedBalls = 0;
+		int flashNum = PlayerPrefs.GetInt("FlashNum");
 		for (int i = 0; i < 100; i++)
 		{
 			string key = BallKey(i);
 			if (PlayerPrefs.HasKey(key))
 			{
-				num++;
+				ownedBalls++;
 			}
 		}
 		// Fewer than 100 of the keys ball0 to ball99 saved means some skin is unowned, and 200 is
 		// the balance tested for it; for example, 97 keys and FlashNum 250 returns true.
-		if (num < 100 && @int >= 200)
+		if (ownedBalls < 100 && flashNum >= 200)
 		{
 			return true;
 		}
@@ -114,13 +114,13 @@ public class PlayerData
 		for (int j = 0; j < 5; j++)
 		{
 			GameMode gameMode = (GameMode)j;
-			int unlockLevelByIndex = GameModeProgress.instance.GetLevel(gameMode);
+			int level = GameModeProgress.instance.GetLevel(gameMode);
 			if (GameModeProgress.instance.IsFullyUpgraded(gameMode))
 			{
 				continue;
 			}
-			int priceInFlashToUnlockSkin = GameModeProgress.instance.GetRemainingUpgradeScore(gameMode, unlockLevelByIndex);
-			if (@int >= priceInFlashToUnlockSkin)
+			int upgradeCost = GameModeProgress.instance.GetRemainingUpgradeScore(gameMode, level);
+			if (flashNum >= upgradeCost)
 			{
 				return true;
 			}

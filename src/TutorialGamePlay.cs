@@ -192,10 +192,10 @@ public class TutorialGamePlay : MonoBehaviour {
                     Vector2 offsetForceDirection = Vector2.zero;
                     int bonusForce = 0;
                     var direction = GetBounceMode(m_currentSwipe, ref bonusForce);                    
-                    // LevelCount is added to the throw force only when GetBounceMode reports a
+                    // BonusThrowForce is added to the throw force only when GetBounceMode reports a
                     // swipe inside its bonus band; the value 20 in bonusForce serves only as that
                     // flag.
-                    float bonus = PlayerData.instance.LevelCount;                    
+                    float bonus = PlayerData.instance.BonusThrowForce;                    
 
                     if (bonusForce == 0) {
                         bonus = 0;
@@ -242,15 +242,15 @@ public class TutorialGamePlay : MonoBehaviour {
     }
 
     /// <summary>
-    /// Raises the release point by a share of TargetScore that shrinks as the swipe leans away from
+    /// Raises the release point by a share of ThrowPoint that shrinks as the swipe leans away from
     /// straight up, then returns the new normalized press-to-release direction. Example: a swipe
     /// 30° off vertical gives percent 1 − 30/90 ≈ 0.67, so the end point is lifted by two thirds of
-    /// TargetScore pixels, steepening the throw.
+    /// ThrowPoint pixels, steepening the throw.
     /// </summary>
     Vector2 GetNormalMode(Vector2 currentSwipe) {
         float angle = Vector2.Angle(currentSwipe, transform.up);
         float percent = 1 - angle / 90;
-        float offset = PlayerData.instance.TargetScore * percent;
+        float offset = PlayerData.instance.ThrowPoint * percent;
         var dragEndPos = m_secondTouchPos;
         dragEndPos.y += offset;
         Debug.LogFormat("--angle2 {0} rate {1} offset {2}", angle, percent, offset);
@@ -261,14 +261,14 @@ public class TutorialGamePlay : MonoBehaviour {
 
     /// <summary>
     /// Here the lift grows with the angle from vertical (percent = angle/90), the reverse of
-    /// GetNormalMode. The direction is then held to a minimum steepness set by BoardSpeed degrees
-    /// and flagged for bonus below MaxLaunchSpeed degrees; a direction with x exactly 0 skips both
+    /// GetNormalMode. The direction is then held to a minimum steepness set by MinThrowAngle degrees
+    /// and flagged for bonus below BonusMaxAngle degrees; a direction with x exactly 0 skips both
     /// checks and gets no bonus.
     /// </summary>
     Vector2 GetBounceMode(Vector2 currentSwipe, ref int bonusForce) {
         float angle = Vector2.Angle(currentSwipe, transform.up);
         float percent = angle / 90;
-        float offset = PlayerData.instance.TargetScore * percent;
+        float offset = PlayerData.instance.ThrowPoint * percent;
         var dragEndPos = m_secondTouchPos;
         dragEndPos.y += offset;
         Vector2 currentSwip = new Vector2(dragEndPos.x - m_firstTouchPos.x, dragEndPos.y - m_firstTouchPos.y);
@@ -276,10 +276,10 @@ public class TutorialGamePlay : MonoBehaviour {
 
         if (currentSwip.x > 0) {
             // 赤色
-            var lowerR = Mathf.Tan(PlayerData.instance.BoardSpeed * Mathf.Deg2Rad);//角度レート下限（1以上）
-            var upperR = Mathf.Tan(PlayerData.instance.MaxLaunchSpeed * Mathf.Deg2Rad);//角度レート上限（30-45°）
+            var lowerR = Mathf.Tan(PlayerData.instance.MinThrowAngle * Mathf.Deg2Rad);//角度レート下限（1以上）
+            var upperR = Mathf.Tan(PlayerData.instance.BonusMaxAngle * Mathf.Deg2Rad);//角度レート上限（30-45°）
 
-            // Example with BoardSpeed 45 and MaxLaunchSpeed 60: lowerR is 1 and upperR about 1.73;
+            // Example with MinThrowAngle 45 and BonusMaxAngle 60: lowerR is 1 and upperR about 1.73;
             // a direction (2, 1) has y/x 0.5, is replaced by (1, 1), and its y/x of 1 then falls
             // in the bonus band.
             if (currentSwip.y / currentSwip.x < lowerR) {
@@ -292,8 +292,8 @@ public class TutorialGamePlay : MonoBehaviour {
             }
         } else if (currentSwip.x < 0) {
 
-            var lowerR = Mathf.Tan((180 - PlayerData.instance.BoardSpeed) * Mathf.Deg2Rad);//角度レート下限（-1以上）
-            var upperR = Mathf.Tan((180 - PlayerData.instance.MaxLaunchSpeed) * Mathf.Deg2Rad);//角度レート上限（-30~-45）
+            var lowerR = Mathf.Tan((180 - PlayerData.instance.MinThrowAngle) * Mathf.Deg2Rad);//角度レート下限（-1以上）
+            var upperR = Mathf.Tan((180 - PlayerData.instance.BonusMaxAngle) * Mathf.Deg2Rad);//角度レート上限（-30~-45）
 
             // Mirror of the right side: with the same angles lowerR is −1 and upperR about −1.73,
             // so (−2, 1) with y/x −0.5 becomes (−1, 1) and then earns the bonus.
