@@ -78,7 +78,7 @@ static class MainScene
         var facadeGo = Root("GameFacade");
         var facade = facadeGo.AddComponent<GameFacade>();
         facadeGo.AddComponent<GameManager>();
-        facade.balls = Pool(Root("Balls"), Prefabs.Ball, "Ball", 15);
+        facade.balls = Pool(Root("Balls"), Prefabs.Ball, "Ball", Config.MaxBallCount);
         facade.scroes = Pool(Root("Scores"), Prefabs.ScoreText, "ScoreLabel", 10);
         facade.starPos = Make.Go("StarPos", facadeGo.transform, new Vector3(-3.7f, 8.6f, 0f)).transform;
         facade.mainCamera = cameraGo;

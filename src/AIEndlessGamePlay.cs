@@ -6,7 +6,7 @@ public class AIEndlessGamePlay : AIGamePlay
 
     protected Vector3 boardOriginalPos;//板子的起始位置
     public int moveScore = 5;//板子 向右开始移动的分数线
-    public int boardSpecialMoveScore = 20;//板子  特殊 移动的分数线
+    public int boardSpecialMoveScore = Config.SpecialMoveScore;//板子  特殊 移动的分数线
 
     void OnEnable()
     {

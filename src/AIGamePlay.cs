@@ -24,7 +24,7 @@ public class AIGamePlay : GamePlay
  
     GameObject hand;
 
-    ClothSphereColliderPair[] colPair = new ClothSphereColliderPair[15];
+    ClothSphereColliderPair[] colPair = new ClothSphereColliderPair[Config.MaxBallCount];
 
     #endregion
   

@@ -9,7 +9,7 @@ public class AIHundredBallGamePlay : AIGamePlay
 {
     private int _ballNum;
     public int ballNum = 10;
-    public int boardSpecialMoveScore = 20;
+    public int boardSpecialMoveScore = Config.SpecialMoveScore;
     protected Vector3 boardOriginalPos;
 
     Text ballNumText;
@@ -153,7 +153,7 @@ public class AIHundredBallGamePlay : AIGamePlay
     {
         // From a score of 10 the board lerps over timeToLerpBoard on unscaled time, so slow motion
         // does not stretch it, then hands off to the looping animation.
-        if (GameManager.Instance.curScore >= 10)
+        if (GameManager.Instance.curScore >= Config.BoardMoveScore)
         {
             if (!startLerpBoard)
             {

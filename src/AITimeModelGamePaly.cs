@@ -15,7 +15,7 @@ public class AITimeModelGamePaly : AIGamePlay
     int millisecond;
     float remainTime;
     public float gameTime = 60;
-    public int boardSpecialMoveScore = 20;
+    public int boardSpecialMoveScore = Config.SpecialMoveScore;
     protected Vector3 boardOriginalPos;
 
     GameObject timeBoard;
@@ -179,7 +179,7 @@ public class AITimeModelGamePaly : AIGamePlay
     /// </summary>
     public override void BoardAnimation()
     {
-        if (GameManager.Instance.curScore >= 10)
+        if (GameManager.Instance.curScore >= Config.BoardMoveScore)
         {
             if (!startLerpBoard)
             {

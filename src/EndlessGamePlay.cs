@@ -33,7 +33,7 @@ public class EndlessGamePlay : GamePlay
 	
 	public int moveScore = 5;
 
-	public int boardSpecialMoveScore = 20;
+	public int boardSpecialMoveScore = Config.SpecialMoveScore;
 
 	private void OnEnable()
 	{

@@ -282,8 +282,8 @@ public class GameManager : MonoBehaviour
             points = 2;
             comboCount++;
             // Caps the combo at 5 so the points and the clip index below stay in range.
-            if (comboCount > 5)
-                comboCount = 5;
+            if (comboCount > maxCombo)
+                comboCount = maxCombo;
             GoalText g;
 
             switch (comboCount)

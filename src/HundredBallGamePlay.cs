@@ -15,7 +15,7 @@ public class HundredBallGamePlay : GamePlay
     public int ballNum = 10;
     private int _ballNum = 0;
 
-    public int boardSpecialMoveScore = 20;
+    public int boardSpecialMoveScore = Config.SpecialMoveScore;
 
     protected Vector3 boardOriginalPos;
 
@@ -185,7 +185,7 @@ public class HundredBallGamePlay : GamePlay
         // `percentageComplete` is the elapsed unscaled time divided by `timeToLerpBoard`. For
         // example, 1 s into a 2 s slide gives 0.5, which puts the board halfway. At 1 or more the
         // animation plays once, because `lerpDone` then blocks this branch.
-        if (GameManager.Instance.curScore >= 10)
+        if (GameManager.Instance.curScore >= Config.BoardMoveScore)
         {
             if (this.startLerpBoard == false)
             {

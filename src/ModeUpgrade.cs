@@ -147,10 +147,10 @@ public class ModeUpgrade : MonoBehaviour
 
         // At level 50 but not yet flagged full, the next-level label stays at 50 and nextFull is
         // shown instead of a level 51.
-        if (!GameModeProgress.instance.IsFullyUpgraded(mode) && modelv == 50)
+        if (!GameModeProgress.instance.IsFullyUpgraded(mode) && modelv == GameModeProgress.MaxUpgradeLevel)
         {
             //将要达到满级的下一级
-            nextLevel.text = levelChar() + (50 + "");
+            nextLevel.text = levelChar() + (GameModeProgress.MaxUpgradeLevel + "");
             nextFull.SetActive(true);
         }
 

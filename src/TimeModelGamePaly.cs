@@ -22,7 +22,7 @@ public class TimeModelGamePaly : GamePlay
     public float gameTime = 60;//if you want to change gametime, change it in inspector!
     protected Vector3 boardOriginalPos;
     
-    public int boardSpecialMoveScore = 20;
+    public int boardSpecialMoveScore = Config.SpecialMoveScore;
 
     private GameObject timeBoard;
 
@@ -189,7 +189,7 @@ public class TimeModelGamePaly : GamePlay
 
     public override void BoardAnimation()
     {
-        if (GameManager.Instance.curScore >= 10)
+        if (GameManager.Instance.curScore >= Config.BoardMoveScore)
         {
             if (!startLerpBoard)
             {

@@ -288,7 +288,7 @@ public class TutorialGamePlay : MonoBehaviour {
 
             if (currentSwip.y / currentSwip.x >= lowerR && currentSwip.y / currentSwip.x < upperR) {
                 // 青色
-                bonusForce = 20;
+                bonusForce = Config.BonusForce;
             }
         } else if (currentSwip.x < 0) {
 
@@ -303,7 +303,7 @@ public class TutorialGamePlay : MonoBehaviour {
 
             if (currentSwip.y / currentSwip.x > upperR && currentSwip.y / currentSwip.x <= lowerR) {
                 // 青色
-                bonusForce = 20;
+                bonusForce = Config.BonusForce;
             }
 
             Debug.LogFormat("--lower {0} upper {1} y/x {2}, bonusForce {3}", lowerR, upperR, currentSwip.y / currentSwip.x, bonusForce);

@@ -49,13 +49,13 @@ namespace CalbeTor
             int derta = x_aim - x;
             // Caps the gap at 650 px per frame in fixed point, then closes a quarter of it: a 1220
             // px gap advances x by 162.5 px.
-            if (derta > 0x028a_0000)
+            if (derta > SELECT_MAX << 16)
             {
-                derta = 0x028a_0000;
+                derta = SELECT_MAX << 16;
             }
-            if (derta < -0x028a_0000)
+            if (derta < -(SELECT_MAX << 16))
             {
-                derta = -0x028a_0000;
+                derta = -(SELECT_MAX << 16);
             }
             x += derta >> 2;
         }

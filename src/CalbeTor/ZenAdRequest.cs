@@ -18,7 +18,7 @@ namespace CalbeTor
         IEnumerator GetRequest()
         {
             //点击发送请求
-            string url = string.Format("{0}/client/versionitem/v2/{1}/{2}/{3}-{4}-{5}", ZenConfigRequest.Host, "speedbasketball", "lantara", 1, 1, 1);
+            string url = string.Format("{0}/client/versionitem/v2/{1}/{2}/{3}-{4}-{5}", ZenConfigRequest.Host, Configuration.APP_NAME, Configuration.CHANNEL, Configuration.AD_BANNER_VERSION, Configuration.AD_INTER_VERSION, Configuration.AD_VIDEO_VERSION);
             DownloadHandlerJson downloader = new DownloadHandlerJson();
             using UnityWebRequest request = new UnityWebRequest(url, "GET");
             request.downloadHandler = downloader;
@@ -44,7 +44,7 @@ namespace CalbeTor
         IEnumerator GetTestRequest()
         {
             //点击发送请求
-            string url = string.Format("{0}/client/versionitemTest/{1}/{2}", ZenConfigRequest.Host, "speedbasketball", "lantara");
+            string url = string.Format("{0}/client/versionitemTest/{1}/{2}", ZenConfigRequest.Host, Configuration.APP_NAME, Configuration.CHANNEL);
             DownloadHandlerJson downloader = new DownloadHandlerJson();
             using UnityWebRequest request = new UnityWebRequest(url, "GET");
             request.downloadHandler = downloader;
