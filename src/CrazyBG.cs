@@ -20,11 +20,11 @@ public class CrazyBG : MonoBehaviour {
 
     public GameObject scrollPrefab;
 
-    private int crazyListIndex;
+    private int spawnFrameCount;
 
     List<GameObject> tempBG = new List<GameObject>();
 
-    private int createScollIndex;
+    private int fadedRollingCount;
 
     DG.Tweening.Tweener[] scales = new Tweener[3];
 
@@ -77,7 +77,7 @@ public class CrazyBG : MonoBehaviour {
 
     void CrazyScrollDisappearing()
     {
-        createScollIndex = 0;
+        fadedRollingCount = 0;
         for (int i = 0; i < crazyRolling.Length; i++)
         {
             var rd = crazyRolling[i].GetComponent<SpriteRenderer>().DOFade(0, 1f);
@@ -95,8 +95,8 @@ public class CrazyBG : MonoBehaviour {
 
     void CountRemainCrazyBGIndex()
     {
-        createScollIndex++;
-        if (createScollIndex == crazyRolling.Length)
+        fadedRollingCount++;
+        if (fadedRollingCount == crazyRolling.Length)
         {
             for (int i = 0; i < crazyRolling.Length; i++)
             {
@@ -115,9 +115,9 @@ public class CrazyBG : MonoBehaviour {
         // The spawn rate is counted in frames, so it varies with frame rate. A random streak
         // appears every 30 frames and fixed-lane streaks every 90 and 75 frames. The counter is
         // never reset, and int overflow after about 2^31 frames would turn the modulo negative.
-        crazyListIndex++;
+        spawnFrameCount++;
 
-        if (crazyListIndex % 30 == 00)
+        if (spawnFrameCount % 30 == 0)
         {
             GameObject prefab = Instantiate(scrollPrefab, new Vector3(Random.Range(-5f, 5f), -10f, 90.5f), Quaternion.identity, transform);
             Vector3 localScale = prefab.transform.localScale;
@@ -127,7 +127,7 @@ public class CrazyBG : MonoBehaviour {
             tempBG.Add(prefab);
         }
 
-        if (crazyListIndex % 90 == 0)
+        if (spawnFrameCount % 90 == 0)
         {
             GameObject go = Instantiate(scrollPrefab, new Vector3(-1.2f, -10f, 90.5f), Quaternion.identity, transform);
             Vector3 localScale = go.transform.localScale;
@@ -137,7 +137,7 @@ public class CrazyBG : MonoBehaviour {
             tempBG.Add(go);
         }
 
-        if(crazyListIndex % 75 == 0)
+        if(spawnFrameCount % 75 == 0)
         {
             GameObject go = Instantiate(scrollPrefab,new Vector3(1.8f,-10f,90.5f),Quaternion.identity,transform);
             Vector3 localScale = go.transform.localScale;

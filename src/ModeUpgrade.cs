@@ -51,9 +51,9 @@ public class ModeUpgrade : MonoBehaviour
     /// <returns></returns>
     private int diff()
     {
-        int maxlevel = GameModeProgress.instance.GetRequiredScore(mode);
-        int minlevel = GameModeProgress.instance.GetUpgradeScore(mode);
-        return (maxlevel - minlevel);
+        int requiredScore = GameModeProgress.instance.GetRequiredScore(mode);
+        int upgradeScore = GameModeProgress.instance.GetUpgradeScore(mode);
+        return (requiredScore - upgradeScore);
     }
 
     string AddIntensifyStr(GameMode gm){
@@ -94,14 +94,14 @@ public class ModeUpgrade : MonoBehaviour
         switch (mode)
         {
             case GameMode.TimeMode:
-                modelv = (int)GameModeProgress.instance.timeModeLevel;
+                modelv = GameModeProgress.instance.timeModeLevel;
                 currentLevel.text = levelChar() + modelv + AddIntensifyStr(GameMode.TimeMode);
                 nextLevel.text = levelChar() + (GameModeProgress.instance.timeModeLevel + 1).ToString();
                 str = "+" + ((GameModeProgress.instance.timeModeLevel - add) * .03).ToString(s);
                 nextStr = "+" + (GameModeProgress.instance.timeModeLevel * .03).ToString(s);
                 break;
             case GameMode.MultiMode:
-                modelv = (int)GameModeProgress.instance.multiModeLevel;
+                modelv = GameModeProgress.instance.multiModeLevel;
                 currentLevel.text = levelChar() + modelv + AddIntensifyStr(GameMode.MultiMode);
                 nextLevel.text = levelChar() + (GameModeProgress.instance.multiModeLevel + 1).ToString();
                 str = "+" + ((GameModeProgress.instance.multiModeLevel - add) * .03).ToString(s);
@@ -109,21 +109,21 @@ public class ModeUpgrade : MonoBehaviour
                 Debug.LogFormat("--multi mode level {0}",modelv);
                 break;
             case GameMode.CountMode:
-                modelv = (int)GameModeProgress.instance.countModeLevel;
+                modelv = GameModeProgress.instance.countModeLevel;
                 currentLevel.text = levelChar() + modelv + AddIntensifyStr(GameMode.CountMode);
                 nextLevel.text = levelChar() + (GameModeProgress.instance.countModeLevel + 1).ToString();
                 str = "+" + ((GameModeProgress.instance.countModeLevel - add) * .03).ToString(s);
                 nextStr = "+" + (GameModeProgress.instance.countModeLevel * .03).ToString(s);
                 break;
             case GameMode.EndlessMode:
-                modelv = (int)GameModeProgress.instance.endlessModeLevel;
+                modelv = GameModeProgress.instance.endlessModeLevel;
                 currentLevel.text = levelChar() + modelv + AddIntensifyStr(GameMode.EndlessMode);
                 nextLevel.text = levelChar() + (GameModeProgress.instance.endlessModeLevel + 1).ToString();
                 str = "+" + ((GameModeProgress.instance.endlessModeLevel - add) * .03).ToString(s);
                 nextStr = "+" + (GameModeProgress.instance.endlessModeLevel * .03).ToString(s);
                 break;
             case GameMode.BounceMode:
-                modelv = (int)GameModeProgress.instance.bounceModeLevel;
+                modelv = GameModeProgress.instance.bounceModeLevel;
                 currentLevel.text = levelChar() + modelv + AddIntensifyStr(GameMode.BounceMode);
                 nextLevel.text = levelChar() + (GameModeProgress.instance.bounceModeLevel + 1).ToString();
                 str = "+" + ((GameModeProgress.instance.bounceModeLevel - add) * .03).ToString(s);

@@ -18,7 +18,7 @@ public class PopText : MonoBehaviour
 	{
 	}
 
-	public void Show(string c)
+	public void Show(string message)
 	{
 		// A popup still fading is cut off, so its end cannot hide this one.
 		this.moveTween.Kill(false);
@@ -28,7 +28,7 @@ public class PopText : MonoBehaviour
 		// where the last fade left it.
 		base.transform.position = new Vector2(base.transform.position.x, this.startY);
 		base.GetComponent<Text>().color = this.startColor;
-		this.text.text = c;
+		this.text.text = message;
 		this.moveTween = base.transform.DOMoveY(this.startY + 2f, 1f, false).SetUpdate(true);
 		// When the fade completes, Hiden kills both tweens and deactivates the object so it can be
 		// shown again.

@@ -331,8 +331,7 @@ public class UIPanelInfo : ISerializationCallbackReceiver
 
     public void OnAfterDeserialize()
     {
-        UIPanelType type = (UIPanelType) System.Enum.Parse(typeof(UIPanelType), panelTypeString);
-        panelType = type;
+        panelType = (UIPanelType) System.Enum.Parse(typeof(UIPanelType), panelTypeString);
     }
 
     public void OnBeforeSerialize()

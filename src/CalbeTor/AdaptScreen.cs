@@ -26,12 +26,10 @@ namespace CalbeTor
             float standard_width = 750;
             float standard_height = 1334;
 
-            float device_width = 0f;
-            float device_height = 0f;
             float adjustor = 0f;
 
-            device_width = Screen.width;
-            device_height = Screen.height;
+            float device_width = Screen.width;
+            float device_height = Screen.height;
 
             Debug.LogFormat("--{0},{1}", device_width, device_height);
 

@@ -405,8 +405,7 @@ public class AdsManager
 		String log = "banner:{";
 		for (int i = 0; i < AD_NAME.Length; i++)
 		{
-			int dis = 0;
-			dis = banner_dist_android [i];
+			int dis = banner_dist_android [i];
 			log += String.Format("{0}:{1},", AD_NAME [i], dis);
 		}
 		log += "}";
@@ -433,8 +432,7 @@ public class AdsManager
 		String log = "inter:{";
 		for (int i = 0; i < AD_NAME.Length; i++)
 		{
-			int dis = 0;
-			dis = inter_dist_android [i];
+			int dis = inter_dist_android [i];
 			log += String.Format("{0}:{1},", AD_NAME [i], dis);
 		}
 		log += "}";

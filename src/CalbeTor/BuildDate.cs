@@ -28,8 +28,8 @@ public class BuildDate : MonoBehaviour
     public void OnShow()
     {
         // The cast truncates, so 12.9 shows as 12.
-        int score = (int)InterTiming.Instance.GetCurrTime();
-        GetComponent<Text>().text = ToString(format)+"+"+score;
+        int seconds = (int)InterTiming.Instance.GetCurrTime();
+        GetComponent<Text>().text = ToString(format)+"+"+seconds;
     }
 	
     public void NotShow()
@@ -44,8 +44,7 @@ public class BuildDate : MonoBehaviour
 		Version version = Version();
 		DateTime buildDate = new DateTime(2000, 1, 1, 0, 0, 0);
 		TimeSpan ts = new TimeSpan(version.Build, 0, 0, version.Revision * 2);
-		DateTime c = buildDate.Add(ts);
-		return c;
+		return buildDate.Add(ts);
 	}
 
 	public static string ToString(string format = null)

@@ -40,7 +40,7 @@ namespace CalbeTor
         {
 #if UNITY_ANDROID
             AndroidJavaClass unityPlayer = new AndroidJavaClass("com.unity3d.player.UnityPlayer");
-            AndroidJavaObject obj_Activity = (AndroidJavaObject)unityPlayer.GetStatic<AndroidJavaObject>("currentActivity");
+            AndroidJavaObject obj_Activity = unityPlayer.GetStatic<AndroidJavaObject>("currentActivity");
 
             AndroidJavaClass Androidtoast = new AndroidJavaClass("android.widget.Toast");
 

@@ -60,8 +60,8 @@ namespace CalbeTor
                 if (rewardSpawnLocation != null)
                 {
                     rewardObjects[i] = Instantiate(rewardPrefabs, rewardSpawnLocation);
-                    Vector3 localSpacePos = rewardObjects[i].transform.position;
-                    rewardObjects[i].transform.position = new Vector3(localSpacePos.x, localSpacePos.y, 0);
+                    Vector3 worldPos = rewardObjects[i].transform.position;
+                    rewardObjects[i].transform.position = new Vector3(worldPos.x, worldPos.y, 0);
 
                     rewardObjects[i].transform.localPosition = new Vector3(0, 0, 0);
 

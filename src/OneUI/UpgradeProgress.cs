@@ -88,7 +88,6 @@ namespace OneUI
             // A zero gain starts no tween, so FinishUpgradeStep and the callback never run.
             if (addictionValue > 0)
             {
-                int Origin = Value;
                 int AfterValue = Value + addictionValue;
                 DOTween.To(() => Value, x => SetDisplayedValue(x), AfterValue, 0.5f).onComplete = () =>
                 {
@@ -188,7 +187,6 @@ namespace OneUI
                     // which only resets the bar if the excess filled it.
                     if (exceedValue > 0)
                     {
-                        int Origin = Value;
                         int AfterValue = Value + exceedValue;
                         exceedValue = 0;
                         DOTween.To(() => Value, x => SetDisplayedValue(x), AfterValue, 0.5f).onComplete = () =>
