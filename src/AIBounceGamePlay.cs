@@ -74,7 +74,7 @@ public class AIBounceGamePlay : AIGamePlay
 
     }
 
-    public override void HandleBallRemoved(GameObject awardBall)
+    public override void HandleBallRemoved(GameObject ball)
     {
         RandomBall();
     }
@@ -129,7 +129,7 @@ public class AIBounceGamePlay : AIGamePlay
 
 
 
-    public override GameObject CheckBall()
+    public override GameObject GetBoard()
     {
         return board;
     }

@@ -62,7 +62,7 @@ public class AIEndlessGamePlay : AIGamePlay
     }
 
 
-    public override void HandleBallRemoved(GameObject awardBall)
+    public override void HandleBallRemoved(GameObject ball)
     {
         RandomBall();
     }

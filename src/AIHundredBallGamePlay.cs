@@ -94,7 +94,7 @@ public class AIHundredBallGamePlay : AIGamePlay
         base.ChangePanelPost();
     }
 
-    public override void CheckSpecialMove(int ballIndex)
+    public override void CheckSpecialMove(int score)
     {
         if (GameManager.Instance.curScore >= boardSpecialMoveScore)
         {

@@ -105,7 +105,7 @@ public class AITimeModelGamePaly : AIGamePlay
         second = (int)remainTime;
         // Hundredths of a second. Example: 12.345 gives second 12 and millisecond 34, shown as 1 2
         // 3 4.
-        millisecond = (int)(((float)(remainTime - (int)remainTime)) * 100);
+        millisecond = (int)((remainTime - (int)remainTime) * 100);
         timeTexts[0].text = (second / 10).ToString();
         timeTexts[1].text = (second % 10).ToString();
         timeTexts[2].text = (millisecond / 10).ToString();
@@ -138,7 +138,7 @@ public class AITimeModelGamePaly : AIGamePlay
         }
     }
 
-    public override void CheckSpecialMove(int ballIndex)
+    public override void CheckSpecialMove(int score)
     {
         if (GameManager.Instance.curScore >= boardSpecialMoveScore)
         {

@@ -29,7 +29,7 @@ public class BounceGamePlay : GamePlay
 	
 	public override void SpawnBars()
 	{
-		bars = (GameObject)Instantiate(barsPrafabs);
+		bars = Instantiate(barsPrafabs);
 		base.SpawnBars();
 	}
 	
@@ -141,7 +141,7 @@ public class BounceGamePlay : GamePlay
 		}
 	}
 
-	public override GameObject CheckBall()
+	public override GameObject GetBoard()
 	{
 		return board;
 	}

@@ -110,7 +110,6 @@ public class EnergyUp : BasePanel
         for (int i = 0; i < lvUpBtns.Count; i++)
         {
             Transform lv_btn = lvUpBtns[btnSequence[i]];
-            float tmpY = lv_btn.localPosition.y;
             int tmpTargetY = -700 - 160 * i;
             lv_btn.localPosition = new Vector3(0, tmpTargetY, 0);
             lv_btn.DOLocalMoveY(tmpTargetY + 1100, 0.4f);
@@ -263,7 +262,7 @@ public class EnergyUp : BasePanel
             // Effect grows as the level nears testMax: level 2 gives 1/15*100 = 6.7%, level 10
             // gives 1/7*100 = 14.3%. Level 1 shows 0%, and a level of 17 or more would divide by
             // zero or go negative.
-            preLVScale = (float)1 / (testMax - crazyLv) * 100;
+            preLVScale = 1f / (testMax - crazyLv) * 100;
         }
         lvUpBtns[5].Find("crazy/num_Ch").GetComponent<Text>().text = "每次进球能量提升+" + string.Format("{0:N1}", preLVScale) + "%";
         lvUpBtns[5].Find("crazy/num_En").GetComponent<Text>().text = "Each goal，the energy + " + string.Format("{0:N1}", preLVScale) + "%";
@@ -273,7 +272,7 @@ public class EnergyUp : BasePanel
         {
             // Uses the same formula one level up, so level 9 previews 1/7*100 = 14.3% for level
             // 10; the cap of 10 keeps the divisor at 7 or more.
-            float nextLVScale = (float)1 / (testMax - (crazyLv + 1)) * 100;
+            float nextLVScale = 1f / (testMax - (crazyLv + 1)) * 100;
             lvUpBtns[5].Find("Lv right").gameObject.SetActive(true);
             lvUpBtns[5].Find("Lv right/Lv_text").GetComponent<Text>().text = "Lv" + (crazyLv + 1);
             lvUpBtns[5].Find("Lv right/up_text_CN").GetComponent<Text>().text = "能量提升+" + string.Format("{0:N1}", nextLVScale) + "%";
@@ -287,18 +286,18 @@ public class EnergyUp : BasePanel
             lvUpBtns[5].Find("Lv right/up_text_CN").GetComponent<Text>().text = SettingText.Instance.levelMax;
             lvUpBtns[5].Find("Lv right/up_text_EN").GetComponent<Text>().text = SettingText.Instance.levelMax;
         }
-        float temp = Tools.GetTimedScore(crazyLv, crazy_energy);
+        float starRequired = Tools.GetTimedScore(crazyLv, crazy_energy);
         //按钮状态 - 新获得值
-        if (temp >= 1000)
+        if (starRequired >= 1000)
         {
-            temp = temp / 1000;
+            starRequired = starRequired / 1000;
             Text buyBtnText = lvUpBtns[5].Find("Lv right/levelButton/Text").GetComponent<Text>();
             buyBtnText.fontSize = 18;
-            lvUpBtns[5].Find("Lv right/levelButton/Text").GetComponent<Text>().text = String.Format("{0:N1}", temp) + "K";
+            lvUpBtns[5].Find("Lv right/levelButton/Text").GetComponent<Text>().text = String.Format("{0:N1}", starRequired) + "K";
         }
         else
         {
-            lvUpBtns[5].Find("Lv right/levelButton/Text").GetComponent<Text>().text = temp.ToString();
+            lvUpBtns[5].Find("Lv right/levelButton/Text").GetComponent<Text>().text = starRequired.ToString();
         }
     }
     #endregion

@@ -107,16 +107,16 @@ public class Game : BasePanel {
         UpdateUI();
         Debug.Log("Track");
         if(GameManager.Instance.model == GameMode.BounceMode) {
-            var temp = curGamePlay.CheckBall();
-            temp.transform.position = new Vector3(0, curGamePlay.boardY, 0);
+            var board = curGamePlay.GetBoard();
+            board.transform.position = new Vector3(0, curGamePlay.boardY, 0);
         }
-        int lv = PlayerPrefs.GetInt(RecordData.BeCrazy + ((int)GameManager.Instance.model));
+        int beCrazy = PlayerPrefs.GetInt(RecordData.BeCrazy + ((int)GameManager.Instance.model));
 
         // There is about a 31% chance (0..30 out of 0..99) to offer the frenzy reward, but only
         // once this mode has already triggered a frenzy and noRelive for the mode is at least 10.
         int R = Random.Range(0, 100);
         GameFacade.Instance.LogMessage("Start Crazy R : " + R);
-        if(R <= 30 && lv == 1) {
+        if(R <= 30 && beCrazy == 1) {
             if(GameManager.Instance.noRelive[(int)GameManager.Instance.model] >= 10) {
                 OnTriggerReward();
             }
@@ -209,7 +209,6 @@ public class Game : BasePanel {
         int lv = GameManager.Instance.GetCurrentLevel();
         int curExp = PlayerPrefs.GetInt(RecordData.ModeExps[(int)GameManager.Instance.model]);
 
-        int currentLevelExp = Tools.GetLevelTarget(lv);
         lvText.text = "LEVEL " + lv;
         float expRatio = (float)curExp / (float)Tools.GetLevelTarget(lv);
         exp.fillAmount = expRatio;

@@ -98,7 +98,7 @@ public class GameFacade : MonoBehaviour
             GameManager.Instance.starCount = 0;//清除物品金币
             for (int i = 0; i < 5; i++)
             {
-                // The five level slots start at level 1, model 0; LoadLevelStats reads these same
+                // The five level slots start at level 1, exp 0; LoadLevelStats reads these same
                 // keys.
                 PlayerPrefs.SetInt(RecordData.ModeLevels[i], 1);
                 PlayerPrefs.SetInt(RecordData.ModeExps[i], 0);
@@ -340,19 +340,19 @@ public class GameFacade : MonoBehaviour
         // its level reaches 50, or 10 for the challenge.
         int[] arrayNeededPackage = new int[6];
         //challenge mode first
-        int level = PlayerPrefs.GetInt(RecordData.ImproveLv);
-        int model = PlayerPrefs.GetInt(RecordData.ImproveExp);
-        if (level < 10) //challenge over
+        int improveLevel = PlayerPrefs.GetInt(RecordData.ImproveLv);
+        int improveExp = PlayerPrefs.GetInt(RecordData.ImproveExp);
+        if (improveLevel < 10) //challenge over
         {
-            arrayNeededPackage[5] = Tools.GetTimedScore(level, model);
+            arrayNeededPackage[5] = Tools.GetTimedScore(improveLevel, improveExp);
         }
         for (int i = 0; i < 5; i++)
         {
-            int level1 = PlayerPrefs.GetInt(RecordData.ModeLevels[i]);
-            int model1 = PlayerPrefs.GetInt(RecordData.ModeExps[i]);
-            if (level1 < 50)
+            int modeLevel = PlayerPrefs.GetInt(RecordData.ModeLevels[i]);
+            int modeExp = PlayerPrefs.GetInt(RecordData.ModeExps[i]);
+            if (modeLevel < 50)
             {
-                arrayNeededPackage[i] = Tools.GetLevelScore(level1, model1);
+                arrayNeededPackage[i] = Tools.GetLevelScore(modeLevel, modeExp);
             }
         }
         return arrayNeededPackage;

@@ -284,38 +284,38 @@ public class GameManager : MonoBehaviour
             // Caps the combo at 5 so the points and the clip index below stay in range.
             if (comboCount > maxCombo)
                 comboCount = maxCombo;
-            GoalText g;
+            GoalText goalText;
 
             switch (comboCount)
             {
                 case 1:
-                    g = GameObject.Instantiate(goalTextPrefab).GetComponent<GoalText>();
+                    goalText = GameObject.Instantiate(goalTextPrefab).GetComponent<GoalText>();
                     VoiceManager.Instance.PlayClip(VoiceManager.Instance.Sound_Clip[0]);
-                    g.SetGoalText(0);
+                    goalText.SetGoalText(0);
                     break;
                 case 2:
-                    g = GameObject.Instantiate(goalTextPrefab).GetComponent<GoalText>();
+                    goalText = GameObject.Instantiate(goalTextPrefab).GetComponent<GoalText>();
                     VoiceManager.Instance.PlayClip(VoiceManager.Instance.Sound_Clip[1]);
-                    g.SetGoalText(1);
+                    goalText.SetGoalText(1);
                     break;
                 case 3:
-                    g = GameObject.Instantiate(goalTextPrefab).GetComponent<GoalText>();
+                    goalText = GameObject.Instantiate(goalTextPrefab).GetComponent<GoalText>();
                     VoiceManager.Instance.PlayClip(VoiceManager.Instance.Sound_Clip[2]);
-                    g.SetGoalText(2);
+                    goalText.SetGoalText(2);
                     break;
                 case 4:
-                    g = GameObject.Instantiate(goalTextPrefab).GetComponent<GoalText>();
+                    goalText = GameObject.Instantiate(goalTextPrefab).GetComponent<GoalText>();
                     VoiceManager.Instance.PlayClip(VoiceManager.Instance.Sound_Clip[3]);
-                    g.SetGoalText(3);
+                    goalText.SetGoalText(3);
                     break;
                 default:
-                    g = GameObject.Instantiate(goalTextPrefab).GetComponent<GoalText>();
+                    goalText = GameObject.Instantiate(goalTextPrefab).GetComponent<GoalText>();
                     VoiceManager.Instance.PlayClip(VoiceManager.Instance.Sound_Clip[4]);
-                    g.SetGoalText(4);
+                    goalText.SetGoalText(4);
                     break;
 
             }
-            goalTexts.Add(g.gameObject);
+            goalTexts.Add(goalText.gameObject);
             // Clean shots score 2^combo: combo 1 gives 2, 3 gives 8, capped combo 5 gives 32;
             // crazy doubles that to 64.
             points = (int)Mathf.Pow(2, comboCount);
@@ -345,7 +345,7 @@ public class GameManager : MonoBehaviour
         int count = (starProgress + points) / scorePerStar;
         for (int i = 0; i < count; ++i)
         {
-            GameObject star = GameObject.Instantiate(starPrefab,
+            GameObject.Instantiate(starPrefab,
             board.transform.Find("hoop").position ,
             Quaternion.identity);
         }

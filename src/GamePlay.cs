@@ -194,7 +194,7 @@ public class GamePlay : InputHandler
 
     public virtual void Show(bool show = true) { }
 
-    public virtual GameObject CheckBall()
+    public virtual GameObject GetBoard()
     {
         return board;
     }

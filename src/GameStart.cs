@@ -24,7 +24,7 @@ public class GameStart: BasePanel
     public Text BestScore;
 
     private List<GameMode> modeList;
-    private bool canClick;
+    private bool isSliding;
 
     public Button leftBtn;
     public Button rightBtn;
@@ -289,9 +289,9 @@ public class GameStart: BasePanel
 
     public void OnLeftBtnClick()
     {
-        // canClick is true while the carousel is sliding, so taps are ignored until the move
+        // isSliding is true while the carousel moves, so taps are ignored until the move
         // finishes.
-        if (canClick)
+        if (isSliding)
             return;
         int curIndex = modeList.IndexOf(GameManager.Instance.model);
 
@@ -305,7 +305,7 @@ public class GameStart: BasePanel
     }
     public void OnRightClick()
     {
-        if (canClick)
+        if (isSliding)
             return;
         int curIndex = modeList.IndexOf(GameManager.Instance.model);
         if (curIndex < 4)
@@ -316,17 +316,17 @@ public class GameStart: BasePanel
     }
 
     /// <summary>
-    /// This marks the carousel busy. Show resets canClick only in OnComplete, so a killed tween
+    /// This marks the carousel busy. Show clears isSliding only in OnComplete, so a killed tween
     /// would leave the arrows ignored.
     /// </summary>
     void Show(int index)
     {
-        canClick = true;
+        isSliding = true;
         // Each slot is 238 wide and index 2 is centred. Index 0 moves to 476, index 4 moves to
         // -476, and -1 moves to 714.
         modesText.DOLocalMoveX(-(index - 2) * 238, 0.3f).OnComplete(() =>
         {
-            canClick = false;
+            isSliding = false;
         });
     }
 

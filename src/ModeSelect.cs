@@ -178,26 +178,25 @@ public class ModeSelect : BasePanel
     {
 
         // Maps a save slot to a display row: slot i is "BestScore" + i and its text goes to
-        // scores[score[i]]. For example, slot 0 (endless) goes to row 4 and slot 3 goes to row 0.
-        int[] score = new int[] { 4, 1, 2, 0, 3 };
+        // scores[rowOfSlot[i]]. For example, slot 0 (endless) goes to row 4 and slot 3 goes to row 0.
+        int[] rowOfSlot = new int[] { 4, 1, 2, 0, 3 };
 
-        string tmpStr = string.Empty;
         for (int i = 0; i < 5; i++)
         {
-            tmpStr = "BestScore" + i;
+            string key = "BestScore" + i;
 
             // GetInt returns 0 for a key never saved, so an unplayed mode shows 0.
-            scores[score[i]].text = PlayerPrefs.GetInt(tmpStr).ToString();
+            scores[rowOfSlot[i]].text = PlayerPrefs.GetInt(key).ToString();
 
             if (GameFacade.Instance.isChineseLanguge == 1)
             {
-                scores[score[i]].transform.Find("score_Ch").gameObject.SetActive(true);
-                scores[score[i]].transform.Find("score_En").gameObject.SetActive(false);
+                scores[rowOfSlot[i]].transform.Find("score_Ch").gameObject.SetActive(true);
+                scores[rowOfSlot[i]].transform.Find("score_En").gameObject.SetActive(false);
             }
             else
             {
-                scores[score[i]].transform.Find("score_Ch").gameObject.SetActive(false);
-                scores[score[i]].transform.Find("score_En").gameObject.SetActive(true);
+                scores[rowOfSlot[i]].transform.Find("score_Ch").gameObject.SetActive(false);
+                scores[rowOfSlot[i]].transform.Find("score_En").gameObject.SetActive(true);
             }
         }
 

@@ -27,16 +27,16 @@ public class Tools : MonoBehaviour
 		return Mathf.RoundToInt((100f - percent) * 5f * level);
 	}
 
-	public static int GetTimedScore(int index, float time)
+	public static int GetTimedScore(int level, float exp)
 	{
-		if (index <= 0)
+		if (level <= 0)
 		{
 			return 0;
 		}
-		// Index is 1-based into the time table, so index must not exceed its length.
-		float percent = time / RecordData.LevelExp[index - 1] * 100f;
-		// E.g. time at 40% of the limit for index 3 gives (100 - 40) * 20 * 3 = 3600.
-		return Mathf.RoundToInt((100f - percent) * 20f * index);
+		// Level is 1-based into the LevelExp table, so level must not exceed its length.
+		float percent = exp / RecordData.LevelExp[level - 1] * 100f;
+		// E.g. exp at 40% of the threshold for level 3 gives (100 - 40) * 20 * 3 = 3600.
+		return Mathf.RoundToInt((100f - percent) * 20f * level);
 	}
 
 	public static int[] ParseDate(string date)

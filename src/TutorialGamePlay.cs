@@ -88,15 +88,15 @@ public class TutorialGamePlay : MonoBehaviour {
         if (colPairIndex == -1)
         {
             var cloth = GameObject.Find("Board(Clone)/net").GetComponent<Cloth>();
-            SphereCollider sC = transform.GetChild(0).GetComponent<SphereCollider>();
-            ClothSphereColliderPair[] m_collider = cloth.sphereColliders;
-            for (int i = 0; i < m_collider.Length; i++)
+            SphereCollider ballSphere = transform.GetChild(0).GetComponent<SphereCollider>();
+            ClothSphereColliderPair[] sphereColliders = cloth.sphereColliders;
+            for (int i = 0; i < sphereColliders.Length; i++)
             {
-                if (m_collider[i].first == null)
+                if (sphereColliders[i].first == null)
                 {
-                    m_collider[i].first = sC;
+                    sphereColliders[i].first = ballSphere;
                     colPairIndex = i;
-                    cloth.sphereColliders = m_collider;
+                    cloth.sphereColliders = sphereColliders;
                     return;
                 }
 
@@ -111,9 +111,9 @@ public class TutorialGamePlay : MonoBehaviour {
     void DeleteColPair()
     {
         var cloth = GameObject.Find("Board(Clone)/net").GetComponent<Cloth>();
-        ClothSphereColliderPair[] m_collider = cloth.sphereColliders;
-        m_collider[colPairIndex].first = null;
-        cloth.sphereColliders = m_collider;
+        ClothSphereColliderPair[] sphereColliders = cloth.sphereColliders;
+        sphereColliders[colPairIndex].first = null;
+        cloth.sphereColliders = sphereColliders;
         colPairIndex = -1;
     }
 
@@ -189,7 +189,6 @@ public class TutorialGamePlay : MonoBehaviour {
 
                     Debug.LogFormat("!bounce swipe.x={0},swipe.y={1},force={2}", offsetForceDirection.x, offsetForceDirection.y, m_forceThrowBall);
                 } else {
-                    Vector2 offsetForceDirection = Vector2.zero;
                     int bonusForce = 0;
                     var direction = GetBounceMode(m_currentSwipe, ref bonusForce);                    
                     // BonusThrowForce is added to the throw force only when GetBounceMode reports a

@@ -175,15 +175,15 @@ namespace Basketball
 		{
 			if (this.colPairIndex == -1)
 			{
-				this.net = GamePlay.current.CheckBall().GetComponentInChildren<Cloth>();
-				SphereCollider component2 = base.transform.GetChild(0).GetComponent<SphereCollider>();
+				this.net = GamePlay.current.GetBoard().GetComponentInChildren<Cloth>();
+				SphereCollider ballSphere = base.transform.GetChild(0).GetComponent<SphereCollider>();
 				ClothSphereColliderPair[] sphereColliders = this.net.sphereColliders;
 				for (int i = 0; i < sphereColliders.Length; i++)
 				{
 					// The array is written back because the property returns a copy.
 					if (sphereColliders[i].first == null)
 					{
-						sphereColliders[i].first = component2;
+						sphereColliders[i].first = ballSphere;
 						this.colPairIndex = i;
 						this.net.sphereColliders = sphereColliders;
 						return;

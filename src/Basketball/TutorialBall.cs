@@ -177,18 +177,18 @@ namespace Basketball
 		{
 			if (this.colPairIndex == -1)
 			{
-				Cloth component = GameObject.Find("Board_Tutorial/net").GetComponent<Cloth>();
-				SphereCollider component2 = base.transform.GetChild(0).GetComponent<SphereCollider>();
-				ClothSphereColliderPair[] sphereColliders = component.sphereColliders;
+				Cloth net = GameObject.Find("Board_Tutorial/net").GetComponent<Cloth>();
+				SphereCollider ballSphere = base.transform.GetChild(0).GetComponent<SphereCollider>();
+				ClothSphereColliderPair[] sphereColliders = net.sphereColliders;
 				for (int i = 0; i < sphereColliders.Length; i++)
 				{
 					// The ball's sphere collider takes the first free pair slot; the array is
 					// written back because the property returns a copy.
 					if (sphereColliders[i].first == null)
 					{
-						sphereColliders[i].first = component2;
+						sphereColliders[i].first = ballSphere;
 						this.colPairIndex = i;
-						component.sphereColliders = sphereColliders;
+						net.sphereColliders = sphereColliders;
 						return;
 					}
 				}
@@ -197,10 +197,10 @@ namespace Basketball
 
 		private void ResetNetCollider()
 		{
-			Cloth component = GameObject.Find("Board_Tutorial/net").GetComponent<Cloth>();
-			ClothSphereColliderPair[] sphereColliders = component.sphereColliders;
+			Cloth net = GameObject.Find("Board_Tutorial/net").GetComponent<Cloth>();
+			ClothSphereColliderPair[] sphereColliders = net.sphereColliders;
 			sphereColliders[this.colPairIndex].first = null;
-			component.sphereColliders = sphereColliders;
+			net.sphereColliders = sphereColliders;
 			this.colPairIndex = -1;
 		}
 
