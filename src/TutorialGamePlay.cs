@@ -179,8 +179,8 @@ public class TutorialGamePlay : MonoBehaviour {
         
         if(m_currentSwipe.y > 0)
         {
-            float angle2 = Vector2.Angle(m_currentSwipe, transform.right * -1);
-            if (angle2 >= 45 && angle2 <= 135)
+            float angle = Vector2.Angle(m_currentSwipe, transform.right * -1);
+            if (angle >= 45 && angle <= 135)
             {
                 if (GameManager.Instance.model != GameMode.BounceMode) {
                     var offsetForceDirection = GetNormalMode(m_currentSwipe);
@@ -367,7 +367,7 @@ public class TutorialGamePlay : MonoBehaviour {
         // 0, e.g. Sprites/ban/ban0.
         board.GetComponent<SpriteRenderer>().sprite = Resources.Load<Sprite>("Sprites/ban/ban" + PlayerPrefs.GetInt("SelectedBoard"));
         foreach (var ball in ballsArray) {
-            ball.GetComponent<SpriteRenderer>().sprite = Resources.Load<Sprite>("Sprites/ball/ball" + PlayerPrefs.GetInt("SelectedBall")); ;
+            ball.GetComponent<SpriteRenderer>().sprite = Resources.Load<Sprite>("Sprites/ball/ball" + PlayerPrefs.GetInt("SelectedBall"));
         }
     }
 }
